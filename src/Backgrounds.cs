@@ -27,7 +27,7 @@ public static class Backgrounds
     public static void SetBackdrop()
     {
         // Modes other than STRATEGY and COLISEUM get no backdrop change.
-        if (GameManager.gamemode == GameManager.GameModeEnum.STRATEGY)
+        if (GameManager.gamemode == GameManager.GameModeEnum.STORY)
         {
             switch (GameManager.Chapter)
             {

@@ -58,7 +58,7 @@ public class Game : MonoBehaviour {
 
         // EnemiesArray must be filled before AdvanceToNextEnemy below reads it. If neither mode
         // matches, the previous array is kept.
-        if (GameManager.gamemode == GameManager.GameMode.MISIONMODE)
+        if (GameManager.gamemode == GameManager.GameModeEnum.STORY)
         {
             GameManager.EnemiesArray = Enemies.GetEnemiesFromScene(GameManager.Scene, GameManager.Chapter);
         }

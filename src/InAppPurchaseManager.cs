@@ -121,7 +121,7 @@ public class InAppPurchaseManager : MonoBehaviour {
             case BUY_NEXT_COLISEUM_WEAPON:
                 // Giving next coliseum weapon
                 GameManager.currentColiseumWeapon += 1;
-                GameManager.Notifications.PostNotification(null, "PurchaseNextColiseumWeapon");
+                GameManager.Notifications.PostNotification(null, "RefreshColiseumWeapons");
                 break;
             case BUY_DONATION_1:
                 // Thank you panel

@@ -197,7 +197,7 @@ public class PlayerBase : WarriorBase
 	//Delegates this task to the GameManager
 	public void ExecuteFatalityUp()
 	{
-		if(GameManager.gamemode == GameManager.Modes.CAMPAIGN)
+		if(GameManager.gamemode == GameManager.GameModeEnum.STORY)
 		{
 			// Campaign picks the finisher from the level's execution count: 1 and 3 play the first
 			// clip, 2 the second, and 4 or 5 start a challenge instead of playing a clip. Any
@@ -247,7 +247,7 @@ public class PlayerBase : WarriorBase
 	
 	public void ExecuteFatalityMed()
 	{
-		if(GameManager.gamemode == GameManager.Modes.CAMPAIGN)
+		if(GameManager.gamemode == GameManager.GameModeEnum.STORY)
 		{
 			switch((int)GameManager.PlayerScore["LevelExecutionsMED"])
 			{
@@ -289,7 +289,7 @@ public class PlayerBase : WarriorBase
 	
 	public void ExecuteFatalityDwn()
 	{
-		if(GameManager.gamemode == GameManager.Modes.CAMPAIGN)
+		if(GameManager.gamemode == GameManager.GameModeEnum.STORY)
 		{
 			switch((int)GameManager.PlayerScore["LevelExecutionsDWN"])
 			{

@@ -569,15 +569,15 @@ public class SceneCompletedUI : MonoBehaviour {
 				GameManager.Notifications.PostNotification(this, "NextScene");
 				// Story mode ends at chapter 16 in the full game and at chapter 6 in the demo.
 				// Every other case goes to the shop for its mode.
-				if(GameManager.GameDemand != EnumDemand.DEMO && 
+				if(GameManager.GameDemand != GameManager.Difficulty.DEMO && 
 				   GameManager.Chapter == 16 && 
-				   GameManager.gamemode == GameMode.Story)
+				   GameManager.gamemode == GameManager.GameModeEnum.STORY)
 				{
 					Application.LoadLevel("ENDINGSTORYMODE");
 				}
-				else if(GameManager.GameDemand == EnumDemand.DEMO && 
+				else if(GameManager.GameDemand == GameManager.Difficulty.DEMO && 
 				   GameManager.Chapter == 6 && 
-				   GameManager.gamemode == GameMode.Story)
+				   GameManager.gamemode == GameManager.GameModeEnum.STORY)
 				{
 					Application.LoadLevel("ENDINGDEMOGAMEPLAY");
 				}

@@ -308,7 +308,7 @@ public class Shop : MonoBehaviour
                         if (GameManager.currentTorsoLevel > 7)
                             torso.GetComponent<SpriteRenderer>().color = new Color32(218, 165, 32, 255);
 
-                        GameManager.Notifications.PostNotification(this, "ChangeTosoArmor");
+                        GameManager.Notifications.PostNotification(this, "ChangeTorsoArmor");
                         break;
 
                     case "New Legs":
@@ -491,7 +491,7 @@ public class Shop : MonoBehaviour
         if (GameManager.currentTorsoLevel > 7)
             torso.GetComponent<SpriteRenderer>().color = new Color32(218, 165, 32, 255);
 
-        GameManager.Notifications.PostNotification(this, "ChangeTosoArmor");
+        GameManager.Notifications.PostNotification(this, "ChangeTorsoArmor");
 
         AchievementManager.CheckForAchievementsAtShopping();
     }

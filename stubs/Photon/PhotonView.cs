@@ -1,0 +1,109 @@
+// Stand-in for Photon Unity Networking's PhotonView, Photon.MonoBehaviour, PunRPC, PhotonTargets, PhotonStream and
+// PhotonMessageInfo (Photon is not on this machine). A view placed in a scene belongs to the master client; one made
+// by PhotonNetwork.Instantiate belongs to the player who made it. RPC calls the [PunRPC] method of that name on the
+// MonoBehaviours of the view's object: here for All, AllBuffered and MasterClient; for Others and OthersBuffered it
+// goes only to the remote player, who has no client here, so it is printed and not run.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace Photon
+{
+	public class MonoBehaviour : UnityEngine.MonoBehaviour
+	{
+		public PhotonView photonView { get { return GetComponent<PhotonView>(); } }
+	}
+}
+
+public class PhotonView : Photon.MonoBehaviour
+{
+	public int viewID;
+	// The owning player's ID; 0 for a scene view.
+	public int ownerId;
+
+	public bool isMine
+	{
+		get { return ownerId == 0 ? PhotonNetwork.isMasterClient : ownerId == PhotonNetwork.player.ID; }
+	}
+
+	public void RPC(string methodName, PhotonTargets target, params object[] parameters)
+	{
+		if (target == PhotonTargets.Others || target == PhotonTargets.OthersBuffered)
+			PhotonNetwork.SentToOthers(methodName, parameters);
+		else if (target != PhotonTargets.MasterClient || PhotonNetwork.isMasterClient)
+			Run(methodName, parameters, true);
+	}
+
+	// Calls the method on each MonoBehaviour of this object that has it with as many parameters; a method returning
+	// IEnumerator is started as a coroutine.
+	internal void Run(string methodName, object[] parameters, bool rpcOnly)
+	{
+		foreach (UnityEngine.MonoBehaviour m in GetComponents<UnityEngine.MonoBehaviour>())
+		{
+			MethodInfo method = Find(m.GetType(), methodName, parameters.Length, rpcOnly);
+			if (method == null)
+				continue;
+			object result = method.Invoke(m, parameters);
+			if (result is IEnumerator routine)
+				m.StartCoroutine(routine);
+		}
+	}
+
+	static MethodInfo Find(Type type, string methodName, int count, bool rpcOnly)
+	{
+		for (Type t = type; t != typeof(UnityEngine.MonoBehaviour); t = t.BaseType)
+			foreach (MethodInfo method in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (method.Name == methodName && method.GetParameters().Length == count && (!rpcOnly || method.IsDefined(typeof(PunRPC))))
+					return method;
+		return null;
+	}
+}
+
+[AttributeUsage(AttributeTargets.Method)]
+public class PunRPC : Attribute
+{
+}
+
+public enum PhotonTargets
+{
+	All,
+	Others,
+	MasterClient,
+	AllBuffered,
+	OthersBuffered
+}
+
+public class PhotonStream
+{
+	readonly List<object> values = new List<object>();
+	int read;
+
+	public PhotonStream(bool isWriting)
+	{
+		this.isWriting = isWriting;
+	}
+
+	public bool isWriting { get; private set; }
+	public bool isReading { get { return !isWriting; } }
+
+	public void SendNext(object value)
+	{
+		values.Add(value);
+	}
+
+	public object ReceiveNext()
+	{
+		return values[read++];
+	}
+}
+
+public class PhotonMessageInfo
+{
+	public PhotonPlayer sender;
+
+	public PhotonMessageInfo(PhotonPlayer sender)
+	{
+		this.sender = sender;
+	}
+}

@@ -1,0 +1,36 @@
+// Stand-in for UnityEngine's art assets (Unity is not on this machine): Sprite, Texture, Texture2D, AudioClip, Font
+// and Material carry no pixels or samples, only their name (Resources names a placeholder after its path).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Sprite : Object
+	{
+	}
+
+	public class Texture : Object
+	{
+	}
+
+	public class Texture2D : Texture
+	{
+	}
+
+	public class AudioClip : Object
+	{
+	}
+
+	public class Font : Object
+	{
+	}
+
+	// A material keeps the colour and the float properties set on it.
+	public class Material : Object
+	{
+		public Color color = Color.white;
+		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+
+		public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }
+		public float GetFloat(string propertyName) { return floats.TryGetValue(propertyName, out float v) ? v : 0f; }
+	}
+}
