@@ -26,6 +26,8 @@ namespace Example
 				Prefabs.Register();
 				started = true;
 			}
+			Store.Register();
+			Engine.Restart();
 			Engine.LoadScene(0);
 		}
 

@@ -13,6 +13,14 @@ namespace Example
 		{
 			Engine.RegisterScene("splash", Splash);
 			Engine.RegisterScene("COVERANDMAINMENU", MainMenu);
+			Engine.RegisterScene("INTROSTORYMODE", IntroStoryMode);
+			Engine.RegisterScene("PLAYERVSENEMYATKDEF", Fight);
+			Engine.RegisterScene("ARMSANDARMORSHOP", ArmsAndArmorShop);
+			Engine.RegisterScene("COLISEUMSHOP", ColiseumShop);
+			Engine.RegisterScene("COLISEUM", Fight);
+			Engine.RegisterScene("ENDINGSTORYMODE", EndingStoryMode);
+			Engine.RegisterScene("MULTIPLAYERLOBBY", MultiplayerLobby);
+			Engine.RegisterScene("MULTIPLAYER", Multiplayer);
 		}
 
 		// Builds an object under a parent (or at the root), active or not.

@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -11,9 +13,16 @@ namespace Tests
 	{
 		protected readonly string prefs = Path.Combine(Path.GetTempPath(), "gladiator-test-" + System.Guid.NewGuid() + ".json");
 
+		// A restart of the app: the game's and the services' static state starts again, then scene 0 loads.
 		protected void Start()
 		{
-			Time.timeScale = 1f;
+			foreach (Type t in typeof(GameManager).Assembly.GetTypes().Concat(typeof(SA_Singleton<>).Assembly.GetTypes()))
+			{
+				if (t.IsGenericTypeDefinition || (t.Namespace ?? "").StartsWith("UnityEngine")) continue;
+				t.TypeInitializer?.Invoke(null, null);
+				if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(SA_Singleton<>))
+					t.BaseType.TypeInitializer?.Invoke(null, null);
+			}
 			Engine.exceptions = 0;
 			Example.Host.Start(prefs);
 		}

@@ -14,7 +14,7 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 	public const string ON_PRODUCT_PURCHASED = "on_product_purchased";
 	public const string ON_PRODUCT_CONSUMED = "on_product_consumed";
 
-	static readonly List<GoogleProductTemplate> catalogue = new List<GoogleProductTemplate>();
+	static List<GoogleProductTemplate> catalogue = new List<GoogleProductTemplate>();
 	static bool payNext;
 
 	readonly Dictionary<string, List<CEventHandler>> listeners = new Dictionary<string, List<CEventHandler>>();

@@ -74,7 +74,7 @@ public class GooglePlayConnection : SA_Singleton<GooglePlayConnection>
 
 public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 {
-	static readonly List<GPAchievement> registered = new List<GPAchievement>();
+	static List<GPAchievement> registered = new List<GPAchievement>();
 
 	public static event Action<GooglePlayResult> ActionAchievementsLoaded = delegate { };
 	public static event Action<GooglePlayResult> ActionLeaderboardsLoaded = delegate { };

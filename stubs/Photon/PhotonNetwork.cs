@@ -13,8 +13,8 @@ using Object = UnityEngine.Object;
 
 public static class PhotonNetwork
 {
-	static readonly List<KeyValuePair<string, object>> pending = new List<KeyValuePair<string, object>>();
-	static readonly List<GameObject> remoteObjects = new List<GameObject>();
+	static List<KeyValuePair<string, object>> pending = new List<KeyValuePair<string, object>>();
+	static List<GameObject> remoteObjects = new List<GameObject>();
 	static PhotonHandler handler;
 	static PhotonPlayer remote;
 	static int rooms;

@@ -7,8 +7,8 @@ namespace UnityStandardAssets.CrossPlatformInput
 {
 	public static class CrossPlatformInputManager
 	{
-		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-		static readonly HashSet<string> down = new HashSet<string>();
+		static Dictionary<string, float> axes = new Dictionary<string, float>();
+		static HashSet<string> down = new HashSet<string>();
 
 		public static float GetAxis(string name)
 		{

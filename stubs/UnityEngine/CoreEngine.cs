@@ -60,6 +60,17 @@ namespace UnityEngine
 				if (go.transform.parent == null) Awaken(go);
 		}
 
+		// A fresh start of the player: every object, kept or not, is destroyed and the clock starts again.
+		public static void Restart()
+		{
+			foreach (GameObject go in objects.ToArray())
+				if (go.transform.parent == null) DestroyNow(go);
+			pendingDestroy.Clear();
+			pendingLevel = -1;
+			Time.time = 0;
+			Time.timeScale = 1f;
+		}
+
 		// Builds a prefab (an asset: never updated, never found) with the host's builder.
 		internal static GameObject BuildAsset(Func<GameObject> build)
 		{

@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Example
+{
+	public static partial class Scenes
+	{
+		static void Fight()
+		{
+		}
+	}
+}
