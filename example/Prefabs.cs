@@ -10,6 +10,14 @@ namespace Example
 		{
 			Resources.RegisterArt("SFX", typeof(AudioClip));
 			Resources.RegisterArt("BGM", typeof(AudioClip));
+			RegisterFighters();
+			RegisterIntro();
+			RegisterOnline();
 		}
+
+		// Each kept in the file of the scenes that first need them.
+		static partial void RegisterFighters();
+		static partial void RegisterIntro();
+		static partial void RegisterOnline();
 	}
 }
