@@ -6,7 +6,6 @@
 // its last frame. The frame shown is the Sprite named "<spriteSheet>_<frame>" on the object's SpriteRenderer.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -138,8 +137,7 @@ namespace UnityEngine
 			foreach (AnimEvent e in clip.events.ToArray())
 			{
 				if (e.time <= firedUpTo || e.time > upTo) continue;
-				try { Messaging.Send(gameObject, e.function, e.argument, e.hasArgument); }
-				catch (TargetInvocationException ex) { Engine.Report(this, e.function, ex.InnerException); }
+				Messaging.Send(gameObject, e.function, e.argument, e.hasArgument);
 				if (starts != run || destroyed || !enabled) return false;
 			}
 			firedUpTo = upTo;

@@ -141,8 +141,12 @@ namespace UnityEngine
 				MethodInfo info = Find(m.GetType(), method);
 				if (info == null) continue;
 				object[] args = info.GetParameters().Length == 0 ? null : new object[] { hasArg ? arg : null };
-				object result = info.Invoke(m, args);
-				if (result is IEnumerator routine) m.StartCoroutine(routine);
+				try
+				{
+					object result = info.Invoke(m, args);
+					if (result is IEnumerator routine) m.StartCoroutine(routine);
+				}
+				catch (TargetInvocationException e) { Engine.Report(m, method, e.InnerException); }
 			}
 		}
 
