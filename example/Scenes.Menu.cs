@@ -10,9 +10,6 @@ namespace Example
 		{
 			GameObject cam = Camera(0, 0);
 			cam.AddComponent<ColorCorrectionCurves>();
-			GameObject music = Make("Music");
-			music.AddComponent<AudioSource>();
-			music.AddComponent<MusicManager>();
 			GameObject canvas = Make("Canvas");
 			canvas.AddComponent<Canvas>();
 			CoverMenuCanvas menu = canvas.AddComponent<CoverMenuCanvas>();
@@ -61,6 +58,11 @@ namespace Example
 			menu.panelgamecenter = Make("PanelGameCenter", canvas, false);
 			menu.panelmultiplayer = Make("PanelMultiplayer", canvas, false);
 			menu.panelmultiplayerinfo = Make("PanelMultiplayerInfo", canvas, false);
+
+			// After the canvas, so the menu has loaded the save (music off) when the music starts.
+			GameObject music = Make("Music");
+			music.AddComponent<AudioSource>();
+			music.AddComponent<MusicManager>();
 		}
 	}
 }

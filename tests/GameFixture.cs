@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -19,17 +21,42 @@ namespace Tests
 			foreach (Type t in typeof(GameManager).Assembly.GetTypes().Concat(typeof(SA_Singleton<>).Assembly.GetTypes()))
 			{
 				if (t.IsGenericTypeDefinition || (t.Namespace ?? "").StartsWith("UnityEngine")) continue;
-				t.TypeInitializer?.Invoke(null, null);
+				Reset(t);
 				if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(SA_Singleton<>))
-					t.BaseType.TypeInitializer?.Invoke(null, null);
+					Reset(t.BaseType);
 			}
 			Engine.exceptions = 0;
 			Example.Host.Start(prefs);
 		}
 
+		// .NET runs a type initializer once only (invoking it again does nothing), so its code is called directly;
+		// static fields without an initializer are cleared first.
+		static void Reset(Type t)
+		{
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, null);
+			if (t.TypeInitializer == null) return;
+			DynamicMethod rerun = new DynamicMethod("Reset", null, Type.EmptyTypes, t, true);
+			ILGenerator il = rerun.GetILGenerator();
+			il.Emit(OpCodes.Call, t.TypeInitializer);
+			il.Emit(OpCodes.Ret);
+			rerun.Invoke(null, null);
+		}
+
 		protected static void Run(params string[] commands)
 		{
 			foreach (string c in commands) Assert.True(Example.Host.Run(c), "unknown command " + c);
+		}
+
+		// What the game and the stand-in services print while the commands run.
+		protected static string Printed(params string[] commands)
+		{
+			TextWriter console = Console.Out;
+			StringWriter printed = new StringWriter();
+			Console.SetOut(printed);
+			try { Run(commands); }
+			finally { Console.SetOut(console); }
+			return printed.ToString();
 		}
 
 		protected static string Text(string objectName)
