@@ -124,6 +124,11 @@ public class CoverMenuCanvas : MonoBehaviour
         SA_Singleton<GoogleCloudMessageService>.instance.InitParsePushNotifications();
     }
 
+    void OnDestroy()
+    {
+        GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
+    }
+
     /// <summary>
     /// Adds score counters only when missing, so values from an existing profile are kept.
     /// Execution levels start at 1 and every other counter starts at 0.

@@ -1,0 +1,129 @@
+using Parse;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	// Issue 10: Google Play Games sign-in, achievements and leaderboards; push notifications.
+	public class GooglePlayTests : GameTest
+	{
+		static readonly string Novicius = AchievementManager.ACHIEVEMENT_YOU_HAVE_ATTAINED_THE_NOVICIUS_TITLE;
+
+		[Fact]
+		public void ConnectingUnlocksOnlineTheAchievementRecordedOffline()
+		{
+			Start();
+			Run("wait 2.1");
+			AchievementManager.Unlock(Novicius);
+			Assert.Empty(GooglePlayManager.instance.unlockedAchievements);
+
+			Start();
+			Run("wait 2.1", "click GameCenter");
+			Assert.Equal(new[] { Novicius }, GooglePlayManager.instance.unlockedAchievements);
+			Assert.Equal(30, GooglePlayManager.instance.submittedScores["YOUR_LEADERBOARD_ID_TOP_RANKS"]);
+			Assert.Equal("GOOGLE PLAY GAMES STATE:STATE_CONNECTED", Text("ServiceState"));
+			Assert.NotNull(GameObject.Find("PanelGameCenter"));
+			Assert.True(GameDataManager.GetGameCenterConnected());
+			Assert.Contains("achievements shown: 1 of 16 unlocked", Printed("click ShowAchievements"));
+			Assert.Equal(0, Engine.exceptions);
+		}
+
+		[Fact]
+		public void TheLeaderboardShowsOnlyAfterTheLoad()
+		{
+			Start();
+			Run("wait 2.1");
+			Assert.DoesNotContain("leaderboard", Printed("click ShowLeaderboardTopRanks"));
+			Assert.Equal("Unable to show Top Ranks leaderboard...", Text("ServiceState"));
+
+			Run("click GameCenter");
+			Assert.Contains("leaderboard YOUR_LEADERBOARD_ID_TOP_RANKS shown: your score 30", Printed("click ShowLeaderboardTopRanks"));
+			Assert.Equal("Loading leaderboard Top Ranks", Text("ServiceState"));
+			Assert.Equal(0, Engine.exceptions);
+		}
+
+		// The fight scene is not built yet: the stage start's own call (Game.Awake) is made directly.
+		[Fact]
+		public void AStageStartSetsItsChannelAndReplacesTheLocalNotification()
+		{
+			Start();
+			Run("wait 2.1");
+			GameManager.Chapter = 4;
+			GameManager.Scene = 1;
+			AchievementManager.CheckForAchievementsAtStartingScene();
+			Assert.Contains("ALREADY_UNLOCKED_COLISEUM", ParseInstallation.CurrentInstallation.Channels);
+			Assert.Equal(new[] { "RTR: We just got our freedom, are we going to stop here? Lets start my revenge!" },
+				SA_Singleton<AndroidNotificationManager>.instance.scheduled.Values);
+
+			GameManager.Scene = 4;
+			AchievementManager.CheckForAchievementsAtStartingScene();
+			Assert.Equal(new[] { "RTR: We are still crossing the desert, we can’t stop here, we are going to die!" },
+				SA_Singleton<AndroidNotificationManager>.instance.scheduled.Values);
+		}
+
+		[Fact]
+		public void AnAchievementUnlockedWhileConnectedGoesOnlineAtOnceAndIsKept()
+		{
+			Start();
+			Run("wait 2.1", "click GameCenter");
+			AchievementManager.Unlock(Novicius);
+			Assert.Contains(Novicius, GooglePlayManager.instance.unlockedAchievements);
+
+			Start();
+			Run("wait 2.1");
+			Assert.Equal(new[] { Novicius }, GameManager.AchievementsUnlocked);
+		}
+
+		[Fact]
+		public void ARememberedConnectionReconnectsANewGameWithoutAsking()
+		{
+			Start();
+			Run("wait 2.1", "click GameCenter");
+			Start();
+			Run("wait 2.1");
+			Assert.DoesNotContain("dialog", Printed("click buttonNewGame"));
+			Assert.Equal(GPConnectionState.STATE_CONNECTED, GooglePlayConnection.state);
+			Assert.Equal(0, Engine.exceptions);
+		}
+
+		[Fact]
+		public void DisconnectingForgetsTheConnectionSoANewGameAsksAgain()
+		{
+			Start();
+			Run("wait 2.1", "click GameCenter");
+			Assert.Contains("message \"Google Play Games Logout\"", Printed("click GameCenterDisconnect"));
+			Assert.Equal("GOOGLE PLAY GAMES STATE: STATE_DISCONNECTED", Text("ServiceState"));
+			Assert.False(GameDataManager.GetGameCenterConnected());
+
+			Assert.Contains("dialog \"Google Play Games Login\"", Printed("click buttonNewGame"));
+			Run("answer YES");
+			Assert.Equal("GOOGLE PLAY GAMES STATE: STATE_CONNECTED", Text("ServiceState"));
+			Assert.True(GameDataManager.GetGameCenterConnected());
+			Assert.Equal(0, Engine.exceptions);
+		}
+
+		// Back at the menu as the in-game menu's save and exit loads it (the fight scene is not built yet).
+		[Fact]
+		public void SigningInAfterAReturnToTheMenuReachesOnlyTheLiveMenu()
+		{
+			Start();
+			Run("wait 2.1");
+			Application.LoadLevel("COVERANDMAINMENU");
+			Run("wait 0.1", "click GameCenter");
+			Assert.Equal("GOOGLE PLAY GAMES STATE:STATE_CONNECTED", Text("ServiceState"));
+			Assert.Equal(0, Engine.exceptions);
+		}
+
+		[Fact]
+		public void TheRankingChannelFollowsTheRankBand()
+		{
+			Start();
+			GameManager.PlayerRank = 15;
+			PushNotificationsManager.AddParseChannelRanking(GameManager.PlayerRank);
+			Assert.Equal(new[] { "RANKING_GREATER_THAN_10", "RANKING_GREATER_THAN_2" }, ParseInstallation.CurrentInstallation.Channels);
+			GameManager.PlayerRank = 1;
+			PushNotificationsManager.AddParseChannelRanking(GameManager.PlayerRank);
+			Assert.Equal(new[] { "RANKING_TOP_ONE" }, ParseInstallation.CurrentInstallation.Channels);
+		}
+	}
+}
