@@ -5,8 +5,87 @@ namespace Example
 {
 	public static partial class Scenes
 	{
+		// The fight stage (story PLAYERVSENEMYATKDEF and COLISEUM): Game spawns the line-up's enemies one after another.
 		static void Fight()
 		{
+			GameObject cam = Camera(0, 0);
+			cam.AddComponent<CameraManager>();
+			cam.AddComponent<MusicManager>();
+			Make("Background").AddComponent<SpriteRenderer>();
+			Make("Background2").AddComponent<SpriteRenderer>();
+			Make("ParticleSystemRain").AddComponent<ParticleSystem>();
+			Make("ParticleSystemFalls").AddComponent<ParticleSystem>();
+			GameObject floor = Make("Floor");
+			floor.tag = "Platform";
+			floor.AddComponent<BoxCollider2D>().size = new Vector2(60, 2);
+			Make("CoinMagnet").transform.position = new Vector3(-7, 4.5f, 0);
+			Make("ACTION").AddComponent<GUIText>();
+			Fighters.Player();
+
+			GameObject hud = Make("Canvas");
+			hud.AddComponent<Canvas>();
+			foreach (string name in new[] { "CoinsText", "ChapterSceneText", "Difficulty", "DamagePoints", "KillsPoints" })
+				Label(name, hud);
+			Label("EnemyRank", hud).GetComponent<Text>().enabled = false;
+			foreach (string name in new[] { "BGJoystick", "MobileJoystick", "FrameInput" })
+			{
+				GameObject go = Make(name, hud);
+				go.AddComponent<RectTransform>();
+				go.AddComponent<Image>();
+			}
+			GameObject message = Label("Message", hud);
+			message.AddComponent<Outline>();
+			message.AddComponent<AutoType>();
+			foreach (string name in new[] { "ButtonUp", "ButtonMed", "ButtonDwn" })
+			{
+				GameObject bar = Make("LifeBar", Make(name, hud));
+				bar.AddComponent<SpriteRenderer>();
+				bar.AddComponent<FillCircleBar>();
+			}
+
+			Game game = Make("Game").AddComponent<Game>();
+			game.PanelRateUs = Make("PanelRateUs", hud, false);
+			Label("Question", game.PanelRateUs, "Do you enjoy the game?");
+			Button("ButtonYES", game.PanelRateUs, "YES");
+			Button("ButtonNotReally", game.PanelRateUs, "NOT REALLY");
+			game.PanelRateUsYES = Make("PanelRateUsYES", hud, false);
+			Label("Question", game.PanelRateUsYES, "Would you rate it in the store?");
+			Button("ButtonRate", game.PanelRateUsYES, "RATE");
+			Button("ButtonLater", game.PanelRateUsYES, "LATER");
+			game.PanelRateUsNotReally = Make("PanelRateUsNotReally", hud, false);
+			Label("Question", game.PanelRateUsNotReally, "Tell us how to make it better.");
+			Button("ButtonOK", game.PanelRateUsNotReally, "OK");
+
+			// The in-game menu: its canvas is off until the player has fallen (or the options open).
+			GameObject menuCanvas = Make("CanvasInGameMenu");
+			menuCanvas.AddComponent<Canvas>().enabled = false;
+			InGameMenu menu = menuCanvas.AddComponent<InGameMenu>();
+			GameObject cantGiveUp = Label("CantGiveUpMessage", menuCanvas);
+			cantGiveUp.AddComponent<Outline>();
+			cantGiveUp.AddComponent<AutoType>();
+			menu.CantGiveUpMessage = cantGiveUp.GetComponent<Text>();
+			menu.PanelOptions = Make("PanelOptions", menuCanvas, false);
+			Button("ButtonSaveExit", menu.PanelOptions, "SAVE & EXIT");
+			Slider("SliderBGM", menu.PanelOptions, 1, menu.BGMONOFF);
+			Slider("SliderSFX", menu.PanelOptions, 1, menu.SFXONOFF);
+			Slider("SliderVIBRATE", menu.PanelOptions, 1, menu.VIBRATEONOFF);
+			Slider("SliderSIZE", menu.PanelOptions, 3, menu.ChangeJoystickSize);
+
+			// The scene-completed canvas: off until the player has walked off after the last enemy.
+			GameObject done = Make("CanvasSceneCompleted");
+			done.AddComponent<Canvas>().enabled = false;
+			GameObject results = Make("SceneCompleted", done);
+			results.AddComponent<SceneCompletedUI>();
+			foreach (string row in new[] { "Upper", "Middle", "Lower" })
+			{
+				foreach (string name in new[] { "Label", "Damage", "Exec" })
+					Label(row + name, results);
+				foreach (string name in new[] { "DamageFill", "DamageBG", "ExecFill", "ExecBG" })
+					Make(row + name, results).AddComponent<Image>();
+				Label("New" + row + "Damage", results);
+				Label("New" + row + "Exec", results);
+			}
+			Label("TapToContinue", results, "Tap to continue").AddComponent<Animator>();
 		}
 	}
 }
