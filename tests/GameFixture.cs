@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -19,12 +20,18 @@ namespace Tests
 			foreach (Type t in typeof(GameManager).Assembly.GetTypes().Concat(typeof(SA_Singleton<>).Assembly.GetTypes()))
 			{
 				if (t.IsGenericTypeDefinition || (t.Namespace ?? "").StartsWith("UnityEngine")) continue;
-				t.TypeInitializer?.Invoke(null, null);
+				Rerun(t.TypeInitializer);
 				if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(SA_Singleton<>))
-					t.BaseType.TypeInitializer?.Invoke(null, null);
+					Rerun(t.BaseType.TypeInitializer);
 			}
 			Engine.exceptions = 0;
 			Example.Host.Start(prefs);
+		}
+
+		// A static constructor called again (TypeInitializer.Invoke does not run one twice on this runtime).
+		static unsafe void Rerun(ConstructorInfo cctor)
+		{
+			if (cctor != null) ((delegate*<void>)cctor.MethodHandle.GetFunctionPointer())();
 		}
 
 		protected static void Run(params string[] commands)
