@@ -997,12 +997,10 @@ public class CinematicBase : MonoBehaviour
             anim.SetFloat("Speed", 0.0f);
             GetComponent<Animator>().enabled = false;
 
-            // Both checks test "Wife", so the second sprite always replaces the first and a Child
-            // keeps its current sprite.
             if (name == "Wife")
                 GetComponent<SpriteRenderer>().sprite = Resources.LoadAll<Sprite>("Skins/Character Woman 1")[16];
 
-            if (name == "Wife")
+            if (name == "Child")
                 GetComponent<SpriteRenderer>().sprite = Resources.LoadAll<Sprite>("Skins/Character Base 1")[16];
 
             GetComponent<SpriteRenderer>().color = Color.gray;
