@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -21,26 +20,29 @@ namespace Tests
 			foreach (Type t in typeof(GameManager).Assembly.GetTypes().Concat(typeof(SA_Singleton<>).Assembly.GetTypes()))
 			{
 				if (t.IsGenericTypeDefinition || (t.Namespace ?? "").StartsWith("UnityEngine")) continue;
-				Reset(t);
+				Clear(t);
+				Rerun(t.TypeInitializer);
 				if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(SA_Singleton<>))
-					Reset(t.BaseType);
+				{
+					Clear(t.BaseType);
+					Rerun(t.BaseType.TypeInitializer);
+				}
 			}
 			Engine.exceptions = 0;
 			Example.Host.Start(prefs);
 		}
 
-		// .NET runs a type initializer once only (invoking it again does nothing), so its code is called directly;
-		// static fields without an initializer are cleared first.
-		static void Reset(Type t)
+		// A static constructor called again (TypeInitializer.Invoke does not run one twice on this runtime).
+		static unsafe void Rerun(ConstructorInfo cctor)
+		{
+			if (cctor != null) ((delegate*<void>)cctor.MethodHandle.GetFunctionPointer())();
+		}
+
+		// Static fields without an initializer, which no static constructor sets again (the singletons' instances among them).
+		static void Clear(Type t)
 		{
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, null);
-			if (t.TypeInitializer == null) return;
-			DynamicMethod rerun = new DynamicMethod("Reset", null, Type.EmptyTypes, t, true);
-			ILGenerator il = rerun.GetILGenerator();
-			il.Emit(OpCodes.Call, t.TypeInitializer);
-			il.Emit(OpCodes.Ret);
-			rerun.Invoke(null, null);
 		}
 
 		protected static void Run(params string[] commands)
