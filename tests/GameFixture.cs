@@ -17,6 +17,8 @@ namespace Tests
 		// A restart of the app: the game's and the services' static state starts again, then scene 0 loads.
 		protected void Start()
 		{
+			// The app quits first: the last test's objects are destroyed while the state they ran on is still there.
+			Engine.Restart();
 			foreach (Type t in typeof(GameManager).Assembly.GetTypes().Concat(typeof(SA_Singleton<>).Assembly.GetTypes()))
 			{
 				if (t.IsGenericTypeDefinition || (t.Namespace ?? "").StartsWith("UnityEngine")) continue;

@@ -42,23 +42,27 @@ namespace Tests
 			Assert.Equal(0, Engine.exceptions);
 		}
 
-		// The fight scene is not built yet: the stage start's own call (Game.Awake) is made directly.
+		// A saved story at chapter 4, scene 1, continued from the menu: the fight stage starts.
+		void ContinueAtChapter4()
+		{
+			Start();
+			PlayerPrefs.SetString("LastSavedDate", "2024-01-01 10:00:00");
+			PlayerPrefs.SetInt("Chapter", 4);
+			Run("wait 2.1", "click buttonContinue", "wait 0.1");
+		}
+
 		[Fact]
 		public void AStageStartSetsItsChannelAndReplacesTheLocalNotification()
 		{
-			Start();
-			Run("wait 2.1");
-			GameManager.Chapter = 4;
-			GameManager.Scene = 1;
-			AchievementManager.CheckForAchievementsAtStartingScene();
+			ContinueAtChapter4();
 			Assert.Contains("ALREADY_UNLOCKED_COLISEUM", ParseInstallation.CurrentInstallation.Channels);
 			Assert.Equal(new[] { "RTR: We just got our freedom, are we going to stop here? Lets start my revenge!" },
 				SA_Singleton<AndroidNotificationManager>.instance.scheduled.Values);
 
-			GameManager.Scene = 4;
-			AchievementManager.CheckForAchievementsAtStartingScene();
-			Assert.Equal(new[] { "RTR: We are still crossing the desert, we can’t stop here, we are going to die!" },
-				SA_Singleton<AndroidNotificationManager>.instance.scheduled.Values);
+			Run("click ButtonSaveExit", "wait 0.1", "click buttonContinue", "wait 0.1");
+			Assert.Equal("PLAYERVSENEMYATKDEF", Application.loadedLevelName);
+			Assert.Single(SA_Singleton<AndroidNotificationManager>.instance.scheduled);
+			Assert.Equal(0, Engine.exceptions);
 		}
 
 		[Fact]
@@ -102,14 +106,11 @@ namespace Tests
 			Assert.Equal(0, Engine.exceptions);
 		}
 
-		// Back at the menu as the in-game menu's save and exit loads it (the fight scene is not built yet).
 		[Fact]
 		public void SigningInAfterAReturnToTheMenuReachesOnlyTheLiveMenu()
 		{
-			Start();
-			Run("wait 2.1");
-			Application.LoadLevel("COVERANDMAINMENU");
-			Run("wait 0.1", "click GameCenter");
+			ContinueAtChapter4();
+			Run("click ButtonSaveExit", "wait 0.1", "click GameCenter");
 			Assert.Equal("GOOGLE PLAY GAMES STATE:STATE_CONNECTED", Text("ServiceState"));
 			Assert.Equal(0, Engine.exceptions);
 		}
