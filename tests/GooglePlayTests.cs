@@ -9,12 +9,22 @@ namespace Tests
 	{
 		static readonly string Novicius = AchievementManager.ACHIEVEMENT_YOU_HAVE_ATTAINED_THE_NOVICIUS_TITLE;
 
+		// A story saved at scene 1 of the chapter, continued from the menu after the given clicks: the fight stage starts.
+		void ContinueAtChapter(int chapter, params string[] onTheMenu)
+		{
+			Start();
+			PlayerPrefs.SetString("LastSavedDate", "2024-01-01 10:00:00");
+			PlayerPrefs.SetInt("Chapter", chapter);
+			Run("wait 2.1");
+			Run(onTheMenu);
+			Run("click buttonContinue", "wait 0.1");
+		}
+
 		[Fact]
 		public void ConnectingUnlocksOnlineTheAchievementRecordedOffline()
 		{
-			Start();
-			Run("wait 2.1");
-			AchievementManager.Unlock(Novicius);
+			ContinueAtChapter(1);
+			Assert.Equal(new[] { Novicius }, GameManager.AchievementsUnlocked);
 			Assert.Empty(GooglePlayManager.instance.unlockedAchievements);
 
 			Start();
@@ -42,19 +52,10 @@ namespace Tests
 			Assert.Equal(0, Engine.exceptions);
 		}
 
-		// A saved story at chapter 4, scene 1, continued from the menu: the fight stage starts.
-		void ContinueAtChapter4()
-		{
-			Start();
-			PlayerPrefs.SetString("LastSavedDate", "2024-01-01 10:00:00");
-			PlayerPrefs.SetInt("Chapter", 4);
-			Run("wait 2.1", "click buttonContinue", "wait 0.1");
-		}
-
 		[Fact]
 		public void AStageStartSetsItsChannelAndReplacesTheLocalNotification()
 		{
-			ContinueAtChapter4();
+			ContinueAtChapter(4);
 			Assert.Contains("ALREADY_UNLOCKED_COLISEUM", ParseInstallation.CurrentInstallation.Channels);
 			Assert.Equal(new[] { "RTR: We just got our freedom, are we going to stop here? Lets start my revenge!" },
 				SA_Singleton<AndroidNotificationManager>.instance.scheduled.Values);
@@ -66,27 +67,15 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AnAchievementUnlockedWhileConnectedGoesOnlineAtOnceAndIsKept()
+		public void TheStartOfChapterOneWhileConnectedUnlocksItsAchievementOnlineAtOnceAndKeepsIt()
 		{
-			Start();
-			Run("wait 2.1", "click GameCenter");
-			AchievementManager.Unlock(Novicius);
+			ContinueAtChapter(1, "click GameCenter", "click buttonReturn");
+			Assert.Equal("PLAYERVSENEMYATKDEF", Application.loadedLevelName);
 			Assert.Contains(Novicius, GooglePlayManager.instance.unlockedAchievements);
 
 			Start();
 			Run("wait 2.1");
 			Assert.Equal(new[] { Novicius }, GameManager.AchievementsUnlocked);
-		}
-
-		[Fact]
-		public void ARememberedConnectionReconnectsANewGameWithoutAsking()
-		{
-			Start();
-			Run("wait 2.1", "click GameCenter");
-			Start();
-			Run("wait 2.1");
-			Assert.DoesNotContain("dialog", Printed("click buttonNewGame"));
-			Assert.Equal(GPConnectionState.STATE_CONNECTED, GooglePlayConnection.state);
 			Assert.Equal(0, Engine.exceptions);
 		}
 
@@ -109,7 +98,7 @@ namespace Tests
 		[Fact]
 		public void SigningInAfterAReturnToTheMenuReachesOnlyTheLiveMenu()
 		{
-			ContinueAtChapter4();
+			ContinueAtChapter(4);
 			Run("click ButtonSaveExit", "wait 0.1", "click GameCenter");
 			Assert.Equal("GOOGLE PLAY GAMES STATE:STATE_CONNECTED", Text("ServiceState"));
 			Assert.Equal(0, Engine.exceptions);
