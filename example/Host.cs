@@ -103,7 +103,7 @@ namespace Example
 				Text t = go.GetComponent<Text>();
 				GUIText g = go.GetComponent<GUIText>();
 				TextMesh m = go.GetComponent<TextMesh>();
-				if (t != null && t.enabled) text = t.text;
+				if (t != null && t.enabled && Drawn(go)) text = t.text;
 				else if (g != null && g.enabled) text = g.text;
 				else if (m != null) text = m.text;
 				if (!string.IsNullOrEmpty(text)) s.Append("  " + go.name + ": " + text.Replace("\n", " / ") + "\n");
@@ -111,6 +111,14 @@ namespace Example
 			}
 			s.Append("Panels: " + string.Join(", ", panels) + "\n");
 			return s.ToString();
+		}
+
+		// A UI element is drawn when its nearest Canvas is enabled.
+		static bool Drawn(GameObject go)
+		{
+			for (Transform t = go.transform; t != null; t = t.parent)
+				if (t.GetComponent<Canvas>() != null) return t.GetComponent<Canvas>().enabled;
+			return true;
 		}
 	}
 }

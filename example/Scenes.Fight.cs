@@ -56,20 +56,7 @@ namespace Example
 			Label("Question", game.PanelRateUsNotReally, "Tell us how to make it better.");
 			Button("ButtonOK", game.PanelRateUsNotReally, "OK");
 
-			// The in-game menu: its canvas is off until the player has fallen (or the options open).
-			GameObject menuCanvas = Make("CanvasInGameMenu");
-			menuCanvas.AddComponent<Canvas>().enabled = false;
-			InGameMenu menu = menuCanvas.AddComponent<InGameMenu>();
-			GameObject cantGiveUp = Label("CantGiveUpMessage", menuCanvas);
-			cantGiveUp.AddComponent<Outline>();
-			cantGiveUp.AddComponent<AutoType>();
-			menu.CantGiveUpMessage = cantGiveUp.GetComponent<Text>();
-			menu.PanelOptions = Make("PanelOptions", menuCanvas, false);
-			Button("ButtonSaveExit", menu.PanelOptions, "SAVE & EXIT");
-			Slider("SliderBGM", menu.PanelOptions, 1, menu.BGMONOFF);
-			Slider("SliderSFX", menu.PanelOptions, 1, menu.SFXONOFF);
-			Slider("SliderVIBRATE", menu.PanelOptions, 1, menu.VIBRATEONOFF);
-			Slider("SliderSIZE", menu.PanelOptions, 3, menu.ChangeJoystickSize);
+			InGameMenuCanvas();
 
 			// The scene-completed canvas: off until the player has walked off after the last enemy.
 			GameObject done = Make("CanvasSceneCompleted");
