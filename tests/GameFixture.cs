@@ -17,6 +17,7 @@ namespace Tests
 		// A restart of the app: the game's and the services' static state starts again, then scene 0 loads.
 		protected void Start()
 		{
+			Engine.Restart();	// the last run's objects go first, while the state their OnDestroy reads is still there
 			foreach (Type t in typeof(GameManager).Assembly.GetTypes().Concat(typeof(SA_Singleton<>).Assembly.GetTypes()))
 			{
 				if (t.IsGenericTypeDefinition || (t.Namespace ?? "").StartsWith("UnityEngine")) continue;

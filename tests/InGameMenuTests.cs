@@ -158,5 +158,47 @@ namespace Tests
 			Assert.Equal(1, Time.timeScale);
 			Assert.Equal(0, Engine.exceptions);
 		}
+
+		// The coliseum, once unlocked: the menu's coliseum button opens its shop, and leaving the shop loads the arena.
+		void StartColiseum()
+		{
+			Start();
+			GameDataManager.SaveAlreadyUnlockedColiseum();
+			Run("wait 2.1", "click buttonColosseum", "wait 0.1");
+			Assert.Equal("COLISEUMSHOP", Application.loadedLevelName);
+			// The load the coliseum shop's exit ends in (that shop's scene is built elsewhere).
+			Application.LoadLevel("COLISEUM");
+			Run("wait 1");
+		}
+
+		[Fact]
+		public void InTheColiseumContinueAndShopStayInTheColiseum()
+		{
+			StartColiseum();
+			LoseTheFight();
+			Run("click ButtonContinue", "wait 1");
+			Assert.Equal("COLISEUM", Application.loadedLevelName);
+			Assert.False(MenuCanvas.enabled);
+			Assert.True(GameManager.isPlayerAlive);
+
+			LoseTheFight();
+			Run("click ButtonGotoShop", "wait 0.1");
+			Assert.Equal("COLISEUMSHOP", Application.loadedLevelName);
+			Assert.Equal(0, Engine.exceptions);
+		}
+
+		[Fact]
+		public void InTheColiseumSaveAndExitSavesTheColiseumRecordNotTheStory()
+		{
+			StartColiseum();
+			LoseTheFight();
+			Run("click ButtonSaveExit", "wait 0.1");
+			Assert.Equal("COVERANDMAINMENU", Application.loadedLevelName);
+			Assert.Equal(30, PlayerPrefs.GetInt("PlayerRank"));
+			Assert.False(PlayerPrefs.HasKey("LastSavedDate"));
+			Run("wait 1");
+			Assert.Null(GameObject.Find("ButtonContinue"));
+			Assert.Equal(0, Engine.exceptions);
+		}
 	}
 }
