@@ -31,10 +31,13 @@ namespace Example
 			Engine.LoadScene(0);
 		}
 
+		// One frame; when it loaded a scene, that scene's first frame too, before any more input can come.
 		public static void Step()
 		{
+			int loads = Engine.scenesLoaded;
 			Engine.Step(Frame);
 			CrossPlatformInputManager.EndFrame();
+			if (Engine.scenesLoaded != loads) Step();
 		}
 
 		public static void Wait(float seconds)

@@ -22,7 +22,7 @@ namespace Tests
 				if (t.IsGenericTypeDefinition || (t.Namespace ?? "").StartsWith("UnityEngine")) continue;
 				Rerun(t.TypeInitializer);
 				if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(SA_Singleton<>))
-					Rerun(t.BaseType.TypeInitializer);
+					t.BaseType.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			}
 			Engine.exceptions = 0;
 			Example.Host.Start(prefs);

@@ -14,6 +14,7 @@ namespace UnityEngine
 		static int deferAwake;
 		public static int frameCount;
 		public static int exceptions;
+		public static int scenesLoaded;
 		static readonly List<KeyValuePair<string, System.Action>> scenes = new List<KeyValuePair<string, System.Action>>();
 		static readonly List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
 		static int pendingLevel = -1;
@@ -48,6 +49,7 @@ namespace UnityEngine
 		public static void LoadScene(int index)
 		{
 			pendingLevel = -1;
+			scenesLoaded++;
 			foreach (GameObject go in objects.ToArray())
 				if (go.transform.parent == null && !go.transform.root.gameObject.keptOnLoad) DestroyNow(go);
 			Application.loadedLevel = index;
