@@ -17,18 +17,14 @@ namespace Tests
 		// A restart of the app: the game's and the services' static state starts again, then scene 0 loads.
 		protected void Start()
 		{
-			// The app quits first: the last test's objects are destroyed while the state they ran on is still there.
-			Engine.Restart();
+			Engine.Restart();	// the last run's objects go first, while the state their OnDestroy reads is still there
 			foreach (Type t in typeof(GameManager).Assembly.GetTypes().Concat(typeof(SA_Singleton<>).Assembly.GetTypes()))
 			{
 				if (t.IsGenericTypeDefinition || (t.Namespace ?? "").StartsWith("UnityEngine")) continue;
 				Clear(t);
 				Rerun(t.TypeInitializer);
 				if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(SA_Singleton<>))
-				{
-					Clear(t.BaseType);
-					Rerun(t.BaseType.TypeInitializer);
-				}
+					t.BaseType.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			}
 			Engine.exceptions = 0;
 			Example.Host.Start(prefs);
@@ -40,7 +36,8 @@ namespace Tests
 			if (cctor != null) ((delegate*<void>)cctor.MethodHandle.GetFunctionPointer())();
 		}
 
-		// Static fields without an initializer, which no static constructor sets again (the singletons' instances among them).
+		// Static fields no static constructor sets again: those without an initializer, and all those of a class whose
+		// initializers only set default values (e.g. InAppPurchaseManager's `= false`: the compiler makes no static constructor).
 		static void Clear(Type t)
 		{
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
