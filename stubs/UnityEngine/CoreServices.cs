@@ -116,8 +116,10 @@ namespace UnityEngine
 		// Host and tests: forget what was read, so the file is read again (a restart).
 		public static void Reload() { values = null; }
 
+		// The file is written only when a value changes (a save repeated every frame would otherwise write it dozens of times a frame).
 		static void Set(string key, string value)
 		{
+			if (Values.TryGetValue(key, out string old) && old == value) return;
 			Values[key] = value;
 			if (FilePath != null) File.WriteAllText(FilePath, JsonSerializer.Serialize(values));
 		}
