@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -16,15 +17,22 @@ namespace Tests
 		// A restart of the app: the game's and the services' static state starts again, then scene 0 loads.
 		protected void Start()
 		{
+			Engine.Restart();	// the last run's objects go first, while the state their OnDestroy reads is still there
 			foreach (Type t in typeof(GameManager).Assembly.GetTypes().Concat(typeof(SA_Singleton<>).Assembly.GetTypes()))
 			{
 				if (t.IsGenericTypeDefinition || (t.Namespace ?? "").StartsWith("UnityEngine")) continue;
-				t.TypeInitializer?.Invoke(null, null);
+				Rerun(t.TypeInitializer);
 				if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(SA_Singleton<>))
-					t.BaseType.TypeInitializer?.Invoke(null, null);
+					t.BaseType.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			}
 			Engine.exceptions = 0;
 			Example.Host.Start(prefs);
+		}
+
+		// A static constructor called again (TypeInitializer.Invoke does not run one twice on this runtime).
+		static unsafe void Rerun(ConstructorInfo cctor)
+		{
+			if (cctor != null) ((delegate*<void>)cctor.MethodHandle.GetFunctionPointer())();
 		}
 
 		protected static void Run(params string[] commands)
