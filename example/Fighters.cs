@@ -146,7 +146,8 @@ namespace Example
 		}
 
 		// The clips the fight plays, by the names the scripts set (bools) and play (states): attacks land through
-		// isHitting* and end through notHitting*; deaths and executions end through AfterFatality.
+		// isHitting* and end through notHitting*; deaths and executions end through AfterFatality, and are final
+		// (no bool leads out of a death).
 		public static void AddClips(Animator a, string sheet, int[][] attacks)
 		{
 			a.spriteSheet = sheet;
@@ -161,13 +162,13 @@ namespace Example
 				int[] execution = { attacks[i][0], attacks[i][1], attacks[i][2], attacks[i][2], 0 };
 				foreach (string variant in new[] { "", "2" })
 					a.AddClip(new AnimClip("fatality" + zone.ToLower() + variant + " anim", 1.2f, false, execution, new AnimEvent(0.5f, "Fatality" + upper), new AnimEvent(1.2f, "AfterFatality")));
-				a.AddClip(new AnimClip("diefatality" + zone.ToLower() + " anim", 1.2f, false, new[] { 5, 19, 16 }, new AnimEvent(1.2f, "AfterFatality")));
+				a.AddClip(new AnimClip("diefatality" + zone.ToLower() + " anim", 1.2f, false, new[] { 5, 19, 16 }, new AnimEvent(1.2f, "AfterFatality")) { final = true });
 			}
 			a.AddClip(new AnimClip("Hurt1", 0.3f, false, new[] { 5 }));
 			a.AddClip(new AnimClip("Hurt2", 0.3f, false, new[] { 6 }));
-			a.AddClip(new AnimClip("Death1", 1.2f, false, new[] { 5, 19, 16 }, new AnimEvent(1.2f, "AfterFatality")));
-			a.AddClip(new AnimClip("Death2", 1.2f, false, new[] { 5, 19, 16 }));
-			a.AddClip(new AnimClip("victory anim", 2f, false, new[] { 0, 28, 0, 28 }, new AnimEvent(2f, "VictoryAnimationEnded")));
+			a.AddClip(new AnimClip("Death1", 1.2f, false, new[] { 5, 19, 16 }, new AnimEvent(1.2f, "AfterFatality")) { final = true });
+			a.AddClip(new AnimClip("Death2", 1.2f, false, new[] { 5, 19, 16 }) { final = true });
+			a.AddClip(new AnimClip("victory anim", 2f, false, new[] { 28, 0, 28, 0 }, new AnimEvent(2f, "VictoryAnimationEnded")));
 		}
 
 		// Prefabs: every enemy of the line-ups, and the fight's effects, status texts and coins.

@@ -79,7 +79,7 @@ namespace Example
 			foreach (string row in new[] { "Upper", "Middle", "Lower" })
 			{
 				foreach (string name in new[] { "Label", "Damage", "Exec" })
-					Label(row + name, results);
+					Label(row + name, results, name == "Label" ? row.ToUpper() : "");
 				foreach (string name in new[] { "DamageFill", "DamageBG", "ExecFill", "ExecBG" })
 					Make(row + name, results).AddComponent<Image>();
 				Label("New" + row + "Damage", results);

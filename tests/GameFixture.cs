@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -13,18 +15,35 @@ namespace Tests
 	{
 		protected readonly string prefs = Path.Combine(Path.GetTempPath(), "gladiator-test-" + System.Guid.NewGuid() + ".json");
 
-		// A restart of the app: the game's and the services' static state starts again, then scene 0 loads.
+		// A restart of the app: the objects of the last run go (with the state they knew), the game's and the services'
+		// static state starts again, then scene 0 loads.
 		protected void Start()
 		{
+			Engine.Restart();
 			foreach (Type t in typeof(GameManager).Assembly.GetTypes().Concat(typeof(SA_Singleton<>).Assembly.GetTypes()))
 			{
 				if (t.IsGenericTypeDefinition || (t.Namespace ?? "").StartsWith("UnityEngine")) continue;
-				t.TypeInitializer?.Invoke(null, null);
+				Reset(t);
 				if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(SA_Singleton<>))
-					t.BaseType.TypeInitializer?.Invoke(null, null);
+					Reset(t.BaseType);
 			}
 			Engine.exceptions = 0;
 			Example.Host.Start(prefs);
+		}
+
+		// Runs the type's static initializer again after clearing each static field (the compiler emits no initializer
+		// for a field set to its default, 0, false or null; and ConstructorInfo.Invoke does not run an initializer twice).
+		static void Reset(Type t)
+		{
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly)
+					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			if (t.TypeInitializer == null) return;
+			DynamicMethod init = new DynamicMethod("init", null, Type.EmptyTypes, t, true);
+			ILGenerator il = init.GetILGenerator();
+			il.Emit(OpCodes.Call, t.TypeInitializer);
+			il.Emit(OpCodes.Ret);
+			init.Invoke(null, null);
 		}
 
 		protected static void Run(params string[] commands)

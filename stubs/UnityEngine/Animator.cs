@@ -3,7 +3,8 @@
 // its animation events (AnimEvent) like SendMessage on the animator's object. A bool parameter set true starts the
 // clip of the same name, and set false again returns to the first registered clip (the default state) if that clip
 // was playing; Play(state) starts the clip of that name. A looping clip restarts at its end; any other clip holds
-// its last frame. The frame shown is the Sprite named "<spriteSheet>_<frame>" on the object's SpriteRenderer.
+// its last frame. A final clip is a state without transitions out (a death): while it plays, bools start no other
+// clip; Play still does. The frame shown is the Sprite named "<spriteSheet>_<frame>" on the object's SpriteRenderer.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -34,6 +35,7 @@ namespace UnityEngine
 		public float length;
 		public bool loop;
 		public int[] frames;
+		public bool final;
 		public List<AnimEvent> events = new List<AnimEvent>();
 
 		public AnimClip(string name, float length, bool loop, int[] frames, params AnimEvent[] events)
@@ -77,6 +79,7 @@ namespace UnityEngine
 		{
 			bool was = GetBool(name);
 			Parameters[name] = value;
+			if (current != null && current.final) return;
 			if (value && !was) Start(Clip(name));
 			else if (!value && was && current != null && current.name == name) Start(clips.Count > 0 ? clips[0] : null);
 		}

@@ -1,0 +1,157 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class FightTests : GameTest
+	{
+		// Starts the app on a story save (chapter, scene, gear level, life left in the helmet zone) and continues it
+		// from the main menu.
+		void Continue(int chapter, int scene, int level, int lifeUp = -1)
+		{
+			PlayerPrefs.FilePath = prefs;
+			PlayerPrefs.Reload();
+			PlayerPrefs.SetString("LastSavedDate", "2026-01-01 00:00:00");
+			PlayerPrefs.SetInt("Chapter", chapter);
+			PlayerPrefs.SetInt("Scene", scene);
+			foreach (string piece in new[] { "Helmet", "Torso", "Legs", "SwordShield" })
+				PlayerPrefs.SetInt("Current" + piece + "Level", level);
+			PlayerPrefs.SetInt("CurrentLifeUp", lifeUp < 0 ? GameManager.HelmetLevel[level] : lifeUp);
+			PlayerPrefs.SetInt("CurrentLifeMed", GameManager.TorsoLevel[level]);
+			PlayerPrefs.SetInt("CurrentLifeDwn", GameManager.LegsLevel[level]);
+			Start();
+			Run("wait 2.1", "click buttonContinue");
+		}
+
+		static PlayerBase Player() { return GameObject.Find("Player").GetComponent<PlayerBase>(); }
+		static GameObject Enemy() { return GameObject.Find("Enemy"); }
+		static string Action() { return GameObject.Find("ACTION").GetComponent<GUIText>().text; }
+		static string Status(GameObject statusText) { return statusText.transform.Find("TextInfo").GetComponent<UnityEngine.UI.Text>().text; }
+		static bool Enabled(string canvas) { return GameObject.Find(canvas).GetComponent<Canvas>().enabled; }
+
+		// Plays on until the condition holds, for at most the given seconds of game time.
+		static void WaitUntil(Func<bool> done, float seconds)
+		{
+			for (float t = 0; t < seconds && !done(); t += 0.1f) Run("wait 0.1");
+		}
+
+		[Fact]
+		public void AChapter2StageIsWonWithItsCoinsAndTheSceneCompletedCanvas()
+		{
+			Continue(2, 1, 14);
+			Run("axis Horizontal 1");
+			for (int i = 0; i < 100 && Action() == ""; i++)
+				Run("press AtkMed", "wait 0.4", "press AtkDwn", "wait 0.4", "press AtkUp", "wait 0.4");
+			Assert.Equal("Scene Completed!", Action());
+			Assert.Equal(3, GameManager.PlayerScore["CounterExecutionsUP"] + GameManager.PlayerScore["CounterExecutionsMED"] + GameManager.PlayerScore["CounterExecutionsDWN"]);
+			WaitUntil(() => Enabled("CanvasSceneCompleted"), 15);
+			Assert.True(Enabled("CanvasSceneCompleted"));
+			Assert.True(GameObject.Find("Player").transform.position.x >= 15);
+			// Each of the three foes drops a third of the chapter's sword price (40): 13 coins that fly to the counter.
+			Assert.Equal(39, GameManager.Coins);
+			Assert.Equal("39", Text("CoinsText"));
+			Assert.Equal(0, Engine.exceptions);
+		}
+
+		[Fact]
+		public void ThePlayersDeathSlowsTimeAndOpensTheCantGiveUpMenu()
+		{
+			// The last scene was left with no life in the helmet zone: the enemy's first blow there kills.
+			Continue(2, 1, 0, 0);
+			Run("axis Horizontal 1");
+			WaitUntil(() => Player().isDeath, 30);
+			Assert.Equal(0.35f, Time.timeScale);
+			Assert.False(Enabled("CanvasInGameMenu"));
+			WaitUntil(() => Enabled("CanvasInGameMenu"), 20);
+			Assert.True(Player().transform.position.y <= -10);
+			Assert.Contains(Text("CantGiveUpMessage"), new[] { "You aren't gonna beat me again!", "I wont give up!", "He is too strong" });
+			Assert.Equal(0, Engine.exceptions);
+		}
+
+		[Fact]
+		public void ContinueResumesTheSavedStageCappedAtChapter15Scene4()
+		{
+			Continue(3, 2, 0);
+			Assert.Equal("PLAYERVSENEMYATKDEF", Application.loadedLevelName);
+			Assert.Equal("Scene 3-2", Text("ChapterSceneText"));
+			Assert.Equal("MOVE_BACK_FWD_01", Enemy().transform.parent.name);
+			Assert.Equal(0, Engine.exceptions);
+
+			Continue(16, 2, 0);
+			Assert.Equal("Scene 15-4", Text("ChapterSceneText"));
+			Assert.Equal("BOSSATKDEF_01", Enemy().transform.parent.name);
+			Assert.Equal(0, Engine.exceptions);
+		}
+
+		[Fact]
+		public void TheRateUsPanelPausesScene1OfChapter4UntilClosedAndTheRatingIsRemembered()
+		{
+			Continue(4, 1, 0);
+			Assert.NotNull(GameObject.Find("PanelRateUs"));
+			float x = Enemy().transform.position.x;
+			Run("wait 1");
+			Assert.Equal(x, Enemy().transform.position.x);
+			Run("click ShowRateUsYES");
+			Assert.Null(GameObject.Find("PanelRateUs"));
+			Assert.NotNull(GameObject.Find("PanelRateUsYES"));
+			TextWriter console = Console.Out;
+			StringWriter output = new StringWriter();
+			Console.SetOut(output);
+			Run("click OpenAppRatingPage");
+			Console.SetOut(console);
+			Assert.Contains("page opened: market://details?id=com.QuavoTra.Gladiator", output.ToString());
+			Assert.Null(GameObject.Find("PanelRateUsYES"));
+			Run("wait 1");
+			Assert.True(Enemy().transform.position.x < x);
+
+			Continue(4, 1, 0);
+			Assert.Null(GameObject.Find("PanelRateUs"));
+			Assert.Equal(1f, Time.timeScale);
+			Assert.Equal(0, Engine.exceptions);
+		}
+
+		[Fact]
+		public void AGuardInTheZoneTheDefenseHelperShowsBlocksTheBlowWithSparks()
+		{
+			Continue(2, 1, 0);
+			Run("axis Horizontal 1", "wait 9.5");
+			PlayerBase player = Player();
+			Transform helper = player.transform.Find("DefenseHelper");
+			WaitUntil(() => helper.GetComponent<SpriteRenderer>().enabled, 20);
+			Run("axis Vertical " + helper.localPosition.y, "wait 1");
+			Assert.Equal(new[] { 5, 6, 5 }, new[] { player.lifeUp, player.lifeMed, player.lifeDwn });
+			Assert.Equal("Block", Status(GameManager.statusTextFromPlayer));
+			Assert.True(GameManager.sparksFromPlayer.GetComponent<ParticleSystem>().particleCount > 0);
+			Assert.Equal(0, Engine.exceptions);
+		}
+
+		[Fact]
+		public void AHitFromOutOfReachMisses()
+		{
+			Continue(2, 1, 14);
+			WaitUntil(() => Enemy().transform.position.x < 2, 15);
+			Run("press AtkUp", "wait 0.5");
+			Assert.Equal("Miss", Status(GameManager.statusTextFromEnemy));
+			Assert.Equal(13, Enemy().GetComponent<EnemyBase>().lifeUp);
+			Assert.Equal(0, Engine.exceptions);
+		}
+
+		[Fact]
+		public void AZoneBroughtTo0DropsItsArmour()
+		{
+			Continue(2, 1, 0, 1);
+			Run("axis Horizontal 1", "wait 1");
+			PlayerBase player = Player();
+			Transform helmet = player.transform.Find("Helmet");
+			WaitUntil(() => player.lifeUp == 0, 30);
+			Assert.Equal("0/5", player.transform.Find("LifeTexts/LifeUpText").GetComponent<UnityEngine.UI.Text>().text);
+			Assert.False(player.hasHelmetArmor);
+			float y = helmet.position.y;
+			Run("wait 0.5");
+			Assert.True(helmet.position.y < y - 0.5f);
+			Assert.Equal(0, Engine.exceptions);
+		}
+	}
+}
