@@ -13,7 +13,7 @@ namespace Example
 
 		// Sprite frames of the three attacks (wind-up first, whose number WeaponPosition reports as the action).
 		static readonly int[][] HumanAttacks = { new[] { 10, 28, 11 }, new[] { 33, 12, 13 }, new[] { 15, 29, 14 } };
-		static readonly int[][] BeastAttacks = { new[] { 9, 11 }, new[] { 21, 23 }, new[] { 10, 12 } };
+		static readonly int[][] BeastAttacks = { new[] { 9, 11, 11 }, new[] { 21, 22, 23 }, new[] { 10, 12, 12 } };
 		static readonly string[] Zones = { "Up", "Med", "Dwn" };
 
 		// One enemy prefab's values.

@@ -139,6 +139,30 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AtExecutionLevel3TheExecutedEnemyIsCutInTwo()
+		{
+			PlayerPrefs.FilePath = prefs;
+			PlayerPrefs.Reload();
+			PlayerPrefs.SetFloat("LevelExecutionsMED", 3);
+			Continue(2, 1, 14);
+			Run("axis Horizontal 1", "wait 9");
+			Transform root = Enemy().transform.parent;
+			GameObject body = root.Find("Enemy").gameObject;
+			for (int i = 0; i < 60 && body.activeSelf; i++)
+				Run("press AtkMed", "wait 0.4");
+			Assert.False(body.activeSelf);
+			Assert.Equal(0.5f, Time.timeScale);
+			int pieces = 0;
+			foreach (Transform child in root)
+				if (child.name == "Enemy" && child.gameObject.activeSelf && child.GetComponent<Rigidbody2D>() != null) pieces++;
+			Assert.Equal(2, pieces);
+			Assert.Equal(1f, GameManager.PlayerScore["CounterExecutionsMED"]);
+			WaitUntil(() => GameManager.EnemyCurrentIndex == 1, 10);
+			Assert.Equal(1f, Time.timeScale);
+			Assert.Equal(0, Engine.exceptions);
+		}
+
+		[Fact]
 		public void AZoneBroughtTo0DropsItsArmour()
 		{
 			Continue(2, 1, 0, 1);
