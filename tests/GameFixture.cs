@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -19,7 +18,7 @@ namespace Tests
 		// static state starts again, then scene 0 loads.
 		protected void Start()
 		{
-			Engine.Restart();
+			Engine.Restart();	// the last run's objects go first, while the state their OnDestroy reads is still there
 			foreach (Type t in typeof(GameManager).Assembly.GetTypes().Concat(typeof(SA_Singleton<>).Assembly.GetTypes()))
 			{
 				if (t.IsGenericTypeDefinition || (t.Namespace ?? "").StartsWith("UnityEngine")) continue;
@@ -31,19 +30,14 @@ namespace Tests
 			Example.Host.Start(prefs);
 		}
 
-		// Runs the type's static initializer again after clearing each static field (the compiler emits no initializer
-		// for a field set to its default, 0, false or null; and ConstructorInfo.Invoke does not run an initializer twice).
-		static void Reset(Type t)
+		// Each static field cleared (the compiler emits no initializer for a field set to its default: 0, false, null),
+		// then the static constructor called again (TypeInitializer.Invoke does not run one twice on this runtime).
+		static unsafe void Reset(Type t)
 		{
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 				if (!f.IsLiteral && !f.IsInitOnly)
 					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			if (t.TypeInitializer == null) return;
-			DynamicMethod init = new DynamicMethod("init", null, Type.EmptyTypes, t, true);
-			ILGenerator il = init.GetILGenerator();
-			il.Emit(OpCodes.Call, t.TypeInitializer);
-			il.Emit(OpCodes.Ret);
-			init.Invoke(null, null);
+			if (t.TypeInitializer != null) ((delegate*<void>)t.TypeInitializer.MethodHandle.GetFunctionPointer())();
 		}
 
 		protected static void Run(params string[] commands)
