@@ -416,7 +416,7 @@ public class EnemyBase : WarriorBase
 
                 slices[0].ChildObjects[1].transform.localPosition = new Vector3(slices[0].ChildObjects[1].transform.localPosition.x, slices[0].ChildObjects[1].transform.localPosition.y, 1);
                 blood.transform.parent = slices[0].ChildObjects[0].transform;
-                SlicedMed = false;
+                SlicedDwn = false;
                 blood.transform.localPosition = new Vector3(0, -0.75f, 0);
                 blood.transform.eulerAngles = new Vector3(0, 0, (transform.localScale.x < 0 ? -90 : 90));
                 if (GameManager.PlayerScore["LevelExecutionsDWN"] < 5)
