@@ -54,7 +54,7 @@ namespace Example
 			switch (w[0])
 			{
 				case "wait": Wait(F(w[1])); return true;
-				case "click": Click(w[1]); Step(); return true;
+				case "click": Click(w[1], w.Length > 2 ? w[2] : null); Step(); return true;
 				case "slide":
 					GameObject.Find(w[1]).GetComponent<Slider>().value = F(w[2]);
 					Step();
@@ -78,14 +78,15 @@ namespace Example
 			}
 		}
 
-		// A UI button: calls the public method of that name on the first active component that has it.
-		public static void Click(string method)
+		// A UI button: calls the public method of that name on the first active component that has it
+		// (on the object of that name, when one is given).
+		public static void Click(string method, string objectName = null)
 		{
 			foreach (GameObject go in Engine.ActiveObjects())
 				foreach (MonoBehaviour m in go.GetComponents<MonoBehaviour>())
 				{
 					MethodInfo info = m.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
-					if (info == null || !m.enabled) continue;
+					if (info == null || !m.enabled || (objectName != null && go.name != objectName)) continue;
 					info.Invoke(m, null);
 					return;
 				}
