@@ -14,9 +14,10 @@ namespace Tests
 	{
 		protected readonly string prefs = Path.Combine(Path.GetTempPath(), "gladiator-test-" + System.Guid.NewGuid() + ".json");
 
-		// A restart of the app: the game's and the services' static state starts again, then scene 0 loads.
+		// A restart of the app: the last run's objects end, the game's and the services' static state starts again, then scene 0 loads.
 		protected void Start()
 		{
+			Engine.Restart();
 			foreach (Type t in typeof(GameManager).Assembly.GetTypes().Concat(typeof(SA_Singleton<>).Assembly.GetTypes()))
 			{
 				if (t.IsGenericTypeDefinition || (t.Namespace ?? "").StartsWith("UnityEngine")) continue;
