@@ -6,8 +6,6 @@ namespace Example
 {
 	public static partial class Scenes
 	{
-		static readonly string[] LifeZones = { "Up", "Med", "Dwn" };
-
 		// The arms and armour shop between story stages: the part buttons, the player walking in from the left.
 		static void ArmsAndArmorShop()
 		{
@@ -15,9 +13,9 @@ namespace Example
 		}
 
 		// What both shops share: the "Shop" the buttons call (made first, so that a click reaches it), its texts,
-		// buttons and panels, the coins, and the player whose pieces and life labels it changes. The part buttons
-		// are read in the coliseum too, but only shown in the story shop.
-		static Shop ShopScene(bool parts)
+		// buttons and panels, the coins, and the player whose pieces and life labels it changes. The armour's part,
+		// fix and repair buttons are shown in the story shop only (the coliseum shop reads the part buttons too).
+		static Shop ShopScene(bool armourShown)
 		{
 			Shop shop = Make("Shop").AddComponent<Shop>();
 			Camera(0, 0);
@@ -28,19 +26,19 @@ namespace Example
 			shop.infoCost = Label("InfoCost", canvas).GetComponent<Text>();
 			shop.infoEffect = Label("InfoEffect", canvas).GetComponent<Text>();
 			shop.buyButton = ShopButton("ButtonBuy", canvas, "BUY");
-			shop.repairButton = ShopButton("ButtonRepair", canvas, "REPAIR");
-			shop.repairButton.gameObject.AddComponent<Outline>();
 			shop.buyButton.gameObject.AddComponent<Outline>();
-
-			GameObject partButtons = Make("PartButtons", canvas, parts);
-			shop.helmetButton = ShopButton("ButtonHelmet", partButtons, "");
-			shop.torsoButton = ShopButton("ButtonTorso", partButtons, "");
-			shop.legsButton = ShopButton("ButtonLegs", partButtons, "");
-			shop.swordButton = ShopButton("ButtonSword", partButtons, "");
-			shop.shieldButton = Make("ImageShield", partButtons).AddComponent<Image>();
-			foreach (string zone in LifeZones)
-				Button("ButtonFix" + zone, canvas, "FIX");
 			Button("ButtonExit", canvas, "EXIT");
+
+			GameObject armour = Make("ArmourButtons", canvas, armourShown);
+			shop.helmetButton = ShopButton("ButtonHelmet", armour, "");
+			shop.torsoButton = ShopButton("ButtonTorso", armour, "");
+			shop.legsButton = ShopButton("ButtonLegs", armour, "");
+			shop.swordButton = ShopButton("ButtonSword", armour, "");
+			shop.shieldButton = Make("ImageShield", armour).AddComponent<Image>();
+			foreach (string zone in new[] { "Up", "Med", "Dwn" })
+				Button("ButtonFix" + zone, armour, "FIX");
+			shop.repairButton = ShopButton("ButtonRepair", armour, "REPAIR");
+			shop.repairButton.gameObject.AddComponent<Outline>();
 
 			shop.panelInAppPurchase = Make("PanelInAppPurchase", canvas, false);
 			shop.helmetCostLabel = Label("HelmetCostLabel", shop.panelInAppPurchase).GetComponent<Text>();
