@@ -166,6 +166,8 @@ namespace Tests
 			GameDataManager.SaveAlreadyUnlockedColiseum();
 			Run("wait 2.1", "click buttonColosseum", "wait 0.1");
 			Assert.Equal("COLISEUMSHOP", Application.loadedLevelName);
+			// Entering a shop saves the story too (Shop.Awake); forget that save, so that only what follows writes one.
+			PlayerPrefs.DeleteKey("LastSavedDate");
 			// The load the coliseum shop's exit ends in (that shop's scene is built elsewhere).
 			Application.LoadLevel("COLISEUM");
 			Run("wait 1");
