@@ -74,6 +74,11 @@ namespace Example
 					Step();
 					return true;
 				case "show": Console.Write(Show()); return true;
+				case "opponent":
+					if (w[1] == "join") PhotonNetwork.AddRemotePlayer(w[2]);
+					else PhotonNetwork.RemoveRemotePlayer();
+					Step();
+					return true;
 				default: return false;
 			}
 		}

@@ -5,8 +5,11 @@ namespace Example
 {
 	public static partial class Scenes
 	{
+		// The online lobby: WorkerMenu connects, joins or creates a room and loads the arena.
 		static void MultiplayerLobby()
 		{
+			Camera(0, 0);
+			Make("WorkerMenu").AddComponent<WorkerMenu>();
 		}
 	}
 }

@@ -5,8 +5,45 @@ namespace Example
 {
 	public static partial class Scenes
 	{
+		// The online arena: WorkerInGame spawns this client's "Player/Player" at the spawn point; PlayerBaseNetwork fills
+		// the HUD; the in-game menu's options hold the surrender.
 		static void Multiplayer()
 		{
+			Camera(0, 0);
+			Make("Background").AddComponent<SpriteRenderer>();
+			Make("Background2").AddComponent<SpriteRenderer>();
+			Make("ACTION").AddComponent<GUIText>();
+
+			GameObject hud = Make("Canvas");
+			hud.AddComponent<Canvas>();
+			foreach (string name in new[] { "P1Name", "P1Level", "P1Rank", "P2Name", "P2Level", "P2Rank", "TextWinOrLose", "TextGoldMessage", "DamagePoints", "TextDisconnect" })
+				Label(name, hud);
+			Make("CoinImage", hud).AddComponent<Image>().enabled = false;
+			foreach (string name in new[] { "BGJoystick", "MobileJoystick" })
+			{
+				GameObject go = Make(name, hud);
+				go.AddComponent<RectTransform>();
+				go.AddComponent<Image>();
+			}
+
+			GameObject spawn = Make("SpawnController");
+			spawn.AddComponent<PhotonView>();
+			spawn.AddComponent<AudioSource>();
+			WorkerInGame worker = spawn.AddComponent<WorkerInGame>();
+			worker.playerPrefab = Make("SpawnPoint", spawn).transform;
+			worker.playerPrefab.position = new Vector3(GameManager.LeftMargin, Fighters.Ground, 0);
+			worker.disconnectTextMessage = GameObject.Find("TextDisconnect").GetComponent<Text>();
+
+			GameObject menuCanvas = Make("CanvasInGameMenu");
+			menuCanvas.AddComponent<Canvas>();
+			InGameMenu menu = menuCanvas.AddComponent<InGameMenu>();
+			menu.CantGiveUpMessage = Label("CantGiveUpMessage", menuCanvas).GetComponent<Text>();
+			menu.PanelOptions = Make("PanelOptions", menuCanvas, false);
+			Button("ButtonSaveExit", menu.PanelOptions, "SAVE & EXIT");
+			Button("ButtonSurrenderMultiplayer", menu.PanelOptions, "SURRENDER");
+			Slider("SliderBGM", menu.PanelOptions, 1, menu.BGMONOFF);
+			Slider("SliderSFX", menu.PanelOptions, 1, menu.SFXONOFF);
+			Slider("SliderSIZE", menu.PanelOptions, 3, menu.ChangeJoystickSize);
 		}
 	}
 }

@@ -195,7 +195,7 @@ public class InGameMenu : MonoBehaviour {
     }
 
     public void ButtonSurrenderMultiplayer() {
-        PanelOptions.SetActive(false);
+        ButtonOkPanelOptions();
 
         GameObject[] allPlayers = GameObject.FindGameObjectsWithTag("Player");
 

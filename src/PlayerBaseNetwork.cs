@@ -134,8 +134,8 @@ public class PlayerBaseNetwork : Photon.MonoBehaviour
 
 		if(PhotonNetwork.isMasterClient && !this.photonView.isMine)
 		{
-			//opponent represents Player1
-			GameObject.Find("P2Name").GetComponent<Text>().text = PhotonNetwork.playerList[0].name;
+			//the opponent is the room's second player
+			GameObject.Find("P2Name").GetComponent<Text>().text = PhotonNetwork.playerList[1].name;
 		}
 
 		//IF ONLY ONE PLAYER TO COMBAT WAIT FOR OPPONENT
@@ -355,10 +355,10 @@ public class PlayerBaseNetwork : Photon.MonoBehaviour
 
 	public IEnumerator WaitForReturnLobby()
 	{
+		yield return new WaitForSeconds(4f);
 		// leave room controller to avoid player exit event from server
 		GameManager.LeavingRoomFromSurrender = false;
 
-		yield return new WaitForSeconds(4f);
 		PhotonNetwork.LeaveRoom();
       	PhotonNetwork.Disconnect();
 		
