@@ -1,0 +1,119 @@
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class OnlineTests : GameTest
+	{
+		// From the main menu through the lobby into a room of one's own, waiting for an opponent.
+		static void EnterArena()
+		{
+			Run("wait 2.1", "click buttonMultiplayer");
+			Assert.Equal("MULTIPLAYERLOBBY", Application.loadedLevelName);
+			Run("wait 0.1");
+			Assert.Equal("MULTIPLAYER", Application.loadedLevelName);
+		}
+
+		static string SaveExitLabel()
+		{
+			return GameObject.Find("ButtonSaveExit").transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text;
+		}
+
+		// A restart that reloads the save, as the main menu does.
+		void Restart()
+		{
+			Start();
+			Run("wait 2.1");
+		}
+
+		[Fact]
+		public void AloneInTheArenaSurrenderGoesBackToTheLobby()
+		{
+			Start();
+			EnterArena();
+			Assert.Equal(PhotonNetwork.playerName, Text("P1Name"));
+			Assert.Equal("Wait for Opponent", Text("TextWinOrLose"));
+
+			Run("click Options");
+			Assert.Equal("LEAVE ARENA", SaveExitLabel());
+			Run("click ButtonSurrenderMultiplayer");
+			Assert.Equal("MULTIPLAYERLOBBY", Application.loadedLevelName);
+			Assert.False(PhotonNetwork.connected);
+			Assert.Equal(0, GameManager.MultiplayerLosses);
+			Assert.Equal(0, Engine.exceptions);
+		}
+
+		[Fact]
+		public void OpponentLeavingIsASavedWin()
+		{
+			Start();
+			EnterArena();
+			Run("opponent join Maximus", "wait 0.5");
+			Assert.Equal("Maximus", Text("P2Name"));
+			Assert.Equal("", Text("TextWinOrLose"));
+
+			Run("opponent leave");
+			Assert.Equal("Opponent Rage Quit", Text("TextDisconnect"));
+			Run("wait 0.02");
+			Assert.Equal("MULTIPLAYERLOBBY", Application.loadedLevelName);
+			Assert.Equal(0, Engine.exceptions);
+
+			Restart();
+			Assert.Equal(1, GameManager.MultiplayerWins);
+			Assert.Equal(1, GameManager.MultiplayerConsecutiveWins);
+		}
+
+		[Fact]
+		public void SurrenderToAnOpponentLosesCoinsAndTheLossIsSaved()
+		{
+			Start();
+			PlayerPrefs.SetInt("Coins", 100);
+			PlayerPrefs.SetInt("MultiplayerConsecutiveWins", 3);
+			PlayerPrefs.Save();
+			Restart();
+			EnterArena();
+			string room = Text("DamagePoints");
+			Run("opponent join Maximus", "wait 0.5", "click Options");
+			Assert.Equal("SAVE & EXIT", SaveExitLabel());
+
+			Run("click ButtonSurrenderMultiplayer");
+			int lost = 100 - GameManager.Coins;
+			Assert.InRange(lost, 25, 50);
+			Assert.Equal("You lost " + lost + "G", Text("TextGoldMessage"));
+			Assert.Equal("YOU FAILED!", Text("TextWinOrLose"));
+			// After the wait the room is left, and the lobby finds another.
+			Run("wait 4.2");
+			Assert.NotEqual(room, Text("DamagePoints"));
+			Assert.Equal(0, Engine.exceptions);
+
+			Restart();
+			Assert.Equal(100 - lost, GameManager.Coins);
+			Assert.Equal(1, GameManager.MultiplayerLosses);
+			Assert.Equal(0, GameManager.MultiplayerConsecutiveWins);
+		}
+
+		// The room is left after the surrender's wait: an opponent leaving before that counts no win.
+		[Fact]
+		public void OpponentLeavingAfterASurrenderIsNoWin()
+		{
+			Start();
+			EnterArena();
+			Run("opponent join Maximus", "wait 0.5", "click Options", "click ButtonSurrenderMultiplayer", "wait 1", "opponent leave");
+			Assert.Equal("", Text("TextDisconnect"));
+			Assert.Equal(0, GameManager.MultiplayerWins);
+			Assert.Equal(1, GameManager.MultiplayerLosses);
+		}
+
+		// Opened without a connection, the arena sends the player to the lobby.
+		[Fact]
+		public void ArenaWithoutConnectionGoesToTheLobby()
+		{
+			Start();
+			Run("wait 2.1");
+			Application.LoadLevel("MULTIPLAYER");
+			Run("wait 0.04");
+			Assert.Equal("MULTIPLAYERLOBBY", Application.loadedLevelName);
+			Assert.Equal(0, Engine.exceptions);
+		}
+	}
+}
