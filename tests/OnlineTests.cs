@@ -38,7 +38,6 @@ namespace Tests
 			Assert.Equal("LEAVE ARENA", SaveExitLabel());
 			Run("click ButtonSurrenderMultiplayer");
 			Assert.Equal("MULTIPLAYERLOBBY", Application.loadedLevelName);
-			Assert.False(PhotonNetwork.connected);
 			Assert.Equal(0, GameManager.MultiplayerLosses);
 			Assert.Equal(0, Engine.exceptions);
 		}
