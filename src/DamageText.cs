@@ -28,7 +28,7 @@ public class DamageText : MonoBehaviour {
 				currentTime = 0;
 				// Hide by zeroing alpha, keeping the colour captured in Start.
 				textInfo.color = new Color (currentColor.r, currentColor.g, currentColor.b, 0);
-				if (GameManager.IsGameModeColiseum) {
+				if (GameManager.IsGameModeColiseum && Application.loadedLevelName != "MULTIPLAYER") {
 					GameManager.Notifications.PostNotification (this, "MakeEnemyRankVisible");
 				}
 			}

@@ -114,5 +114,19 @@ namespace Tests
 			Assert.Equal("MULTIPLAYERLOBBY", Application.loadedLevelName);
 			Assert.Equal(0, Engine.exceptions);
 		}
+
+		// Close enough, an attack runs on this client (an RPC to all) and the opponent, whose guard is in the middle,
+		// blocks it; the status text fades without the coliseum's enemy rank.
+		[Fact]
+		public void AttackOnTheOpponentIsBlocked()
+		{
+			Start();
+			EnterArena();
+			Run("opponent join Maximus", "axis Horizontal 1", "wait 1", "axis Horizontal 0", "press AtkMed", "wait 0.6");
+			Assert.Equal("Block", GameObject.Find("statusTextFromPlayer").GetComponentInChildren<UnityEngine.UI.Text>().text);
+			Run("wait 1.5");
+			Assert.Equal("50/50", GameObject.Find("Player2").transform.Find("LifeTexts/LifeMedText").GetComponent<UnityEngine.UI.Text>().text);
+			Assert.Equal(0, Engine.exceptions);
+		}
 	}
 }
