@@ -16,7 +16,7 @@ namespace Example
 
 			GameObject hud = Make("Canvas");
 			hud.AddComponent<Canvas>();
-			foreach (string name in new[] { "P1Name", "P1Level", "P1Rank", "P2Name", "P2Level", "P2Rank", "TextWinOrLose", "TextGoldMessage", "DamagePoints", "TextDisconnect" })
+			foreach (string name in new[] { "P1Name", "P1Level", "P1Rank", "P2Name", "P2Level", "P2Rank", "TextWinOrLose", "TextGoldMessage", "DamagePoints" })
 				Label(name, hud);
 			Make("CoinImage", hud).AddComponent<Image>().enabled = false;
 			foreach (string name in new[] { "BGJoystick", "MobileJoystick" })
@@ -32,18 +32,9 @@ namespace Example
 			WorkerInGame worker = spawn.AddComponent<WorkerInGame>();
 			worker.playerPrefab = Make("SpawnPoint", spawn).transform;
 			worker.playerPrefab.position = new Vector3(GameManager.LeftMargin, Fighters.Ground, 0);
-			worker.disconnectTextMessage = GameObject.Find("TextDisconnect").GetComponent<Text>();
+			worker.disconnectTextMessage = Label("TextDisconnect", hud).GetComponent<Text>();
 
-			GameObject menuCanvas = Make("CanvasInGameMenu");
-			menuCanvas.AddComponent<Canvas>();
-			InGameMenu menu = menuCanvas.AddComponent<InGameMenu>();
-			menu.CantGiveUpMessage = Label("CantGiveUpMessage", menuCanvas).GetComponent<Text>();
-			menu.PanelOptions = Make("PanelOptions", menuCanvas, false);
-			Button("ButtonSaveExit", menu.PanelOptions, "SAVE & EXIT");
-			Button("ButtonSurrenderMultiplayer", menu.PanelOptions, "SURRENDER");
-			Slider("SliderBGM", menu.PanelOptions, 1, menu.BGMONOFF);
-			Slider("SliderSFX", menu.PanelOptions, 1, menu.SFXONOFF);
-			Slider("SliderSIZE", menu.PanelOptions, 3, menu.ChangeJoystickSize);
+			Button("ButtonSurrenderMultiplayer", InGameMenuCanvas().GetComponent<InGameMenu>().PanelOptions, "SURRENDER");
 		}
 	}
 }

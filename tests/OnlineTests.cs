@@ -16,7 +16,7 @@ namespace Tests
 
 		static string SaveExitLabel()
 		{
-			return GameObject.Find("ButtonSaveExit").transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text;
+			return GameObject.Find("PanelOptions").transform.Find("ButtonSaveExit/Text").GetComponent<UnityEngine.UI.Text>().text;
 		}
 
 		// A restart that reloads the save, as the main menu does.
