@@ -33,6 +33,7 @@ namespace Tests
 			EnterArena();
 			Assert.Equal(PhotonNetwork.playerName, Text("P1Name"));
 			Assert.Equal("Wait for Opponent", Text("TextWinOrLose"));
+			Assert.NotNull(GameObject.Find("Background").GetComponent<SpriteRenderer>().sprite);
 
 			Run("click Options");
 			Assert.Equal("LEAVE ARENA", SaveExitLabel());
@@ -80,6 +81,7 @@ namespace Tests
 			Assert.InRange(lost, 25, 50);
 			Assert.Equal("You lost " + lost + "G", Text("TextGoldMessage"));
 			Assert.Equal("YOU FAILED!", Text("TextWinOrLose"));
+			Assert.True(GameObject.Find("CoinImage").GetComponent<UnityEngine.UI.Image>().enabled);
 			// After the wait the room is left, and the lobby finds another.
 			Run("wait 4.2");
 			Assert.NotEqual(room, Text("DamagePoints"));
