@@ -14,25 +14,30 @@ namespace Tests
 	{
 		protected readonly string prefs = Path.Combine(Path.GetTempPath(), "gladiator-test-" + System.Guid.NewGuid() + ".json");
 
-		// A restart of the app: the game's and the services' static state starts again, then scene 0 loads.
+		// A restart of the app: the objects of the last run go (with the state they knew), the game's and the services'
+		// static state starts again, then scene 0 loads.
 		protected void Start()
 		{
 			Engine.Restart();	// the last run's objects go first, while the state their OnDestroy reads is still there
 			foreach (Type t in typeof(GameManager).Assembly.GetTypes().Concat(typeof(SA_Singleton<>).Assembly.GetTypes()))
 			{
 				if (t.IsGenericTypeDefinition || (t.Namespace ?? "").StartsWith("UnityEngine")) continue;
-				Rerun(t.TypeInitializer);
+				Reset(t);
 				if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(SA_Singleton<>))
-					t.BaseType.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+					Reset(t.BaseType);
 			}
 			Engine.exceptions = 0;
 			Example.Host.Start(prefs);
 		}
 
-		// A static constructor called again (TypeInitializer.Invoke does not run one twice on this runtime).
-		static unsafe void Rerun(ConstructorInfo cctor)
+		// Each static field cleared (the compiler emits no initializer for a field set to its default: 0, false, null),
+		// then the static constructor called again (TypeInitializer.Invoke does not run one twice on this runtime).
+		static unsafe void Reset(Type t)
 		{
-			if (cctor != null) ((delegate*<void>)cctor.MethodHandle.GetFunctionPointer())();
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly)
+					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			if (t.TypeInitializer != null) ((delegate*<void>)t.TypeInitializer.MethodHandle.GetFunctionPointer())();
 		}
 
 		protected static void Run(params string[] commands)
