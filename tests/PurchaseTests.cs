@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Issue 11: in-app purchases from the main menu (the store-bought gear needs the shop scene).
+	// Issue 11: in-app purchases: the main menu's donations and remove ads, and the shop's store-bought gear.
 	public class PurchaseTests : GameTest
 	{
 		[Fact]
@@ -61,6 +61,28 @@ namespace Tests
 			Start();
 			Run("wait 2.1");
 			Assert.True(GameManager.IsRemoveAdsUnlocked);
+		}
+
+		// A story saved at chapter 2, continued, and the in-game menu's shop button taken.
+		[Fact]
+		public void APaidHelmetIsPutOnInTheShop()
+		{
+			Start();
+			PlayerPrefs.SetString("LastSavedDate", "2024-01-01 10:00:00");
+			PlayerPrefs.SetInt("Chapter", 2);
+			Run("wait 2.1", "click buttonContinue", "wait 0.1", "click ButtonGotoShop", "wait 0.1", "click OpenPanelInAppPurchase");
+			Assert.Equal("ARMSANDARMORSHOP", Application.loadedLevelName);
+			AndroidInAppPurchaseManager.PayNextPurchase();
+			Run("click PurchaseHelmet");
+			Assert.Empty(AndroidInAppPurchaseManager.instance.inventory.purchases);
+			Assert.Equal(1, GameManager.currentHelmetLevel);
+			Assert.Equal(GameManager.HelmetLevel[1], GameManager.currentLifeUp);
+			Assert.Equal(GameManager.HelmetLevel[1] + "/" + GameManager.HelmetLevel[1], Text("LifeUpText"));
+			SpriteRenderer helmet = GameObject.Find("Player").transform.Find("Helmet").GetComponent<SpriteRenderer>();
+			Assert.True(helmet.enabled);
+			Assert.NotNull(helmet.sprite);
+			Assert.Same(GameObject.Find("ButtonHelmet").GetComponent<UnityEngine.UI.Image>().sprite, helmet.sprite);
+			Assert.Equal(0, Engine.exceptions);
 		}
 	}
 }
