@@ -91,11 +91,7 @@ namespace UnityEngine
 		{
 			if (deferAwake > 0 || go.isAsset || !go.activeInHierarchy) return;
 			foreach (Component c in go.components.ToArray())
-				if (c is MonoBehaviour m && !m.destroyed)
-				{
-					if (!m.awakened) AwakenOne(m);
-					else if (m.enabled) m.Call("OnEnable");
-				}
+				if (c is MonoBehaviour m && !m.destroyed && !m.awakened) AwakenOne(m);
 			foreach (Transform child in go.transform) Awaken(child.gameObject);
 		}
 
@@ -104,17 +100,13 @@ namespace UnityEngine
 			if (deferAwake > 0) return;
 			m.awakened = true;
 			m.Call("Awake");
-			if (m.enabled && !m.destroyed) m.Call("OnEnable");
 		}
 
+		// A deactivated object's coroutines stop, as in Unity.
 		internal static void Disable(GameObject go)
 		{
 			foreach (Component c in go.components.ToArray())
-				if (c is MonoBehaviour m && m.awakened)
-				{
-					m.StopAllCoroutines();
-					if (m.enabled) m.Call("OnDisable");
-				}
+				if (c is MonoBehaviour m && m.awakened) m.StopAllCoroutines();
 			foreach (Transform child in go.transform) Disable(child.gameObject);
 		}
 

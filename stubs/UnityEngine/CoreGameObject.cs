@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's GameObject, Component, Behaviour and MonoBehaviour (Unity is not on this machine).
-// A MonoBehaviour's life-cycle methods (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy) are
+// A MonoBehaviour's life-cycle methods (Awake, Start, Update, LateUpdate, OnDestroy) are
 // found by name, public or private, on the class or a base class, and called by Engine's frame loop.
 using System;
 using System.Collections;
@@ -16,9 +16,7 @@ namespace UnityEngine
 		bool active = true;
 		public Transform transform { get; private set; }
 		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
 		internal GameObject(string name, bool activeSelf)
 		{
@@ -90,24 +88,17 @@ namespace UnityEngine
 		}
 		public T GetComponentInChildren<T>()
 		{
-			T[] all = GetComponentsInChildren<T>();
-			return all.Length > 0 ? all[0] : default(T);
-		}
-		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive)
-		{
 			List<T> found = new List<T>();
-			Collect(this, includeInactive, found);
-			return found.ToArray();
+			Collect(this, found);
+			return found.Count > 0 ? found[0] : default(T);
 		}
-		static void Collect<T>(GameObject go, bool includeInactive, List<T> found)
+		static void Collect<T>(GameObject go, List<T> found)
 		{
-			if (!includeInactive && !go.activeInHierarchy) return;
+			if (!go.activeInHierarchy) return;
 			found.AddRange(go.GetComponents<T>());
-			foreach (Transform child in go.transform) Collect(child.gameObject, includeInactive, found);
+			foreach (Transform child in go.transform) Collect(child.gameObject, found);
 		}
 
-		public void SendMessage(string methodName) { Messaging.Send(this, methodName, null, false); }
 		public void SendMessage(string methodName, object value) { Messaging.Send(this, methodName, value, true); }
 
 		public static GameObject Find(string name)
@@ -143,32 +134,15 @@ namespace UnityEngine
 			set { if (gameObject != null) gameObject.name = value; else base.name = value; }
 		}
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
-		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component
 	{
-		bool on = true;
-		public bool enabled
-		{
-			get { return on; }
-			set
-			{
-				if (value == on) return;
-				on = value;
-				if (this is MonoBehaviour m && gameObject != null && gameObject.activeInHierarchy && m.awakened)
-					m.Call(value ? "OnEnable" : "OnDisable");
-			}
-		}
-		public bool isActiveAndEnabled { get { return on && gameObject.activeInHierarchy; } }
+		public bool enabled { get; set; } = true;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -216,20 +190,16 @@ namespace UnityEngine
 				if (!c.done && c.Ready()) c.Advance(this);
 			coroutines.RemoveAll(c => c.done);
 		}
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
 	// A running coroutine: a stack of enumerators, resumed once a frame when what it waits for is over.
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal bool done;

@@ -76,7 +76,6 @@ namespace UnityEngine
 		{
 			GameObject copy = new GameObject(source.name, source.activeSelf);
 			copy.tag = source.tag;
-			copy.layer = source.layer;
 			if (source.transform.GetType() != typeof(Transform)) copy.AddComponent(source.transform.GetType());
 			map[source] = copy;
 			map[source.transform] = copy.transform;

@@ -9,9 +9,9 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, A, D, S, W, UpArrow, DownArrow, RightArrow, LeftArrow, KeypadEnter }
+	public enum KeyCode { None, A, D, S, W, UpArrow, DownArrow, RightArrow, KeypadEnter }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Ended }
 
 	public struct Touch
 	{
@@ -62,7 +62,7 @@ namespace UnityEngine
 		public static Touch[] touches { get { return current.ToArray(); } }
 	}
 
-	// An orthographic camera: world and screen points map through its position and orthographicSize.
+	// An orthographic camera: a screen point maps to the world through its position and orthographicSize.
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5f;
@@ -86,12 +86,6 @@ namespace UnityEngine
 		{
 			Vector3 c = transform.position;
 			return new Vector3(c.x + (p.x - Screen.width / 2f) * UnitsPerPixel, c.y + (p.y - Screen.height / 2f) * UnitsPerPixel, c.z + p.z);
-		}
-
-		public Vector3 WorldToScreenPoint(Vector3 p)
-		{
-			Vector3 c = transform.position;
-			return new Vector3((p.x - c.x) / UnitsPerPixel + Screen.width / 2f, (p.y - c.y) / UnitsPerPixel + Screen.height / 2f, p.z - c.z);
 		}
 	}
 
@@ -132,25 +126,18 @@ namespace UnityEngine
 			return Values.TryGetValue(key, out string v) && v.StartsWith("i:") ? int.Parse(v.Substring(2)) : defaultValue;
 		}
 		public static void SetFloat(string key, float value) { Set(key, "f:" + value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
 		public static float GetFloat(string key, float defaultValue)
 		{
 			return Values.TryGetValue(key, out string v) && v.StartsWith("f:") ? float.Parse(v.Substring(2), System.Globalization.CultureInfo.InvariantCulture) : defaultValue;
 		}
 		public static void SetString(string key, string value) { Set(key, "s:" + value); }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue)
+		public static string GetString(string key)
 		{
-			return Values.TryGetValue(key, out string v) && v.StartsWith("s:") ? v.Substring(2) : defaultValue;
+			return Values.TryGetValue(key, out string v) && v.StartsWith("s:") ? v.Substring(2) : "";
 		}
 		public static void DeleteKey(string key)
 		{
 			if (Values.Remove(key) && FilePath != null) File.WriteAllText(FilePath, JsonSerializer.Serialize(values));
-		}
-		public static void DeleteAll()
-		{
-			Values.Clear();
-			if (FilePath != null) File.WriteAllText(FilePath, JsonSerializer.Serialize(values));
 		}
 		public static void Save() { }
 	}

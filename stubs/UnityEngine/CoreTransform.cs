@@ -36,8 +36,6 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -96,7 +94,6 @@ namespace UnityEngine
 
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 
