@@ -10,21 +10,13 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	// An animation event: at `time` seconds into the clip, `function` is sent to the animator's object, with
-	// `argument` when hasArgument.
+	// An animation event: at `time` seconds into the clip, `function` is sent to the animator's object.
 	public class AnimEvent
 	{
 		public float time;
 		public string function;
-		public object argument;
-		public bool hasArgument;
 
 		public AnimEvent(float time, string function) { this.time = time; this.function = function; }
-		public AnimEvent(float time, string function, object argument) : this(time, function)
-		{
-			this.argument = argument;
-			hasArgument = true;
-		}
 	}
 
 	// An animation clip: `frames` are sprite frame numbers shown evenly over `length` seconds.
@@ -140,7 +132,7 @@ namespace UnityEngine
 			foreach (AnimEvent e in clip.events.ToArray())
 			{
 				if (e.time <= firedUpTo || e.time > upTo) continue;
-				Messaging.Send(gameObject, e.function, e.argument, e.hasArgument);
+				Messaging.Send(gameObject, e.function, null, false);
 				if (starts != run || destroyed || !enabled) return false;
 			}
 			firedUpTo = upTo;

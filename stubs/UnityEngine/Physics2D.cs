@@ -1,47 +1,35 @@
-// Stand-in for UnityEngine's 2D physics (Unity is not on this machine): Physics2D, Rigidbody2D, ForceMode2D,
-// Collider2D, BoxCollider2D, CircleCollider2D, PolygonCollider2D and Collision2D. Each frame every dynamic body on an
-// active object falls with gravity and moves by its velocity; a body coming down onto a collider without a dynamic
-// body of its own lands on its top. When a body's collider starts to touch another collider, both objects get
-// OnCollisionEnter2D(Collision2D) (OnTriggerEnter2D(Collider2D) if either is a trigger). Collider shapes are boxes
-// (axis-aligned around the object's transformed shape); rotation of the bodies themselves is not simulated.
+// Stand-in for UnityEngine's 2D physics (Unity is not on this machine): Physics2D, Rigidbody2D, Collider2D,
+// BoxCollider2D, CircleCollider2D, PolygonCollider2D and Collision2D. Each frame every dynamic body on an active
+// object falls with gravity and moves by its velocity; a body coming down onto a collider without a dynamic body of
+// its own lands on its top. When a body's collider starts to touch another collider, both objects get
+// OnCollisionEnter2D(Collision2D) (nothing if either is a trigger: no script has OnTriggerEnter2D). Collider shapes
+// are boxes (axis-aligned around the object's transformed shape); rotation of the bodies is not simulated.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum ForceMode2D { Force, Impulse }
-
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity { get; set; }
-		public float angularVelocity { get; set; }
 		public bool isKinematic { get; set; }
-		public float gravityScale { get; set; } = 1f;
-		public float mass { get; set; } = 1f;
 		internal Vector2 force;
-		internal Vector2 moved;
 
-		// Force acts over the next physics step; Impulse changes the velocity at once.
-		public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
-		public void AddForce(Vector2 force, ForceMode2D mode)
-		{
-			if (mode == ForceMode2D.Impulse) velocity += force / mass;
-			else this.force += force;
-		}
+		// The force acts over the next physics step (on a mass of 1).
+		public void AddForce(Vector2 force) { this.force += force; }
 	}
 
 	public class Collider2D : Behaviour
 	{
 		public bool isTrigger { get; set; }
-		public Vector2 offset { get; set; }
 
 		// The world box around the collider's shape.
 		public Bounds bounds { get { return Box(Corners()); } }
 
 		internal virtual Vector2[] Corners()
 		{
-			return new Vector2[] { offset };
+			return new Vector2[] { Vector2.zero };
 		}
 
 		Bounds Box(Vector2[] local)
@@ -65,7 +53,7 @@ namespace UnityEngine
 		internal override Vector2[] Corners()
 		{
 			Vector2 h = size * 0.5f;
-			return new Vector2[] { offset + new Vector2(-h.x, -h.y), offset + new Vector2(h.x, -h.y), offset + new Vector2(h.x, h.y), offset + new Vector2(-h.x, h.y) };
+			return new Vector2[] { new Vector2(-h.x, -h.y), new Vector2(h.x, -h.y), new Vector2(h.x, h.y), new Vector2(-h.x, h.y) };
 		}
 	}
 
@@ -75,31 +63,24 @@ namespace UnityEngine
 
 		internal override Vector2[] Corners()
 		{
-			return new Vector2[] { offset + new Vector2(-radius, -radius), offset + new Vector2(radius, -radius), offset + new Vector2(radius, radius), offset + new Vector2(-radius, radius) };
+			return new Vector2[] { new Vector2(-radius, -radius), new Vector2(radius, -radius), new Vector2(radius, radius), new Vector2(-radius, radius) };
 		}
 	}
 
+	// Its outline is a unit square (nothing sets the points).
 	public class PolygonCollider2D : Collider2D
 	{
-		// Local outline; a unit square unless the host sets one.
-		public Vector2[] points { get; set; } = { new Vector2(-0.5f, -0.5f), new Vector2(0.5f, -0.5f), new Vector2(0.5f, 0.5f), new Vector2(-0.5f, 0.5f) };
-
 		internal override Vector2[] Corners()
 		{
-			Vector2[] world = new Vector2[points.Length];
-			for (int i = 0; i < points.Length; i++) world[i] = points[i] + offset;
-			return world;
+			return new Vector2[] { new Vector2(-0.5f, -0.5f), new Vector2(0.5f, -0.5f), new Vector2(0.5f, 0.5f), new Vector2(-0.5f, 0.5f) };
 		}
 	}
 
-	// What a collider met: the other object, its collider and body, and the velocity of the other relative to this one.
+	// What a collider met: the other object and its collider.
 	public class Collision2D
 	{
 		public Collider2D collider { get; internal set; }
-		public Rigidbody2D rigidbody { get; internal set; }
-		public Vector2 relativeVelocity { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Physics2D
@@ -176,12 +157,9 @@ namespace UnityEngine
 			List<float> before = new List<float>();
 			foreach (Collider2D c in own) before.Add(c.bounds.min.y);
 
-			body.velocity += (gravity * body.gravityScale + body.force / body.mass) * dt;
+			body.velocity += (gravity + body.force) * dt;
 			body.force = Vector2.zero;
-			body.moved = body.velocity;
 			body.transform.position += (Vector3)(body.velocity * dt);
-			if (body.angularVelocity != 0)
-				body.transform.eulerAngles += new Vector3(0, 0, body.angularVelocity * dt);
 			if (body.velocity.y > 0) return;
 
 			for (int k = 0; k < own.Count; k++)
@@ -198,20 +176,10 @@ namespace UnityEngine
 
 		static void Enter(Collider2D a, Collider2D b)
 		{
-			Rigidbody2D ba = a.GetComponent<Rigidbody2D>(), bb = b.GetComponent<Rigidbody2D>();
-			Vector2 va = Moved(ba), vb = Moved(bb);
-			if (a.isTrigger || b.isTrigger)
-			{
-				Send(a.gameObject, "OnTriggerEnter2D", b);
-				Send(b.gameObject, "OnTriggerEnter2D", a);
-				return;
-			}
-			Send(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b, rigidbody = bb, relativeVelocity = vb - va });
-			Send(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a, rigidbody = ba, relativeVelocity = va - vb });
+			if (a.isTrigger || b.isTrigger) return;
+			Send(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b });
+			Send(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a });
 		}
-
-		// The velocity a body moved with this step, before any landing stopped it.
-		static Vector2 Moved(Rigidbody2D body) { return body != null && !body.isKinematic ? body.moved : Vector2.zero; }
 
 		static void Send(GameObject go, string method, object arg)
 		{

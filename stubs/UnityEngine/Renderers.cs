@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine's renderers and display components (Unity is not on this machine): Renderer,
-// SpriteRenderer, ParticleRenderer, ParticleSystem, TextMesh, GUIElement/GUIText/GUITexture, Canvas, TextAnchor and
-// the HideInInspector attribute. Nothing is drawn; each keeps what it would show, so the host can print it.
+// SpriteRenderer, ParticleRenderer, ParticleSystem, TextMesh, GUIText, GUITexture, Canvas, TextAnchor and the
+// HideInInspector attribute. Nothing is drawn; each keeps what it would show, so the host can print it.
 using System;
 
 namespace UnityEngine
@@ -44,10 +44,9 @@ namespace UnityEngine
 	// Counts the particles asked for; none are simulated.
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
 		public int particleCount { get; private set; }
 
-		public void Play() { isPlaying = true; }
+		public void Play() { }
 		public void Emit(int count) { particleCount += count; }
 	}
 
@@ -56,16 +55,12 @@ namespace UnityEngine
 		public string text { get; set; } = "";
 	}
 
-	public class GUIElement : Behaviour
-	{
-	}
-
-	public class GUIText : GUIElement
+	public class GUIText : Behaviour
 	{
 		public string text { get; set; } = "";
 	}
 
-	public class GUITexture : GUIElement
+	public class GUITexture : Behaviour
 	{
 		public Texture texture { get; set; }
 		public Color color { get; set; } = new Color(0.5f, 0.5f, 0.5f, 0.5f);
@@ -76,7 +71,7 @@ namespace UnityEngine
 	{
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { UpperLeft }
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class HideInInspector : Attribute

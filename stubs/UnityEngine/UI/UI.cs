@@ -1,6 +1,6 @@
 // Stand-in for Unity's UI (UnityEngine.UI; Unity is not on this machine): Graphic, Text, Image, RawImage, Selectable,
-// Button, Slider, Outline and RectTransform. Nothing is drawn; each keeps what it would show. A button's onClick and a
-// slider's onValueChanged run their listeners when invoked (the slider's when its value changes).
+// Button, Slider, Outline and RectTransform. Nothing is drawn; each keeps what it would show. A slider's
+// onValueChanged runs its listeners when its value changes.
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
@@ -28,26 +28,21 @@ namespace UnityEngine.UI
 
 	public class RawImage : Graphic
 	{
-		public Texture texture { get; set; }
 	}
 
 	public struct ColorBlock
 	{
-		public Color normalColor;
 		public Color disabledColor;
 	}
 
 	public class Selectable : Behaviour
 	{
 		public bool interactable { get; set; } = true;
-		public ColorBlock colors { get; set; } = new ColorBlock { normalColor = Color.white, disabledColor = new Color(0.784f, 0.784f, 0.784f, 0.502f) };
+		public ColorBlock colors { get; set; } = new ColorBlock { disabledColor = new Color(0.784f, 0.784f, 0.784f, 0.502f) };
 	}
 
 	public class Button : Selectable
 	{
-		public class ButtonClickedEvent : UnityEvent { }
-
-		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
 	}
 
 	public class Slider : Selectable
@@ -55,17 +50,16 @@ namespace UnityEngine.UI
 		public class SliderEvent : UnityEvent<float> { }
 
 		float current;
-		public float minValue { get; set; }
 		public float maxValue { get; set; } = 1f;
 		public SliderEvent onValueChanged { get; set; } = new SliderEvent();
 
-		// Kept within minValue..maxValue; a change runs the onValueChanged listeners.
+		// Kept within 0..maxValue; a change runs the onValueChanged listeners.
 		public float value
 		{
 			get { return current; }
 			set
 			{
-				float v = Mathf.Clamp(value, minValue, maxValue);
+				float v = Mathf.Clamp(value, 0f, maxValue);
 				if (v == current) return;
 				current = v;
 				onValueChanged.Invoke(v);
