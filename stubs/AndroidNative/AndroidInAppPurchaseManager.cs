@@ -19,7 +19,6 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 
 	readonly Dictionary<string, List<CEventHandler>> listeners = new Dictionary<string, List<CEventHandler>>();
 	bool connected;
-	int orders;
 
 	public AndroidInventory inventory = new AndroidInventory();
 
@@ -52,7 +51,7 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 	{
 		if (!listeners.ContainsKey(eventName))
 			return;
-		CEvent e = new CEvent(eventName, result);
+		CEvent e = new CEvent(result);
 		foreach (CEventHandler handler in listeners[eventName].ToArray())
 			handler(e);
 	}
@@ -93,7 +92,7 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 		else
 		{
 			payNext = false;
-			GooglePurchaseTemplate bought = new GooglePurchaseTemplate { SKU = SKU, orderId = "order-" + (++orders) };
+			GooglePurchaseTemplate bought = new GooglePurchaseTemplate { SKU = SKU };
 			inventory.purchases.Add(bought);
 			result = new BillingResult(BillingResult.OK, "Purchase paid.", bought);
 		}
@@ -144,7 +143,6 @@ public class GoogleProductTemplate
 public class GooglePurchaseTemplate
 {
 	public string SKU;
-	public string orderId;
 }
 
 // response is Google Play billing's response code (0 is success).

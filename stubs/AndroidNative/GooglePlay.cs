@@ -7,17 +7,14 @@ using System.Collections.Generic;
 
 public enum GPConnectionState
 {
-	STATE_UNCONFIGURED,
 	STATE_DISCONNECTED,
-	STATE_CONNECTING,
 	STATE_CONNECTED
 }
 
 public enum GPAchievementState
 {
 	STATE_UNLOCKED,
-	STATE_REVEALED,
-	STATE_HIDDEN
+	STATE_REVEALED
 }
 
 public enum GP_ConnectionResultCode
@@ -35,12 +32,10 @@ public class GooglePlayConnectionResult
 public class GooglePlayResult
 {
 	public bool isSuccess;
-	public string message;
 
-	public GooglePlayResult(bool isSuccess, string message)
+	public GooglePlayResult(bool isSuccess)
 	{
 		this.isSuccess = isSuccess;
-		this.message = message;
 	}
 }
 
@@ -96,19 +91,19 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 	{
 		if (!Connected)
 		{
-			ActionAchievementsLoaded(new GooglePlayResult(false, "Not signed in."));
+			ActionAchievementsLoaded(new GooglePlayResult(false));
 			return;
 		}
 		achievements.Clear();
 		foreach (GPAchievement a in registered)
 			achievements[a.id] = new GPAchievement { id = a.id, name = a.name,
 				state = unlockedAchievements.Contains(a.id) ? GPAchievementState.STATE_UNLOCKED : a.state };
-		ActionAchievementsLoaded(new GooglePlayResult(true, "Achievements loaded."));
+		ActionAchievementsLoaded(new GooglePlayResult(true));
 	}
 
 	public void LoadLeaderBoards()
 	{
-		ActionLeaderboardsLoaded(new GooglePlayResult(Connected, Connected ? "Leaderboards loaded." : "Not signed in."));
+		ActionLeaderboardsLoaded(new GooglePlayResult(Connected));
 	}
 
 	public GPAchievement GetAchievement(string id)

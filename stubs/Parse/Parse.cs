@@ -1,6 +1,6 @@
 // Stand-in for the Parse SDK's push notifications (Parse and its server are not on this machine): the device's
 // installation keeps its channel list here; subscribing and unsubscribing change it at once and return a completed
-// Task. A push arriving is delivered by the host's call to ParsePush.Deliver.
+// Task. No push arrives here (nothing sends one), so a ParsePushNotificationReceived handler is not kept.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -9,38 +9,20 @@ namespace Parse
 {
 	public class ParsePushNotificationEventArgs : EventArgs
 	{
-		public string StringPayload { get; private set; }
-
-		public ParsePushNotificationEventArgs(string payload)
-		{
-			StringPayload = payload;
-		}
+		public string StringPayload { get; }
 	}
 
 	public static class ParsePush
 	{
-		public static event EventHandler<ParsePushNotificationEventArgs> ParsePushNotificationReceived;
-
-		// Host: a push notification with this payload arrives.
-		public static void Deliver(string payload)
-		{
-			if (ParsePushNotificationReceived != null)
-				ParsePushNotificationReceived(null, new ParsePushNotificationEventArgs(payload));
-		}
+		public static event EventHandler<ParsePushNotificationEventArgs> ParsePushNotificationReceived { add { } remove { } }
 
 		public static Task SubscribeAsync(string channel)
 		{
-			return SubscribeAsync(new string[] { channel });
-		}
-
-		public static Task SubscribeAsync(IEnumerable<string> channels)
-		{
-			foreach (string channel in new List<string>(channels))
-				if (!ParseInstallation.CurrentInstallation.Channels.Contains(channel))
-				{
-					ParseInstallation.CurrentInstallation.Channels.Add(channel);
-					Console.WriteLine("[Parse] subscribed to channel " + channel);
-				}
+			if (!ParseInstallation.CurrentInstallation.Channels.Contains(channel))
+			{
+				ParseInstallation.CurrentInstallation.Channels.Add(channel);
+				Console.WriteLine("[Parse] subscribed to channel " + channel);
+			}
 			return Task.CompletedTask;
 		}
 

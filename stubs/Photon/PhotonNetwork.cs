@@ -1,5 +1,5 @@
 // Stand-in for Photon Unity Networking's PhotonNetwork (Photon and its servers are not on this machine): one local
-// client. Connecting succeeds at once; no other room is open, so JoinRandomRoom fails and CreateRoom makes a room
+// client. Connecting succeeds at once and joins the lobby; no other room is open, so JoinRandomRoom fails and CreateRoom makes a room
 // with this client as master. The host adds or removes a remote opponent (AddRemotePlayer / RemoveRemotePlayer):
 // its avatar "Player/Player" is instantiated here as not mine. Photon's callbacks (OnJoinedLobby, OnJoinedRoom,
 // OnPhotonPlayerConnected, ...) are sent like SendMessage to every active object on the next frame, by a
@@ -20,11 +20,8 @@ public static class PhotonNetwork
 	static int rooms;
 	static int instantiated;
 
-	public static bool autoJoinLobby = true;
 	public static bool connected { get; private set; }
-	public static bool insideLobby { get; private set; }
 	public static Room room { get; private set; }
-	public static bool inRoom { get { return room != null; } }
 	public static PhotonPlayer player { get; private set; } = new PhotonPlayer(1, "Player", true);
 	public static string playerName { get { return player.name; } set { player.name = value; } }
 	// The local client is always the master client of its room.
@@ -35,14 +32,7 @@ public static class PhotonNetwork
 	{
 		connected = true;
 		Console.WriteLine("[Photon] connected (version " + gameVersion + ")");
-		Queue("OnConnectedToPhoton", null);
-		if (autoJoinLobby)
-		{
-			insideLobby = true;
-			Queue("OnJoinedLobby", null);
-		}
-		else
-			Queue("OnConnectedToMaster", null);
+		Queue("OnJoinedLobby", null);
 		return true;
 	}
 
@@ -57,9 +47,7 @@ public static class PhotonNetwork
 	{
 		room = new Room(roomName ?? "Room " + (++rooms));
 		room.players.Add(player);
-		insideLobby = false;
 		Console.WriteLine("[Photon] room \"" + room.name + "\" created, you are its master client");
-		Queue("OnCreatedRoom", null);
 		Queue("OnJoinedRoom", null);
 		return true;
 	}
@@ -80,7 +68,6 @@ public static class PhotonNetwork
 		if (!connected)
 			return;
 		connected = false;
-		insideLobby = false;
 		room = null;
 		remote = null;
 		Console.WriteLine("[Photon] disconnected");

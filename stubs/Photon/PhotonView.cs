@@ -1,8 +1,8 @@
 // Stand-in for Photon Unity Networking's PhotonView, Photon.MonoBehaviour, PunRPC, PhotonTargets, PhotonStream and
 // PhotonMessageInfo (Photon is not on this machine). A view placed in a scene belongs to the master client; one made
 // by PhotonNetwork.Instantiate belongs to the player who made it. RPC calls the [PunRPC] method of that name on the
-// MonoBehaviours of the view's object: here for All, AllBuffered and MasterClient; for Others and OthersBuffered it
-// goes only to the remote player, who has no client here, so it is printed and not run.
+// MonoBehaviours of the view's object: here for All; for Others and OthersBuffered it goes only to the remote player,
+// who has no client here, so it is printed and not run.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -31,7 +31,7 @@ public class PhotonView : Photon.MonoBehaviour
 	{
 		if (target == PhotonTargets.Others || target == PhotonTargets.OthersBuffered)
 			PhotonNetwork.SentToOthers(methodName, parameters);
-		else if (target != PhotonTargets.MasterClient || PhotonNetwork.isMasterClient)
+		else
 			Run(methodName, parameters, true);
 	}
 
@@ -69,8 +69,6 @@ public enum PhotonTargets
 {
 	All,
 	Others,
-	MasterClient,
-	AllBuffered,
 	OthersBuffered
 }
 
@@ -85,7 +83,6 @@ public class PhotonStream
 	}
 
 	public bool isWriting { get; private set; }
-	public bool isReading { get { return !isWriting; } }
 
 	public void SendNext(object value)
 	{
