@@ -25,10 +25,7 @@ namespace Example
 			options.AddComponent<Canvas>();
 			Button("ButtonOptions", options, "OPTIONS");
 			menu.PanelOptions = Make("PanelOptions", options, false);
-			Slider("SliderBGM", menu.PanelOptions, 1, menu.BGMONOFF);
-			Slider("SliderSFX", menu.PanelOptions, 1, menu.SFXONOFF);
-			Slider("SliderVIBRATE", menu.PanelOptions, 1, menu.VIBRATEONOFF);
-			Slider("SliderSIZE", menu.PanelOptions, 3, menu.ChangeJoystickSize);
+			OptionSliders(menu.PanelOptions, menu.BGMONOFF, menu.SFXONOFF, menu.VIBRATEONOFF, menu.ChangeJoystickSize);
 			Button("ButtonSaveExit", menu.PanelOptions, "SAVE & EXIT");
 			Button("ButtonOkPanelOptions", menu.PanelOptions, "OK");
 			return canvas;

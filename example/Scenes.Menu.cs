@@ -42,10 +42,7 @@ namespace Example
 			Button("ButtonOK", menu.panelcolosseum, "OK");
 
 			menu.panelgameoptions = Make("PanelGameOptions", canvas, false);
-			Slider("SliderBGM", menu.panelgameoptions, 1, menu.BGMONOFF);
-			Slider("SliderSFX", menu.panelgameoptions, 1, menu.SFXONOFF);
-			Slider("SliderVIBRATE", menu.panelgameoptions, 1, menu.VIBRATEONOFF);
-			Slider("SliderSIZE", menu.panelgameoptions, 3, menu.ChangeJoystickSize);
+			OptionSliders(menu.panelgameoptions, menu.BGMONOFF, menu.SFXONOFF, menu.VIBRATEONOFF, menu.ChangeJoystickSize);
 			Button("ButtonDisconnect", menu.panelgameoptions, "DISCONNECT");
 			Button("ButtonOkPanelOptions", menu.panelgameoptions, "OK");
 

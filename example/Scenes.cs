@@ -56,6 +56,15 @@ namespace Example
 			return s;
 		}
 
+		// The options sliders of the main menu and the in-game menu, each wired to its handler.
+		static void OptionSliders(GameObject panel, System.Action bgm, System.Action sfx, System.Action vibrate, System.Action size)
+		{
+			Slider("SliderBGM", panel, 1, bgm);
+			Slider("SliderSFX", panel, 1, sfx);
+			Slider("SliderVIBRATE", panel, 1, vibrate);
+			Slider("SliderSIZE", panel, 3, size);
+		}
+
 		public static GameObject Camera(float x, float y)
 		{
 			GameObject cam = Make("Main Camera");
