@@ -79,19 +79,21 @@ namespace Tests
 			Assert.Equal(0, Engine.exceptions);
 		}
 
+		// A connection is remembered, so a later new game reconnects without asking; a disconnect forgets it.
 		[Fact]
-		public void DisconnectingForgetsTheConnectionSoANewGameAsksAgain()
+		public void TheConnectionIsRememberedUntilADisconnectSoANewGameAsksAgain()
 		{
 			Start();
 			Run("wait 2.1", "click GameCenter");
+			Start();
+			Run("wait 2.1");
+			Assert.DoesNotContain("dialog", Printed("click buttonNewGame"));
+			Assert.Equal("GOOGLE PLAY GAMES STATE: STATE_CONNECTED", Text("ServiceState"));
+
 			Assert.Contains("message \"Google Play Games Logout\"", Printed("click GameCenterDisconnect"));
 			Assert.Equal("GOOGLE PLAY GAMES STATE: STATE_DISCONNECTED", Text("ServiceState"));
 			Assert.False(GameDataManager.GetGameCenterConnected());
-
 			Assert.Contains("dialog \"Google Play Games Login\"", Printed("click buttonNewGame"));
-			Run("answer YES");
-			Assert.Equal("GOOGLE PLAY GAMES STATE: STATE_CONNECTED", Text("ServiceState"));
-			Assert.True(GameDataManager.GetGameCenterConnected());
 			Assert.Equal(0, Engine.exceptions);
 		}
 

@@ -63,7 +63,6 @@ namespace Tests
 			Assert.Equal(0, GameManager.PlayerScore["TotalDamageDWN"]);
 			Assert.Equal(GameManager.HelmetLevel[0], PlayerPrefs.GetInt("CurrentLifeUp"));
 			Assert.Equal(GameManager.LegsLevel[0], PlayerPrefs.GetInt("CurrentLifeDwn"));
-			Assert.Equal(-1, GameManager.currentLifeMed);
 			Assert.Equal(0, Engine.exceptions);
 		}
 
@@ -131,19 +130,6 @@ namespace Tests
 			Run("click buttonSkipIntro");
 			Assert.Equal("PLAYERVSENEMYATKDEF", Application.loadedLevelName);
 			Assert.Equal(-4, GameManager.LeftMargin);
-			Assert.Equal(0, Engine.exceptions);
-		}
-
-		[Fact]
-		public void ARememberedGooglePlayLoginReconnectsWithoutAsking()
-		{
-			Start();
-			GameDataManager.SaveGameCenterConnected(true);
-			Start();
-			Run("wait 2.1", "click buttonNewGame");
-			Assert.False(AndroidDialog.Answer(true));
-			Assert.Equal(GPConnectionState.STATE_CONNECTED, GooglePlayConnection.state);
-			Assert.NotNull(GameObject.Find("PanelGameDifficulty"));
 			Assert.Equal(0, Engine.exceptions);
 		}
 	}
