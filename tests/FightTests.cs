@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -96,12 +95,7 @@ namespace Tests
 			Run("click ShowRateUsYES");
 			Assert.Null(GameObject.Find("PanelRateUs"));
 			Assert.NotNull(GameObject.Find("PanelRateUsYES"));
-			TextWriter console = Console.Out;
-			StringWriter output = new StringWriter();
-			Console.SetOut(output);
-			Run("click OpenAppRatingPage");
-			Console.SetOut(console);
-			Assert.Contains("page opened: market://details?id=com.QuavoTra.Gladiator", output.ToString());
+			Assert.Contains("page opened: market://details?id=com.QuavoTra.Gladiator", Printed("click OpenAppRatingPage"));
 			Assert.Null(GameObject.Find("PanelRateUsYES"));
 			Run("wait 1");
 			Assert.True(Enemy().transform.position.x < x);

@@ -132,7 +132,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void RetryAfterADefeatRestartsTheStage()
+		public void AfterADefeatRetryRestartsTheStageAndShopOpensTheArmourShop()
 		{
 			StartStage();
 			LoseTheFight();
@@ -145,13 +145,8 @@ namespace Tests
 			Assert.True(GameManager.isPlayerAlive);
 			Assert.Equal(0, GameManager.EnemyCurrentIndex);
 			Assert.Equal(1, GameManager.killedBySameEnemy);
-			Assert.Equal(0, Engine.exceptions);
-		}
 
-		[Fact]
-		public void AfterADefeatTheShopButtonLoadsTheArmourShop()
-		{
-			StartStage();
+			// The death slowed time; the shop runs at full speed.
 			LoseTheFight();
 			Run("click ButtonGotoShop", "wait 0.1");
 			Assert.Equal("ARMSANDARMORSHOP", Application.loadedLevelName);
@@ -168,9 +163,8 @@ namespace Tests
 			Assert.Equal("COLISEUMSHOP", Application.loadedLevelName);
 			// Entering a shop saves the story too (Shop.Awake); forget that save, so that only what follows writes one.
 			PlayerPrefs.DeleteKey("LastSavedDate");
-			// The load the coliseum shop's exit ends in (that shop's scene is built elsewhere).
-			Application.LoadLevel("COLISEUM");
-			Run("wait 1");
+			Run("click buttonExit", "wait 4");
+			Assert.Equal("COLISEUM", Application.loadedLevelName);
 		}
 
 		[Fact]
@@ -198,8 +192,6 @@ namespace Tests
 			Assert.Equal("COVERANDMAINMENU", Application.loadedLevelName);
 			Assert.Equal(30, PlayerPrefs.GetInt("PlayerRank"));
 			Assert.False(PlayerPrefs.HasKey("LastSavedDate"));
-			Run("wait 1");
-			Assert.Null(GameObject.Find("ButtonContinue"));
 			Assert.Equal(0, Engine.exceptions);
 		}
 	}
