@@ -63,7 +63,8 @@ namespace Tests
 			Assert.True(GameManager.IsRemoveAdsUnlocked);
 		}
 
-		// A story saved at chapter 2, continued, and the in-game menu's shop button taken.
+		// A story saved at chapter 2, continued, and the in-game menu's shop button taken: the shop's in-app panel shows
+		// the store's prices, and a paid helmet is worn without coins.
 		[Fact]
 		public void APaidHelmetIsPutOnInTheShop()
 		{
@@ -72,9 +73,12 @@ namespace Tests
 			PlayerPrefs.SetInt("Chapter", 2);
 			Run("wait 2.1", "click buttonContinue", "wait 0.1", "click ButtonGotoShop", "wait 0.1", "click OpenPanelInAppPurchase");
 			Assert.Equal("ARMSANDARMORSHOP", Application.loadedLevelName);
+			Assert.Equal("$0.99", Text("HelmetCostLabel"));
+			Assert.Equal("$0.49", Text("RepairCostLabel"));
 			AndroidInAppPurchaseManager.PayNextPurchase();
 			Run("click PurchaseHelmet");
 			Assert.Empty(AndroidInAppPurchaseManager.instance.inventory.purchases);
+			Assert.Equal(0, GameManager.Coins);
 			Assert.Equal(1, GameManager.currentHelmetLevel);
 			Assert.Equal(GameManager.HelmetLevel[1], GameManager.currentLifeUp);
 			Assert.Equal(GameManager.HelmetLevel[1] + "/" + GameManager.HelmetLevel[1], Text("LifeUpText"));

@@ -98,22 +98,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TheInAppPanelShowsTheStoresPricesAndAPaidTorsoIsWornWithoutCoins()
-		{
-			StoryAt(2, 1, 0, 5, 6, 5);
-			Load("ARMSANDARMORSHOP");
-			Run("click OpenPanelInAppPurchase");
-			Assert.Equal("$0.99", Text("TorsoCostLabel"));
-			Assert.Equal("$0.49", Text("RepairCostLabel"));
-			AndroidInAppPurchaseManager.PayNextPurchase();
-			Run("click PurchaseTorso");
-			Assert.Equal(1, GameManager.currentTorsoLevel);
-			Assert.Equal("13/13", Text("LifeMedText"));
-			Assert.Equal(0, GameManager.Coins);
-			Assert.Equal(0, Engine.exceptions);
-		}
-
-		[Fact]
 		public void LeavingTheShopStoresTheLivesAndTheNextStageLoads()
 		{
 			StoryAt(2, 1, 0, 5, 4, 5);
