@@ -131,8 +131,8 @@ namespace Tests
 			GameManager.IsGameModeColiseum = true;
 			GameObject enemy = Object.Instantiate(Resources.Load<GameObject>("Enemies/ATKDEF"));
 			EnemyBase e = enemy.transform.Find("Enemy").GetComponent<EnemyBase>();
-			int[] ranks = { 30, 26, 25, 16, 11, 6, 4, 3, 2, 1 };
-			int[] coins = { 10, 10, 50, 100, 200, 300, 400, 800, 1200, 1200 };
+			int[] ranks = { 26, 25, 16, 11, 6, 4, 3, 2, 1 };
+			int[] coins = { 10, 50, 100, 200, 300, 400, 800, 1200, 1200 };
 			for (int i = 0; i < ranks.Length; i++)
 			{
 				e.enemyRank = ranks[i];

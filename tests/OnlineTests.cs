@@ -69,8 +69,6 @@ namespace Tests
 			Start();
 			PlayerPrefs.SetInt("Coins", 100);
 			PlayerPrefs.SetInt("MultiplayerConsecutiveWins", 3);
-			PlayerPrefs.Save();
-			Restart();
 			EnterArena();
 			string room = Text("DamagePoints");
 			Run("opponent join Maximus", "wait 0.5", "click Options");
