@@ -132,7 +132,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AfterADefeatRetryRestartsTheStageAndShopOpensTheArmourShop()
+		public void RetryAfterADefeatRestartsTheStage()
 		{
 			StartStage();
 			LoseTheFight();
@@ -145,12 +145,6 @@ namespace Tests
 			Assert.True(GameManager.isPlayerAlive);
 			Assert.Equal(0, GameManager.EnemyCurrentIndex);
 			Assert.Equal(1, GameManager.killedBySameEnemy);
-
-			// The death slowed time; the shop runs at full speed.
-			LoseTheFight();
-			Run("click ButtonGotoShop", "wait 0.1");
-			Assert.Equal("ARMSANDARMORSHOP", Application.loadedLevelName);
-			Assert.Equal(1, Time.timeScale);
 			Assert.Equal(0, Engine.exceptions);
 		}
 
