@@ -10,9 +10,19 @@ using Xunit;
 namespace Tests
 {
 	// Each test starts the game afresh from scene 0 with an empty save file of its own, as the start command does.
-	public abstract class GameTest
+	// Engine.exceptions counts the script exceptions of the whole test, restarts included.
+	public abstract class GameTest : IDisposable
 	{
 		protected readonly string prefs = Path.Combine(Path.GetTempPath(), "gladiator-test-" + System.Guid.NewGuid() + ".json");
+
+		protected GameTest() { Engine.exceptions = 0; }
+
+		// The test's objects go while the state they knew is still there, then its save file.
+		public void Dispose()
+		{
+			Engine.Restart();
+			File.Delete(prefs);
+		}
 
 		// A restart of the app: the objects of the last run go (with the state they knew), the game's and the services'
 		// static state starts again, then scene 0 loads.
@@ -26,7 +36,6 @@ namespace Tests
 				if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(SA_Singleton<>))
 					Reset(t.BaseType);
 			}
-			Engine.exceptions = 0;
 			Example.Host.Start(prefs);
 		}
 
