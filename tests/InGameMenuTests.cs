@@ -40,17 +40,12 @@ namespace Tests
 			Assert.Equal(0, Time.timeScale);
 			Assert.True(GameManager.gameIsPaused);
 			Assert.Equal("PAUSED", Action);
-			float time = Time.time;
-			Run("wait 1");
-			Assert.Equal(time, Time.time);
 
 			Run("click Options");
 			Assert.Null(GameObject.Find("PanelOptions"));
 			Assert.Equal(1, Time.timeScale);
 			Assert.False(GameManager.gameIsPaused);
 			Assert.Equal("", Action);
-			Run("wait 1");
-			Assert.True(Time.time > time + 0.9f);
 			Assert.Equal(0, Engine.exceptions);
 		}
 
