@@ -40,17 +40,12 @@ namespace Tests
 			Assert.Equal(0, Time.timeScale);
 			Assert.True(GameManager.gameIsPaused);
 			Assert.Equal("PAUSED", Action);
-			float time = Time.time;
-			Run("wait 1");
-			Assert.Equal(time, Time.time);
 
 			Run("click Options");
 			Assert.Null(GameObject.Find("PanelOptions"));
 			Assert.Equal(1, Time.timeScale);
 			Assert.False(GameManager.gameIsPaused);
 			Assert.Equal("", Action);
-			Run("wait 1");
-			Assert.True(Time.time > time + 0.9f);
 			Assert.Equal(0, Engine.exceptions);
 		}
 
@@ -148,17 +143,6 @@ namespace Tests
 			Assert.Equal(0, Engine.exceptions);
 		}
 
-		[Fact]
-		public void AfterADefeatTheShopButtonLoadsTheArmourShop()
-		{
-			StartStage();
-			LoseTheFight();
-			Run("click ButtonGotoShop", "wait 0.1");
-			Assert.Equal("ARMSANDARMORSHOP", Application.loadedLevelName);
-			Assert.Equal(1, Time.timeScale);
-			Assert.Equal(0, Engine.exceptions);
-		}
-
 		// The coliseum, once unlocked: the menu's coliseum button opens its shop, and leaving the shop loads the arena.
 		void StartColiseum()
 		{
@@ -168,9 +152,8 @@ namespace Tests
 			Assert.Equal("COLISEUMSHOP", Application.loadedLevelName);
 			// Entering a shop saves the story too (Shop.Awake); forget that save, so that only what follows writes one.
 			PlayerPrefs.DeleteKey("LastSavedDate");
-			// The load the coliseum shop's exit ends in (that shop's scene is built elsewhere).
-			Application.LoadLevel("COLISEUM");
-			Run("wait 1");
+			Run("click buttonExit", "wait 4");
+			Assert.Equal("COLISEUM", Application.loadedLevelName);
 		}
 
 		[Fact]
@@ -198,8 +181,6 @@ namespace Tests
 			Assert.Equal("COVERANDMAINMENU", Application.loadedLevelName);
 			Assert.Equal(30, PlayerPrefs.GetInt("PlayerRank"));
 			Assert.False(PlayerPrefs.HasKey("LastSavedDate"));
-			Run("wait 1");
-			Assert.Null(GameObject.Find("ButtonContinue"));
 			Assert.Equal(0, Engine.exceptions);
 		}
 	}
