@@ -17,11 +17,6 @@ public class WorkerMenu : Photon.MonoBehaviour
         PhotonNetwork.ConnectUsingSettings("1.0");
     }
 
-    public void OnConnectedToMaster()
-    {
-        PhotonNetwork.JoinRandomRoom();
-    }
-
     public void OnJoinedLobby()
     {
         PhotonNetwork.JoinRandomRoom();
