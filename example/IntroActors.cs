@@ -1,25 +1,11 @@
 // The intro's actors, all driven by CinematicNPC (the role is picked by the object's name), with the clips and the
-// animation events the cinematic waits for; and the effect prefabs the intro fight instantiates.
+// animation events the cinematic waits for. The effects the intro fight instantiates are the fight's prefabs (Fighters).
 // Body frames (the number behind '_' that the scripts read): 0/1 idle, 10 hand back up, 28 hand up, 11 hand front up,
 // 33 hand front-back walking, 13 hand front, 15 hand back down, 14 hand front down, 5/6/19 hurt, 16 died.
 using UnityEngine;
 
 namespace Example
 {
-	public static partial class Prefabs
-	{
-		// Plain stand-ins for the effects, registered only where the fight's own prefabs are not.
-		static partial void RegisterIntro()
-		{
-			foreach (string path in new[] { "Sparks/Sparks", "BloodSplat/BloodSplatHits" })
-				if (Resources.Load(path) == null)
-				{
-					string name = path.Substring(path.IndexOf('/') + 1);
-					Resources.RegisterPrefab(path, () => new GameObject(name));
-				}
-		}
-	}
-
 	public static class IntroActors
 	{
 		// An attack: the wind-up frame tells its height, the hit lands at half the clip and ends with it.

@@ -11,13 +11,11 @@ namespace Example
 			Resources.RegisterArt("SFX", typeof(AudioClip));
 			Resources.RegisterArt("BGM", typeof(AudioClip));
 			RegisterFighters();
-			RegisterIntro();
 			RegisterOnline();
 		}
 
 		// Each kept in the file of the scenes that first need them.
 		static partial void RegisterFighters();
-		static partial void RegisterIntro();
 		static partial void RegisterOnline();
 	}
 }
