@@ -179,9 +179,9 @@ namespace Example
 				string name = foe.name;
 				Resources.RegisterPrefab(foe.folder + "/" + name, () => Enemy(name));
 			}
-			Resources.RegisterPrefab("Sparks/Sparks", () => Effect("Sparks"));
-			Resources.RegisterPrefab("BloodSplat/BloodSplat", () => Effect("BloodSplat"));
-			Resources.RegisterPrefab("BloodSplat/BloodSplatHits", () => Effect("BloodSplatHits"));
+			Resources.RegisterPrefab("Sparks/Sparks", Sparks);
+			Resources.RegisterPrefab("BloodSplat/BloodSplat", () => new GameObject("BloodSplat"));
+			Resources.RegisterPrefab("BloodSplat/BloodSplatHits", () => new GameObject("BloodSplatHits"));
 			Resources.RegisterPrefab("UI/DamagePlayer", () => Status("DamagePlayer"));
 			Resources.RegisterPrefab("UI/DamageEnemy", () => Status("DamageEnemy"));
 			foreach (string coin in new[] { "CoinGold", "CoinSilver", "CoinBronze", "CoinCopper" })
@@ -191,9 +191,10 @@ namespace Example
 			}
 		}
 
-		static GameObject Effect(string name)
+		// The scripts emit the sparks' particles; the blood is only placed and destroyed.
+		static GameObject Sparks()
 		{
-			GameObject go = new GameObject(name);
+			GameObject go = new GameObject("Sparks");
 			go.AddComponent<ParticleSystem>();
 			return go;
 		}
@@ -211,7 +212,6 @@ namespace Example
 		{
 			GameObject go = new GameObject(name);
 			go.transform.position = new Vector3(2, 3, 0);
-			go.AddComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Coins/" + name);
 			go.AddComponent<Rigidbody2D>();
 			go.AddComponent<CircleCollider2D>().radius = 0.2f;
 			go.AddComponent<CoinMagnet>();

@@ -9,7 +9,6 @@ namespace Example
 		// left; wife and child appear, and the main menu loads.
 		static void EndingStoryMode()
 		{
-			Camera(0, 0);
 			Fighters.Player();
 
 			GameObject child = Make("Child");
@@ -23,13 +22,11 @@ namespace Example
 			wife.AddComponent<WifeLookAtChild>().child = child;
 
 			GameObject canvas = Make("Canvas");
-			canvas.AddComponent<Canvas>();
 			GameObject credits = Label("Credits", canvas, "GLADIATOR\n\nThank you for playing");
 			credits.AddComponent<RectTransform>();
 			MoveCredits move = canvas.AddComponent<MoveCredits>();
 			move.creditsText = credits.GetComponent<Text>();
 			canvas.AddComponent<EndingScreen>();
-			Button("ButtonContinuePlaying", canvas, "CONTINUE PLAYING");
 		}
 	}
 }

@@ -9,6 +9,7 @@ namespace Example
 		static void Fight()
 		{
 			GameObject cam = Camera(0, 0);
+			cam.AddComponent<AudioSource>();
 			cam.AddComponent<CameraManager>();
 			cam.AddComponent<MusicManager>();
 			Make("Background").AddComponent<SpriteRenderer>();
@@ -23,16 +24,16 @@ namespace Example
 			Fighters.Player();
 
 			GameObject hud = Make("Canvas");
-			hud.AddComponent<Canvas>();
 			foreach (string name in new[] { "CoinsText", "ChapterSceneText", "Difficulty", "DamagePoints", "KillsPoints" })
 				Label(name, hud);
 			Label("EnemyRank", hud).GetComponent<Text>().enabled = false;
-			foreach (string name in new[] { "BGJoystick", "MobileJoystick", "FrameInput" })
+			foreach (string name in new[] { "BGJoystick", "MobileJoystick" })
 			{
 				GameObject go = Make(name, hud);
 				go.AddComponent<RectTransform>();
 				go.AddComponent<Image>();
 			}
+			Make("FrameInput", hud).AddComponent<Image>();
 			GameObject message = Label("Message", hud);
 			message.AddComponent<Outline>();
 			message.AddComponent<AutoType>();
@@ -45,16 +46,8 @@ namespace Example
 
 			Game game = Make("Game").AddComponent<Game>();
 			game.PanelRateUs = Make("PanelRateUs", hud, false);
-			Label("Question", game.PanelRateUs, "Do you enjoy the game?");
-			Button("ButtonYES", game.PanelRateUs, "YES");
-			Button("ButtonNotReally", game.PanelRateUs, "NOT REALLY");
 			game.PanelRateUsYES = Make("PanelRateUsYES", hud, false);
-			Label("Question", game.PanelRateUsYES, "Would you rate it in the store?");
-			Button("ButtonRate", game.PanelRateUsYES, "RATE");
-			Button("ButtonLater", game.PanelRateUsYES, "LATER");
 			game.PanelRateUsNotReally = Make("PanelRateUsNotReally", hud, false);
-			Label("Question", game.PanelRateUsNotReally, "Tell us how to make it better.");
-			Button("ButtonOK", game.PanelRateUsNotReally, "OK");
 
 			InGameMenuCanvas();
 

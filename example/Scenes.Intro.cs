@@ -23,7 +23,6 @@ namespace Example
 			AttackButton<btnDwnAttack>("ButtonDwn", gameIntro.AtkButtons);
 
 			GameObject canvas = Make("IntroCanvas");
-			canvas.AddComponent<Canvas>();
 			GameObject message = Label("MessageText", canvas);
 			message.AddComponent<Outline>();
 			message.AddComponent<AutoType>();

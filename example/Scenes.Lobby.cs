@@ -8,7 +8,6 @@ namespace Example
 		// The online lobby: WorkerMenu connects, joins or creates a room and loads the arena.
 		static void MultiplayerLobby()
 		{
-			Camera(0, 0);
 			Make("WorkerMenu").AddComponent<WorkerMenu>();
 		}
 	}

@@ -6,16 +6,14 @@ namespace Example
 	public static partial class Scenes
 	{
 		// The online arena: WorkerInGame spawns this client's "Player/Player" at the spawn point; PlayerBaseNetwork fills
-		// the HUD; the in-game menu's options hold the surrender.
+		// the HUD; the in-game menu (InGameMenu) holds the options and the surrender.
 		static void Multiplayer()
 		{
-			Camera(0, 0);
 			Make("Background").AddComponent<SpriteRenderer>();
 			Make("Background2").AddComponent<SpriteRenderer>();
 			Make("ACTION").AddComponent<GUIText>();
 
 			GameObject hud = Make("Canvas");
-			hud.AddComponent<Canvas>();
 			foreach (string name in new[] { "P1Name", "P1Level", "P1Rank", "P2Name", "P2Level", "P2Rank", "TextWinOrLose", "TextGoldMessage", "DamagePoints" })
 				Label(name, hud);
 			Make("CoinImage", hud).AddComponent<Image>().enabled = false;
@@ -34,7 +32,7 @@ namespace Example
 			worker.playerPrefab.position = new Vector3(GameManager.LeftMargin, Fighters.Ground, 0);
 			worker.disconnectTextMessage = Label("TextDisconnect", hud).GetComponent<Text>();
 
-			Button("ButtonSurrenderMultiplayer", InGameMenuCanvas().GetComponent<InGameMenu>().PanelOptions, "SURRENDER");
+			InGameMenuCanvas();
 		}
 	}
 }

@@ -18,10 +18,9 @@ namespace Example
 		static Shop ShopScene(bool armourShown)
 		{
 			Shop shop = Make("Shop").AddComponent<Shop>();
-			Camera(0, 0);
+			Camera(0, 0).AddComponent<AudioSource>();
 			Make("CoinsText").AddComponent<TextMesh>();
 			GameObject canvas = Make("Canvas");
-			canvas.AddComponent<Canvas>();
 			shop.infoPart = Label("InfoPart", canvas).GetComponent<Text>();
 			shop.infoCost = Label("InfoCost", canvas).GetComponent<Text>();
 			shop.infoEffect = Label("InfoEffect", canvas).GetComponent<Text>();
@@ -38,7 +37,6 @@ namespace Example
 			foreach (string zone in new[] { "Up", "Med", "Dwn" })
 				Button("ButtonFix" + zone, armour, "FIX");
 			shop.repairButton = ShopButton("ButtonRepair", armour, "REPAIR");
-			shop.repairButton.gameObject.AddComponent<Outline>();
 
 			shop.panelInAppPurchase = Make("PanelInAppPurchase", canvas, false);
 			shop.helmetCostLabel = Label("HelmetCostLabel", shop.panelInAppPurchase).GetComponent<Text>();
@@ -47,7 +45,6 @@ namespace Example
 			shop.swordShieldCostLabel = Label("SwordShieldCostLabel", shop.panelInAppPurchase).GetComponent<Text>();
 			shop.repairCostLabel = Label("RepairCostLabel", shop.panelInAppPurchase).GetComponent<Text>();
 			shop.panelHowToRepair = Make("PanelHowToRepair", canvas, false);
-			Label("Info", shop.panelHowToRepair, "Press FIX beside a damaged piece, then REPAIR.");
 
 			GameObject player = Fighters.Player();
 			player.transform.position = new Vector3(GameManager.LeftMargin - 6, Fighters.Ground, 0);
@@ -57,7 +54,6 @@ namespace Example
 			shop.sword = player.transform.Find("Weapon").gameObject;
 			shop.shield = player.transform.Find("Shield").gameObject;
 			Transform texts = player.transform.Find("LifeTexts");
-			texts.gameObject.AddComponent<Shop>();
 			shop.lifeupgo = texts.Find("LifeUpText").gameObject;
 			shop.lifemedgo = texts.Find("LifeMedText").gameObject;
 			shop.lifedwngo = texts.Find("LifeDwnText").gameObject;

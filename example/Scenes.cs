@@ -71,13 +71,11 @@ namespace Example
 			cam.tag = "MainCamera";
 			cam.transform.position = new Vector3(x, y, -10);
 			cam.AddComponent<Camera>();
-			cam.AddComponent<AudioSource>();
 			return cam;
 		}
 
 		static void Splash()
 		{
-			Camera(0, 0);
 			Make("SplashScreen").AddComponent<SplashScreen>();
 		}
 	}
