@@ -12,27 +12,18 @@ namespace Example
 			cam.AddComponent<AudioSource>();
 			cam.AddComponent<CameraManager>();
 			cam.AddComponent<MusicManager>();
-			Make("Background").AddComponent<SpriteRenderer>();
-			Make("Background2").AddComponent<SpriteRenderer>();
+			GameObject hud = Arena();
 			Make("ParticleSystemRain").AddComponent<ParticleSystem>();
 			Make("ParticleSystemFalls").AddComponent<ParticleSystem>();
 			GameObject floor = Make("Floor");
 			floor.tag = "Platform";
 			floor.AddComponent<BoxCollider2D>().size = new Vector2(60, 2);
 			Make("CoinMagnet").transform.position = new Vector3(-7, 4.5f, 0);
-			Make("ACTION").AddComponent<GUIText>();
 			Fighters.Player();
 
-			GameObject hud = Make("Canvas");
 			foreach (string name in new[] { "CoinsText", "ChapterSceneText", "Difficulty", "DamagePoints", "KillsPoints" })
 				Label(name, hud);
 			Label("EnemyRank", hud).GetComponent<Text>().enabled = false;
-			foreach (string name in new[] { "BGJoystick", "MobileJoystick" })
-			{
-				GameObject go = Make(name, hud);
-				go.AddComponent<RectTransform>();
-				go.AddComponent<Image>();
-			}
 			Make("FrameInput", hud).AddComponent<Image>();
 			GameObject message = Label("Message", hud);
 			message.AddComponent<Outline>();
@@ -66,6 +57,23 @@ namespace Example
 				Label("New" + row + "Exec", results);
 			}
 			Label("TapToContinue", results, "Tap to continue").AddComponent<Animator>();
+		}
+
+		// What the fight stage and the online arena share: the backdrops Backgrounds sets, the ACTION line, and the HUD
+		// with the joystick images the options resize. Returns the HUD.
+		static GameObject Arena()
+		{
+			Make("Background").AddComponent<SpriteRenderer>();
+			Make("Background2").AddComponent<SpriteRenderer>();
+			Make("ACTION").AddComponent<GUIText>();
+			GameObject hud = Make("Canvas");
+			foreach (string name in new[] { "BGJoystick", "MobileJoystick" })
+			{
+				GameObject go = Make(name, hud);
+				go.AddComponent<RectTransform>();
+				go.AddComponent<Image>();
+			}
+			return hud;
 		}
 	}
 }

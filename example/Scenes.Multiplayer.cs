@@ -9,20 +9,10 @@ namespace Example
 		// the HUD; the in-game menu (InGameMenu) holds the options and the surrender.
 		static void Multiplayer()
 		{
-			Make("Background").AddComponent<SpriteRenderer>();
-			Make("Background2").AddComponent<SpriteRenderer>();
-			Make("ACTION").AddComponent<GUIText>();
-
-			GameObject hud = Make("Canvas");
+			GameObject hud = Arena();
 			foreach (string name in new[] { "P1Name", "P1Level", "P1Rank", "P2Name", "P2Level", "P2Rank", "TextWinOrLose", "TextGoldMessage", "DamagePoints" })
 				Label(name, hud);
 			Make("CoinImage", hud).AddComponent<Image>().enabled = false;
-			foreach (string name in new[] { "BGJoystick", "MobileJoystick" })
-			{
-				GameObject go = Make(name, hud);
-				go.AddComponent<RectTransform>();
-				go.AddComponent<Image>();
-			}
 
 			GameObject spawn = Make("SpawnController");
 			spawn.AddComponent<PhotonView>();
