@@ -8,7 +8,7 @@ namespace Example
 		// The fight stage (story PLAYERVSENEMYATKDEF and COLISEUM): Game spawns the line-up's enemies one after another.
 		static void Fight()
 		{
-			GameObject cam = Camera(0, 0);
+			GameObject cam = Camera();
 			cam.AddComponent<AudioSource>();
 			cam.AddComponent<CameraManager>();
 			cam.AddComponent<MusicManager>();

@@ -10,7 +10,7 @@ namespace Example
 		// message the player's kneeling types, and the skip button.
 		static void IntroStoryMode()
 		{
-			Camera(-3, 0).AddComponent<CameraManager>();
+			Camera(-3).AddComponent<CameraManager>();
 			Make("VirtualJoystickRegion").AddComponent<VirtualJoystickRegion>();
 
 			GameObject intro = Make("GameIntro");

@@ -8,7 +8,7 @@ namespace Example
 	{
 		static void MainMenu()
 		{
-			GameObject cam = Camera(0, 0);
+			GameObject cam = Camera();
 			cam.AddComponent<ColorCorrectionCurves>();
 			GameObject canvas = Make("Canvas");
 			CoverMenuCanvas menu = canvas.AddComponent<CoverMenuCanvas>();

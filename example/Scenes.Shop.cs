@@ -18,7 +18,7 @@ namespace Example
 		static Shop ShopScene(bool armourShown)
 		{
 			Shop shop = Make("Shop").AddComponent<Shop>();
-			Camera(0, 0).AddComponent<AudioSource>();
+			Camera().AddComponent<AudioSource>();
 			Make("CoinsText").AddComponent<TextMesh>();
 			GameObject canvas = Make("Canvas");
 			shop.infoPart = Label("InfoPart", canvas).GetComponent<Text>();

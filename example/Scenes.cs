@@ -65,11 +65,11 @@ namespace Example
 			Slider("SliderSIZE", panel, 3, size);
 		}
 
-		public static GameObject Camera(float x, float y)
+		public static GameObject Camera(float x = 0)
 		{
 			GameObject cam = Make("Main Camera");
 			cam.tag = "MainCamera";
-			cam.transform.position = new Vector3(x, y, -10);
+			cam.transform.position = new Vector3(x, 0, -10);
 			cam.AddComponent<Camera>();
 			return cam;
 		}
