@@ -68,8 +68,9 @@ namespace Example
 					return true;
 				case "axis": CrossPlatformInputManager.SetAxis(w[1], F(w[2])); return true;
 				case "key":
-					Input.HoldKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]), w.Length > 2 ? F(w[2]) : Frame);
-					Wait(w.Length > 2 ? F(w[2]) : Frame);
+					float held = w.Length > 2 ? F(w[2]) : Frame;
+					Input.HoldKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]), held);
+					Wait(held);
 					return true;
 				case "touch": Input.Tap(F(w[1]), F(w[2])); Wait(2 * Frame); return true;
 				case "answer":
