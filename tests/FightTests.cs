@@ -12,9 +12,7 @@ namespace Tests
 		{
 			PlayerPrefs.FilePath = prefs;
 			PlayerPrefs.Reload();
-			PlayerPrefs.SetString("LastSavedDate", "2026-01-01 00:00:00");
-			PlayerPrefs.SetInt("Chapter", chapter);
-			PlayerPrefs.SetInt("Scene", scene);
+			SaveStory(chapter, scene);
 			foreach (string piece in new[] { "Helmet", "Torso", "Legs", "SwordShield" })
 				PlayerPrefs.SetInt("Current" + piece + "Level", level);
 			PlayerPrefs.SetInt("CurrentLifeUp", lifeUp < 0 ? GameManager.HelmetLevel[level] : lifeUp);

@@ -49,6 +49,14 @@ namespace Tests
 			if (t.TypeInitializer != null) ((delegate*<void>)t.TypeInitializer.MethodHandle.GetFunctionPointer())();
 		}
 
+		// A story saved at this chapter and scene, as the menu's Continue finds it; written before the menu loads the save.
+		protected static void SaveStory(int chapter, int scene = 1)
+		{
+			PlayerPrefs.SetString("LastSavedDate", "2024-01-01 10:00:00");
+			PlayerPrefs.SetInt("Chapter", chapter);
+			PlayerPrefs.SetInt("Scene", scene);
+		}
+
 		protected static void Run(params string[] commands)
 		{
 			foreach (string c in commands) Assert.True(Example.Host.Run(c), "unknown command " + c);

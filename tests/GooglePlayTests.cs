@@ -13,8 +13,7 @@ namespace Tests
 		void ContinueAtChapter(int chapter, params string[] onTheMenu)
 		{
 			Start();
-			PlayerPrefs.SetString("LastSavedDate", "2024-01-01 10:00:00");
-			PlayerPrefs.SetInt("Chapter", chapter);
+			SaveStory(chapter);
 			Run("wait 2.1");
 			Run(onTheMenu);
 			Run("click buttonContinue", "wait 0.1");

@@ -10,8 +10,7 @@ namespace Tests
 		void StartStage()
 		{
 			Start();
-			GameDataManager.SaveGameData();
-			Start();
+			SaveStory(1);
 			Run("wait 2.1", "click buttonContinue", "wait 1");
 			Assert.Equal("PLAYERVSENEMYATKDEF", Application.loadedLevelName);
 		}

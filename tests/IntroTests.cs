@@ -6,14 +6,12 @@ namespace Tests
 {
 	public class IntroTests : GameTest
 	{
-		// A story saved at chapter 3, then the app is started again.
+		// The menu of an app with a story saved at chapter 3, with 120 coins.
 		void StartWithASave()
 		{
 			Start();
-			GameManager.Chapter = 3;
-			GameManager.Coins = 120;
-			GameDataManager.SaveGameData();
-			Start();
+			SaveStory(3);
+			PlayerPrefs.SetInt("Coins", 120);
 			Run("wait 2.1");
 		}
 

@@ -69,8 +69,7 @@ namespace Tests
 		public void APaidHelmetIsPutOnInTheShop()
 		{
 			Start();
-			PlayerPrefs.SetString("LastSavedDate", "2024-01-01 10:00:00");
-			PlayerPrefs.SetInt("Chapter", 2);
+			SaveStory(2);
 			Run("wait 2.1", "click buttonContinue", "wait 0.1", "click ButtonGotoShop", "wait 0.1", "click OpenPanelInAppPurchase");
 			Assert.Equal("ARMSANDARMORSHOP", Application.loadedLevelName);
 			Assert.Equal("$0.99", Text("HelmetCostLabel"));
