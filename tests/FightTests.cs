@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xunit;
 
@@ -27,12 +26,6 @@ namespace Tests
 		static string Action() { return GameObject.Find("ACTION").GetComponent<GUIText>().text; }
 		static string Status(GameObject statusText) { return statusText.transform.Find("TextInfo").GetComponent<UnityEngine.UI.Text>().text; }
 		static bool Enabled(string canvas) { return GameObject.Find(canvas).GetComponent<Canvas>().enabled; }
-
-		// Plays on until the condition holds, for at most the given seconds of game time.
-		static void WaitUntil(Func<bool> done, float seconds)
-		{
-			for (float t = 0; t < seconds && !done(); t += 0.1f) Run("wait 0.1");
-		}
 
 		[Fact]
 		public void AChapter2StageIsWonWithItsCoinsAndTheSceneCompletedCanvas()

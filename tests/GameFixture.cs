@@ -62,6 +62,12 @@ namespace Tests
 			foreach (string c in commands) Assert.True(Example.Host.Run(c), "unknown command " + c);
 		}
 
+		// Plays on until the condition holds, for at most the given seconds of game time.
+		protected static void WaitUntil(Func<bool> done, float seconds)
+		{
+			for (float t = 0; t < seconds && !done(); t += 0.1f) Run("wait 0.1");
+		}
+
 		// What the game and the stand-in services print while the commands run.
 		protected static string Printed(params string[] commands)
 		{

@@ -26,7 +26,7 @@ namespace Tests
 			PlayerBase player = GameObject.Find("Player").GetComponent<PlayerBase>();
 			player.lifeUp = -1;
 			player.Damage();
-			for (int i = 0; i < 100 && !MenuCanvas.enabled; i++) Run("wait 0.1");
+			WaitUntil(() => MenuCanvas.enabled, 10);
 			Assert.True(MenuCanvas.enabled);
 		}
 
