@@ -31,29 +31,28 @@ namespace Example
 			return go;
 		}
 
-		public static GameObject Label(string name, GameObject parent, string text = "", bool active = true)
+		public static GameObject Label(string name, GameObject parent, string text = "")
 		{
-			GameObject go = Make(name, parent, active);
+			GameObject go = Make(name, parent);
 			go.AddComponent<Text>().text = text;
 			return go;
 		}
 
 		// A UI button with the child Text the scripts read.
-		public static GameObject Button(string name, GameObject parent, string text, bool active = true)
+		public static GameObject Button(string name, GameObject parent, string text)
 		{
-			GameObject go = Make(name, parent, active);
+			GameObject go = Make(name, parent);
 			go.AddComponent<Image>();
 			go.AddComponent<Button>();
 			Label("Text", go, text);
 			return go;
 		}
 
-		public static Slider Slider(string name, GameObject parent, float max, System.Action changed)
+		public static void Slider(string name, GameObject parent, float max, System.Action changed)
 		{
 			Slider s = Make(name, parent).AddComponent<Slider>();
 			s.maxValue = max;
 			s.onValueChanged.AddListener(v => changed());
-			return s;
 		}
 
 		// The options sliders of the main menu and the in-game menu, each wired to its handler.
