@@ -9,8 +9,6 @@ namespace Tests
 		// from the main menu.
 		void Continue(int chapter, int scene, int level, int lifeUp = -1)
 		{
-			PlayerPrefs.FilePath = prefs;
-			PlayerPrefs.Reload();
 			SaveStory(chapter, scene);
 			foreach (string piece in new[] { "Helmet", "Torso", "Legs", "SwordShield" })
 				PlayerPrefs.SetInt("Current" + piece + "Level", level);
@@ -126,8 +124,6 @@ namespace Tests
 		[Fact]
 		public void AtExecutionLevel3TheExecutedEnemyIsCutInTwo()
 		{
-			PlayerPrefs.FilePath = prefs;
-			PlayerPrefs.Reload();
 			PlayerPrefs.SetFloat("LevelExecutionsMED", 3);
 			Continue(2, 1, 14);
 			Run("axis Horizontal 1", "wait 9");

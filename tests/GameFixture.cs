@@ -9,13 +9,19 @@ using Xunit;
 
 namespace Tests
 {
-	// Each test starts the game afresh from scene 0 with an empty save file of its own, as the start command does.
-	// Engine.exceptions counts the script exceptions of the whole test, restarts included.
+	// Each test starts the game afresh from scene 0 with an empty save file of its own, as the start command does; what
+	// it writes to PlayerPrefs before its first Start() goes to that file too. Engine.exceptions counts the script
+	// exceptions of the whole test, restarts included.
 	public abstract class GameTest : IDisposable
 	{
-		protected readonly string prefs = Path.Combine(Path.GetTempPath(), "gladiator-test-" + System.Guid.NewGuid() + ".json");
+		readonly string prefs = Path.Combine(Path.GetTempPath(), "gladiator-test-" + System.Guid.NewGuid() + ".json");
 
-		protected GameTest() { Engine.exceptions = 0; }
+		protected GameTest()
+		{
+			Engine.exceptions = 0;
+			PlayerPrefs.FilePath = prefs;
+			PlayerPrefs.Reload();
+		}
 
 		// The test's objects go while the state they knew is still there, then its save file.
 		public void Dispose()
