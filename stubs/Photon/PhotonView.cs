@@ -4,9 +4,9 @@
 // MonoBehaviours of the view's object: here for All; for Others and OthersBuffered it goes only to the remote player,
 // who has no client here, so it is printed and not run.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using UnityEngine;
 
 namespace Photon
 {
@@ -35,28 +35,17 @@ public class PhotonView : Photon.MonoBehaviour
 			Run(methodName, parameters, true);
 	}
 
-	// Calls the method on each MonoBehaviour of this object that has it with as many parameters; a method returning
-	// IEnumerator is started as a coroutine.
+	// Calls the method on each MonoBehaviour of this object that has it with as many parameters, as Messaging.Invoke
+	// does (a method returning IEnumerator is started as a coroutine; an exception is reported).
 	internal void Run(string methodName, object[] parameters, bool rpcOnly)
 	{
 		foreach (UnityEngine.MonoBehaviour m in GetComponents<UnityEngine.MonoBehaviour>())
 		{
-			MethodInfo method = Find(m.GetType(), methodName, parameters.Length, rpcOnly);
-			if (method == null)
-				continue;
-			object result = method.Invoke(m, parameters);
-			if (result is IEnumerator routine)
-				m.StartCoroutine(routine);
+			MethodInfo method = Messaging.Find(m.GetType(), methodName,
+				i => i.GetParameters().Length == parameters.Length && (!rpcOnly || i.IsDefined(typeof(PunRPC))));
+			if (method != null)
+				Messaging.Invoke(m, method, parameters);
 		}
-	}
-
-	static MethodInfo Find(Type type, string methodName, int count, bool rpcOnly)
-	{
-		for (Type t = type; t != typeof(UnityEngine.MonoBehaviour); t = t.BaseType)
-			foreach (MethodInfo method in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				if (method.Name == methodName && method.GetParameters().Length == count && (!rpcOnly || method.IsDefined(typeof(PunRPC))))
-					return method;
-		return null;
 	}
 }
 

@@ -161,13 +161,7 @@ namespace UnityEngine
 		internal void Call(string method)
 		{
 			MethodInfo info = Messaging.Find(GetType(), method);
-			if (info == null || info.GetParameters().Length != 0) return;
-			try
-			{
-				object result = info.Invoke(this, null);
-				if (result is IEnumerator routine) StartCoroutine(routine);
-			}
-			catch (TargetInvocationException e) { Engine.Report(this, method, e.InnerException); }
+			if (info != null && info.GetParameters().Length == 0) Messaging.Invoke(this, info, null);
 		}
 
 		public Coroutine StartCoroutine(IEnumerator routine)

@@ -138,23 +138,34 @@ namespace UnityEngine
 				MonoBehaviour m = c as MonoBehaviour;
 				if (m == null) continue;
 				MethodInfo info = Find(m.GetType(), method);
-				if (info == null) continue;
-				object[] args = info.GetParameters().Length == 0 ? null : new object[] { hasArg ? arg : null };
-				try
-				{
-					object result = info.Invoke(m, args);
-					if (result is IEnumerator routine) m.StartCoroutine(routine);
-				}
-				catch (TargetInvocationException e) { Engine.Report(m, method, e.InnerException); }
+				if (info != null) Invoke(m, info, info.GetParameters().Length == 0 ? null : new object[] { hasArg ? arg : null });
 			}
 		}
 
+		// The method SendMessage calls: the first of that name with no parameter or one.
 		internal static MethodInfo Find(Type type, string method)
+		{
+			return Find(type, method, i => i.GetParameters().Length <= 1);
+		}
+
+		// The first method of that name, on the class or a base class, that fits.
+		internal static MethodInfo Find(Type type, string method, Predicate<MethodInfo> fits)
 		{
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (MethodInfo info in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (info.Name == method && info.GetParameters().Length <= 1) return info;
+					if (info.Name == method && fits(info)) return info;
 			return null;
+		}
+
+		// Calls the method; an IEnumerator result is started as a coroutine, and an exception is reported (the frame goes on).
+		internal static void Invoke(MonoBehaviour m, MethodInfo info, object[] args)
+		{
+			try
+			{
+				object result = info.Invoke(m, args);
+				if (result is IEnumerator routine) m.StartCoroutine(routine);
+			}
+			catch (TargetInvocationException e) { Engine.Report(m, info.Name, e.InnerException); }
 		}
 	}
 }
