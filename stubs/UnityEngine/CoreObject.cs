@@ -130,6 +130,10 @@ namespace UnityEngine
 	// when the method takes none, else with the argument; a method returning IEnumerator is started as a coroutine.
 	public static class Messaging
 	{
+		// The instance methods of each name on a class and its bases up to MonoBehaviour, the class's own first
+		// (looked up once: the frame loop asks for Update and LateUpdate of every script every frame).
+		static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
+
 		public static void Send(GameObject go, string method, object arg, bool hasArg)
 		{
 			if (go == null) return;
@@ -151,10 +155,15 @@ namespace UnityEngine
 		// The first method of that name, on the class or a base class, that fits.
 		internal static MethodInfo Find(Type type, string method, Predicate<MethodInfo> fits)
 		{
-			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-				foreach (MethodInfo info in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (info.Name == method && fits(info)) return info;
-			return null;
+			if (!methods.TryGetValue((type, method), out MethodInfo[] named))
+			{
+				List<MethodInfo> found = new List<MethodInfo>();
+				for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+					foreach (MethodInfo info in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (info.Name == method) found.Add(info);
+				methods[(type, method)] = named = found.ToArray();
+			}
+			return Array.Find(named, fits);
 		}
 
 		// Calls the method; an IEnumerator result is started as a coroutine, and an exception is reported (the frame goes on).
