@@ -97,7 +97,8 @@ namespace UnityEngine
 			firedUpTo = -1;
 		}
 
-		// Engine: once a frame, after LateUpdate, every enabled animator on an active object advances.
+		// Engine: once a frame, after Update and the coroutines and before LateUpdate, every enabled animator on an
+		// active object advances.
 		internal static void StepAll(float deltaTime)
 		{
 			foreach (GameObject go in Engine.ActiveObjects())
