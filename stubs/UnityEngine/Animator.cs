@@ -27,7 +27,7 @@ namespace UnityEngine
 		public bool loop;
 		public int[] frames;
 		public bool final;
-		public List<AnimEvent> events = new List<AnimEvent>();
+		public AnimEvent[] events;
 
 		public AnimClip(string name, float length, bool loop, int[] frames, params AnimEvent[] events)
 		{
@@ -35,7 +35,7 @@ namespace UnityEngine
 			this.length = length;
 			this.loop = loop;
 			this.frames = frames;
-			this.events.AddRange(events);
+			this.events = events;
 		}
 	}
 
@@ -102,8 +102,10 @@ namespace UnityEngine
 		internal static void StepAll(float deltaTime)
 		{
 			foreach (GameObject go in Engine.ActiveObjects())
-				foreach (Animator a in go.GetComponents<Animator>())
-					if (a.enabled) a.Advance(deltaTime * a.speed);
+			{
+				Animator a = go.GetComponent<Animator>();	// an object has one Animator at most
+				if (a != null && a.enabled) a.Advance(deltaTime * a.speed);
+			}
 		}
 
 		void Advance(float dt)
@@ -130,7 +132,7 @@ namespace UnityEngine
 		bool Fire(AnimClip clip, float upTo)
 		{
 			int run = starts;
-			foreach (AnimEvent e in clip.events.ToArray())
+			foreach (AnimEvent e in clip.events)
 			{
 				if (e.time <= firedUpTo || e.time > upTo) continue;
 				Messaging.Send(gameObject, e.function, null, false);
