@@ -6,7 +6,6 @@
 // are boxes (axis-aligned around the object's transformed shape); rotation of the bodies is not simulated.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -177,14 +176,8 @@ namespace UnityEngine
 		static void Enter(Collider2D a, Collider2D b)
 		{
 			if (a.isTrigger || b.isTrigger) return;
-			Send(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b });
-			Send(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a });
-		}
-
-		static void Send(GameObject go, string method, object arg)
-		{
-			try { Messaging.Send(go, method, arg, true); }
-			catch (TargetInvocationException e) { Engine.Report(go, method, e.InnerException); }
+			Messaging.Send(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b }, true);
+			Messaging.Send(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a }, true);
 		}
 	}
 }
