@@ -124,8 +124,9 @@ public static class GameManager
     public static int MultiplayerConsecutiveWins = 0;
     public static bool MultiplayerOpponentPunished = false;
     public static bool LeavingRoomFromSurrender = false;
-    // Seconds a fighter may keep out of reach before the opponent is let in.
-    public static float MaxStayBackCounter = 10f;
+    // Seconds in a row an online fighter may stay out of reach before its opponent is told to punish it
+    // (PlayerBase.CheckForMultiplayerPunishment: "With a limit of 5, five seconds straight out of range").
+    public static float MaxStayBackCounter = 5f;
 
     // OPTIONS
     public static bool BGMOFF = false;
