@@ -27,9 +27,10 @@ public class ReSkinAnimation : MonoBehaviour
             loadedSkin = skin;
         }
 
-        // The frame number, with its '_', as the other scripts read it from the sprite name.
-        string frame = spriteRenderer.sprite.name.Substring(spriteRenderer.sprite.name.IndexOf('_'));
-        Sprite skinned = Array.Find(skinSprites, s => s.name == skin + frame);
+        // The skin's frame of the same number: the body sprite's name with the skin in place of its sheet
+        // (the frame number, with its '_', as the other scripts read it from the sprite name).
+        string skinnedName = skin + spriteRenderer.sprite.name.Substring(spriteRenderer.sprite.name.IndexOf('_'));
+        Sprite skinned = Array.Find(skinSprites, s => s.name == skinnedName);
         if (skinned != null)
             spriteRenderer.sprite = skinned;
     }
