@@ -33,12 +33,9 @@ public class NotificationsManager
 
         listeners[notificationName].RemoveAll(listener => listener == null);
 
-        // A copy, because a receiver may add or remove listeners, or destroy one, while the
-        // message goes round.
+        // A copy, because a receiver may add or remove listeners while the message goes round. A
+        // listener a receiver destroys is only gone at the end of the frame, so it still gets it.
         foreach (Component listener in listeners[notificationName].ToArray())
-        {
-            if (listener != null)
-                listener.SendMessage(notificationName, sender);
-        }
+            listener.SendMessage(notificationName, sender);
     }
 }
