@@ -103,8 +103,9 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
+			string path = name.TrimStart('/');
 			foreach (GameObject go in Engine.ActiveObjects())
-				if (PathMatches(go, name.TrimStart('/'))) return go;
+				if (PathMatches(go, path)) return go;
 			return null;
 		}
 
