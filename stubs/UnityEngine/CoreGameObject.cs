@@ -86,17 +86,17 @@ namespace UnityEngine
 				if (c is T t && !c.destroyed) found.Add(t);
 			return found.ToArray();
 		}
+		// The first on this object or, depth first, on an active child.
 		public T GetComponentInChildren<T>()
 		{
-			List<T> found = new List<T>();
-			Collect(this, found);
-			return found.Count > 0 ? found[0] : default(T);
-		}
-		static void Collect<T>(GameObject go, List<T> found)
-		{
-			if (!go.activeInHierarchy) return;
-			found.AddRange(go.GetComponents<T>());
-			foreach (Transform child in go.transform) Collect(child.gameObject, found);
+			if (!activeInHierarchy) return default(T);
+			T found = GetComponent<T>();
+			foreach (Transform child in transform)
+			{
+				if (found != null) break;
+				found = child.gameObject.GetComponentInChildren<T>();
+			}
+			return found;
 		}
 
 		public void SendMessage(string methodName, object value) { Messaging.Send(this, methodName, value, true); }
