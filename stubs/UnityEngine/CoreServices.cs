@@ -115,6 +115,11 @@ namespace UnityEngine
 		{
 			if (Values.TryGetValue(key, out string old) && old == value) return;
 			Values[key] = value;
+			Write();
+		}
+
+		static void Write()
+		{
 			if (FilePath != null) File.WriteAllText(FilePath, JsonSerializer.Serialize(values));
 		}
 
@@ -137,7 +142,7 @@ namespace UnityEngine
 		}
 		public static void DeleteKey(string key)
 		{
-			if (Values.Remove(key) && FilePath != null) File.WriteAllText(FilePath, JsonSerializer.Serialize(values));
+			if (Values.Remove(key)) Write();
 		}
 		public static void Save() { }
 	}
