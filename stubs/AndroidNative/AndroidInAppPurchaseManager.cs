@@ -60,17 +60,19 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 	{
 		connected = catalogue.Count > 0;
 		Console.WriteLine("[Billing] store " + (connected ? "connected" : "unavailable: no products registered"));
-		if (connected)
-			dispatch(ON_BILLING_SETUP_FINISHED, new BillingResult(BillingResult.OK, "Setup successful."));
-		else
-			dispatch(ON_BILLING_SETUP_FINISHED, new BillingResult(BillingResult.BILLING_UNAVAILABLE, "Billing service unavailable."));
+		dispatch(ON_BILLING_SETUP_FINISHED, connected ? new BillingResult(BillingResult.OK, "Setup successful.") : Unavailable());
+	}
+
+	static BillingResult Unavailable()
+	{
+		return new BillingResult(BillingResult.BILLING_UNAVAILABLE, "Billing service unavailable.");
 	}
 
 	public void retrieveProducDetails()
 	{
 		if (!connected)
 		{
-			dispatch(ON_RETRIEVE_PRODUC_FINISHED, new BillingResult(BillingResult.BILLING_UNAVAILABLE, "Billing service unavailable."));
+			dispatch(ON_RETRIEVE_PRODUC_FINISHED, Unavailable());
 			return;
 		}
 		inventory.products.Clear();
@@ -82,7 +84,7 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 	{
 		BillingResult result;
 		if (!connected)
-			result = new BillingResult(BillingResult.BILLING_UNAVAILABLE, "Billing service unavailable.");
+			result = Unavailable();
 		else if (inventory.GetProductDetails(SKU) == null)
 			result = new BillingResult(BillingResult.ITEM_UNAVAILABLE, "Item unavailable: " + SKU);
 		else if (inventory.IsProductPurchased(SKU))
