@@ -1,5 +1,6 @@
 // Stand-in for the Android Native plugin's device services (the plugin and Android are not on this machine):
-// each prints what it was asked to do; local notifications are kept in memory until cancelled.
+// each prints what it was asked to do (no ads are shown, so the ad controller has nothing to do); local notifications
+// are kept in memory until cancelled.
 using System;
 using System.Collections.Generic;
 

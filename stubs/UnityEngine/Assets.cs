@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine's art assets (Unity is not on this machine): Sprite, Texture, Texture2D, AudioClip, Font
-// and Material carry no pixels or samples, only their name (Resources names a placeholder after its path).
+// and Material carry no pixels or samples, only their name (Resources names a placeholder after its path); a
+// Material also keeps the colour and float properties set on it.
 using System.Collections.Generic;
 
 namespace UnityEngine

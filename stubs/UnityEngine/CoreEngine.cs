@@ -1,7 +1,7 @@
-// Stand-in for Unity's player loop and scene manager (Unity is not on this machine). The host (example/) registers
-// the scenes in build order and the prefabs, then calls Step once a frame: 2D physics, Start, Update, coroutines,
-// animators, LateUpdate, then the end-of-frame destroys and level load. An exception in a script is reported and
-// the frame goes on, as in Unity.
+// Stand-in for Unity's player loop and scene manager, with Time, Application, Debug and Screen (Unity is not on this
+// machine). The host (example/) registers the scenes in build order and the prefabs, then calls Step once a frame:
+// 2D physics, Start, Update, coroutines, animators, LateUpdate, then the end-of-frame destroys and level load. An
+// exception in a script is reported and the frame goes on, as in Unity.
 using System;
 using System.Collections.Generic;
 

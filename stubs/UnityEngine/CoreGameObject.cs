@@ -1,6 +1,8 @@
-// Stand-in for UnityEngine's GameObject, Component, Behaviour and MonoBehaviour (Unity is not on this machine).
-// A MonoBehaviour's life-cycle methods (Awake, Start, Update, LateUpdate, OnDestroy) are
-// found by name, public or private, on the class or a base class, and called by Engine's frame loop.
+// Stand-in for UnityEngine's GameObject, Component, Behaviour, MonoBehaviour, Coroutine and WaitForSeconds (Unity is
+// not on this machine). A MonoBehaviour's life-cycle methods (Awake, Start, Update, LateUpdate, OnDestroy) are
+// found by name, public or private, on the class or a base class, and called by Engine's frame loop; its coroutines
+// resume once a frame, after Update, when what they wait for (a frame, WaitForSeconds on scaled time, another
+// coroutine) is over.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UI (UnityEngine.UI; Unity is not on this machine): Graphic, Text, Image, RawImage, Selectable,
-// Button, Slider, Outline and RectTransform. Nothing is drawn; each keeps what it would show. A slider's
+// ColorBlock, Button, Slider, Outline and RectTransform. Nothing is drawn; each keeps what it would show. A slider's
 // onValueChanged runs its listeners when its value changes.
 using UnityEngine.Events;
 
