@@ -51,7 +51,7 @@ namespace UnityEngine
 			pendingLevel = -1;
 			scenesLoaded++;
 			foreach (GameObject go in objects.ToArray())
-				if (go.transform.parent == null && !go.transform.root.gameObject.keptOnLoad) DestroyNow(go);
+				if (go.transform.parent == null && !go.keptOnLoad) DestroyNow(go);
 			Application.loadedLevel = index;
 			Application.loadedLevelName = scenes[index].Key;
 			int first = objects.Count;
