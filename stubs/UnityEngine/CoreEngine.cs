@@ -191,13 +191,14 @@ namespace UnityEngine
 		public static void LoadLevel(int index) { Engine.RequestLevel(index); }
 		public static void LoadLevel(string name)
 		{
-			if (Engine.SceneIndex(name) < 0)
+			int index = Engine.SceneIndex(name);
+			if (index < 0)
 			{
 				Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
 				Engine.exceptions++;
 				return;
 			}
-			Engine.RequestLevel(Engine.SceneIndex(name));
+			Engine.RequestLevel(index);
 		}
 	}
 
