@@ -154,7 +154,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 		static readonly Dictionary<string, Sprite[]> sheets = new Dictionary<string, Sprite[]>();
 		// Frames made for a sprite sheet: enough for the highest index the game reads.
-		public static int FramesPerSheet = 64;
+		const int FramesPerSheet = 64;
 
 		// Host: a prefab, built the first time it is loaded.
 		public static void RegisterPrefab(string path, Func<GameObject> build) { builders[path] = build; loaded.Remove(path); }
