@@ -63,7 +63,7 @@ namespace UnityEngine
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = CopyShell(source, null, map);
 			copy.name = source.name + "(Clone)";
-			foreach (KeyValuePair<Object, Object> pair in new List<KeyValuePair<Object, Object>>(map))
+			foreach (KeyValuePair<Object, Object> pair in map)
 				if (pair.Key is Component c && !(c is Transform))
 					CopyFields(c, (Component)pair.Value, map);
 			if (position.HasValue) copy.transform.position = position.Value;
