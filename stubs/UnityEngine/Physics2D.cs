@@ -104,8 +104,8 @@ namespace UnityEngine
 		{
 			List<Collider2D> found = new List<Collider2D>();
 			foreach (GameObject go in Engine.ActiveObjects())
-				foreach (Collider2D c in go.GetComponents<Collider2D>())
-					if (c.enabled) found.Add(c);
+				foreach (Component c in go.components)
+					if (c is Collider2D collider && collider.enabled) found.Add(collider);
 			return found;
 		}
 
@@ -126,8 +126,8 @@ namespace UnityEngine
 			List<Collider2D> colliders = Colliders();
 			List<Rigidbody2D> bodies = new List<Rigidbody2D>();
 			foreach (GameObject go in Engine.ActiveObjects())
-				foreach (Rigidbody2D body in go.GetComponents<Rigidbody2D>())
-					if (!body.isKinematic) bodies.Add(body);
+				foreach (Component c in go.components)
+					if (c is Rigidbody2D body && !body.isKinematic) bodies.Add(body);
 
 			foreach (Rigidbody2D body in bodies) Move(body, colliders, dt);
 
