@@ -103,11 +103,12 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, object value) { Messaging.Send(this, methodName, value, true); }
 
+		// The name is compared before the activeness (which walks up the parents): the scripts call Find many times a frame.
 		public static GameObject Find(string name)
 		{
 			string path = name.TrimStart('/');
-			foreach (GameObject go in Engine.ActiveObjects())
-				if (PathMatches(go, path)) return go;
+			foreach (GameObject go in Engine.objects)
+				if (PathMatches(go, path) && go.activeInHierarchy) return go;
 			return null;
 		}
 
