@@ -1,7 +1,7 @@
-// Stand-in for Unity's player loop and scene manager (Unity is not on this machine). The host (example/) registers
-// the scenes in build order and the prefabs, then calls Step once a frame: 2D physics, Start, Update, coroutines,
-// animators, LateUpdate, then the end-of-frame destroys and level load. An exception in a script is reported and
-// the frame goes on, as in Unity.
+// Stand-in for Unity's player loop and scene manager, with Time, Application, Debug and Screen (Unity is not on this
+// machine). The host (example/) registers the scenes in build order and the prefabs, then calls Step once a frame:
+// 2D physics, Start, Update, coroutines, animators, LateUpdate, then the end-of-frame destroys and level load. An
+// exception in a script is reported and the frame goes on, as in Unity.
 using System;
 using System.Collections.Generic;
 
@@ -51,7 +51,7 @@ namespace UnityEngine
 			pendingLevel = -1;
 			scenesLoaded++;
 			foreach (GameObject go in objects.ToArray())
-				if (go.transform.parent == null && !go.transform.root.gameObject.keptOnLoad) DestroyNow(go);
+				if (go.transform.parent == null && !go.keptOnLoad) DestroyNow(go);
 			Application.loadedLevel = index;
 			Application.loadedLevelName = scenes[index].Key;
 			int first = objects.Count;
@@ -191,13 +191,14 @@ namespace UnityEngine
 		public static void LoadLevel(int index) { Engine.RequestLevel(index); }
 		public static void LoadLevel(string name)
 		{
-			if (Engine.SceneIndex(name) < 0)
+			int index = Engine.SceneIndex(name);
+			if (index < 0)
 			{
 				Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
 				Engine.exceptions++;
 				return;
 			}
-			Engine.RequestLevel(Engine.SceneIndex(name));
+			Engine.RequestLevel(index);
 		}
 	}
 

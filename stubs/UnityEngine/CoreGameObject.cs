@@ -1,6 +1,8 @@
-// Stand-in for UnityEngine's GameObject, Component, Behaviour and MonoBehaviour (Unity is not on this machine).
-// A MonoBehaviour's life-cycle methods (Awake, Start, Update, LateUpdate, OnDestroy) are
-// found by name, public or private, on the class or a base class, and called by Engine's frame loop.
+// Stand-in for UnityEngine's GameObject, Component, Behaviour, MonoBehaviour, Coroutine and WaitForSeconds (Unity is
+// not on this machine). A MonoBehaviour's life-cycle methods (Awake, Start, Update, LateUpdate, OnDestroy) are
+// found by name, public or private, on the class or a base class, and called by Engine's frame loop; its coroutines
+// resume once a frame, after Update, when what they wait for (a frame, WaitForSeconds on scaled time, another
+// coroutine) is over.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -86,25 +88,27 @@ namespace UnityEngine
 				if (c is T t && !c.destroyed) found.Add(t);
 			return found.ToArray();
 		}
+		// The first on this object or, depth first, on an active child.
 		public T GetComponentInChildren<T>()
 		{
-			List<T> found = new List<T>();
-			Collect(this, found);
-			return found.Count > 0 ? found[0] : default(T);
-		}
-		static void Collect<T>(GameObject go, List<T> found)
-		{
-			if (!go.activeInHierarchy) return;
-			found.AddRange(go.GetComponents<T>());
-			foreach (Transform child in go.transform) Collect(child.gameObject, found);
+			if (!activeInHierarchy) return default(T);
+			T found = GetComponent<T>();
+			foreach (Transform child in transform)
+			{
+				if (found != null) break;
+				found = child.gameObject.GetComponentInChildren<T>();
+			}
+			return found;
 		}
 
 		public void SendMessage(string methodName, object value) { Messaging.Send(this, methodName, value, true); }
 
+		// The name is compared before the activeness (which walks up the parents): the scripts call Find many times a frame.
 		public static GameObject Find(string name)
 		{
-			foreach (GameObject go in Engine.ActiveObjects())
-				if (PathMatches(go, name.TrimStart('/'))) return go;
+			string path = name.TrimStart('/');
+			foreach (GameObject go in Engine.objects)
+				if (PathMatches(go, path) && go.activeInHierarchy) return go;
 			return null;
 		}
 
@@ -161,13 +165,7 @@ namespace UnityEngine
 		internal void Call(string method)
 		{
 			MethodInfo info = Messaging.Find(GetType(), method);
-			if (info == null || info.GetParameters().Length != 0) return;
-			try
-			{
-				object result = info.Invoke(this, null);
-				if (result is IEnumerator routine) StartCoroutine(routine);
-			}
-			catch (TargetInvocationException e) { Engine.Report(this, method, e.InnerException); }
+			if (info != null && info.GetParameters().Length == 0) Messaging.Invoke(this, info, null);
 		}
 
 		public Coroutine StartCoroutine(IEnumerator routine)

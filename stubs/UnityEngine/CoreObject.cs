@@ -63,7 +63,7 @@ namespace UnityEngine
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = CopyShell(source, null, map);
 			copy.name = source.name + "(Clone)";
-			foreach (KeyValuePair<Object, Object> pair in new List<KeyValuePair<Object, Object>>(map))
+			foreach (KeyValuePair<Object, Object> pair in map)
 				if (pair.Key is Component c && !(c is Transform))
 					CopyFields(c, (Component)pair.Value, map);
 			if (position.HasValue) copy.transform.position = position.Value;
@@ -130,6 +130,10 @@ namespace UnityEngine
 	// when the method takes none, else with the argument; a method returning IEnumerator is started as a coroutine.
 	public static class Messaging
 	{
+		// The instance methods of each name on a class and its bases up to MonoBehaviour, the class's own first
+		// (looked up once: the frame loop asks for Update and LateUpdate of every script every frame).
+		static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
+
 		public static void Send(GameObject go, string method, object arg, bool hasArg)
 		{
 			if (go == null) return;
@@ -138,23 +142,39 @@ namespace UnityEngine
 				MonoBehaviour m = c as MonoBehaviour;
 				if (m == null) continue;
 				MethodInfo info = Find(m.GetType(), method);
-				if (info == null) continue;
-				object[] args = info.GetParameters().Length == 0 ? null : new object[] { hasArg ? arg : null };
-				try
-				{
-					object result = info.Invoke(m, args);
-					if (result is IEnumerator routine) m.StartCoroutine(routine);
-				}
-				catch (TargetInvocationException e) { Engine.Report(m, method, e.InnerException); }
+				if (info != null) Invoke(m, info, info.GetParameters().Length == 0 ? null : new object[] { hasArg ? arg : null });
 			}
 		}
 
+		// The method SendMessage calls: the first of that name with no parameter or one.
 		internal static MethodInfo Find(Type type, string method)
 		{
-			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-				foreach (MethodInfo info in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (info.Name == method && info.GetParameters().Length <= 1) return info;
-			return null;
+			return Find(type, method, i => i.GetParameters().Length <= 1);
+		}
+
+		// The first method of that name, on the class or a base class, that fits.
+		internal static MethodInfo Find(Type type, string method, Predicate<MethodInfo> fits)
+		{
+			if (!methods.TryGetValue((type, method), out MethodInfo[] named))
+			{
+				List<MethodInfo> found = new List<MethodInfo>();
+				for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+					foreach (MethodInfo info in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (info.Name == method) found.Add(info);
+				methods[(type, method)] = named = found.ToArray();
+			}
+			return Array.Find(named, fits);
+		}
+
+		// Calls the method; an IEnumerator result is started as a coroutine, and an exception is reported (the frame goes on).
+		internal static void Invoke(MonoBehaviour m, MethodInfo info, object[] args)
+		{
+			try
+			{
+				object result = info.Invoke(m, args);
+				if (result is IEnumerator routine) m.StartCoroutine(routine);
+			}
+			catch (TargetInvocationException e) { Engine.Report(m, info.Name, e.InnerException); }
 		}
 	}
 }

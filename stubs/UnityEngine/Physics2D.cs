@@ -6,7 +6,6 @@
 // are boxes (axis-aligned around the object's transformed shape); rotation of the bodies is not simulated.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -105,8 +104,8 @@ namespace UnityEngine
 		{
 			List<Collider2D> found = new List<Collider2D>();
 			foreach (GameObject go in Engine.ActiveObjects())
-				foreach (Collider2D c in go.GetComponents<Collider2D>())
-					if (c.enabled) found.Add(c);
+				foreach (Component c in go.components)
+					if (c is Collider2D collider && collider.enabled) found.Add(collider);
 			return found;
 		}
 
@@ -127,8 +126,8 @@ namespace UnityEngine
 			List<Collider2D> colliders = Colliders();
 			List<Rigidbody2D> bodies = new List<Rigidbody2D>();
 			foreach (GameObject go in Engine.ActiveObjects())
-				foreach (Rigidbody2D body in go.GetComponents<Rigidbody2D>())
-					if (!body.isKinematic) bodies.Add(body);
+				foreach (Component c in go.components)
+					if (c is Rigidbody2D body && !body.isKinematic) bodies.Add(body);
 
 			foreach (Rigidbody2D body in bodies) Move(body, colliders, dt);
 
@@ -177,14 +176,8 @@ namespace UnityEngine
 		static void Enter(Collider2D a, Collider2D b)
 		{
 			if (a.isTrigger || b.isTrigger) return;
-			Send(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b });
-			Send(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a });
-		}
-
-		static void Send(GameObject go, string method, object arg)
-		{
-			try { Messaging.Send(go, method, arg, true); }
-			catch (TargetInvocationException e) { Engine.Report(go, method, e.InnerException); }
+			Messaging.Send(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b }, true);
+			Messaging.Send(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a }, true);
 		}
 	}
 }
