@@ -45,41 +45,70 @@ namespace Example
 			for (float t = 0; t < seconds - Frame / 2; t += Frame) Step();
 		}
 
-		static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+		// A word of a typed command: missing, or not one of the names given, it is a typing mistake (FormatException).
+		static string Word(string[] w, int i, params string[] names)
+		{
+			if (i >= w.Length) throw new FormatException("a word is missing");
+			if (names.Length > 0 && Array.IndexOf(names, w[i]) < 0) throw new FormatException("unknown name " + w[i]);
+			return w[i];
+		}
 
-		// Runs one typed command; returns false when it is not known.
+		static float F(string[] w, int i)
+		{
+			float f;
+			if (!float.TryParse(Word(w, i), NumberStyles.Float, CultureInfo.InvariantCulture, out f)) throw new FormatException(w[i] + " is not a number");
+			return f;
+		}
+
+		// Runs one typed command; returns false when it is not known. A typing mistake prints one line and runs nothing.
 		public static bool Run(string line)
 		{
 			int hash = line.IndexOf('#');
 			if (hash >= 0) line = line.Substring(0, hash);
 			string[] w = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length == 0) return true;
+			try { return Run(w); }
+			catch (FormatException e)
+			{
+				Console.WriteLine("Can't run '" + line.Trim() + "': " + e.Message);
+				return true;
+			}
+		}
+
+		static bool Run(string[] w)
+		{
 			switch (w[0])
 			{
-				case "wait": Wait(F(w[1])); return true;
-				case "click": Click(w[1], w.Length > 2 ? w[2] : null); Step(); return true;
+				case "wait": Wait(F(w, 1)); return true;
+				case "click": Click(Word(w, 1), w.Length > 2 ? w[2] : null); Step(); return true;
 				case "slide":
-					GameObject.Find(w[1]).GetComponent<Slider>().value = F(w[2]);
+					GameObject go = GameObject.Find(Word(w, 1));
+					Slider slider = go != null ? go.GetComponent<Slider>() : null;
+					if (slider == null) throw new FormatException("no slider " + w[1] + " is shown");
+					float value = F(w, 2);
+					try { slider.value = value; }
+					catch (Exception e) { Engine.Report(slider, "onValueChanged", e); }
 					Step();
 					return true;
 				case "press":
-					CrossPlatformInputManager.SetButtonDown(w[1]);
+					CrossPlatformInputManager.SetButtonDown(Word(w, 1, "AtkUp", "AtkMed", "AtkDwn"));
 					Step();
 					return true;
-				case "axis": CrossPlatformInputManager.SetAxis(w[1], F(w[2])); return true;
+				case "axis": CrossPlatformInputManager.SetAxis(Word(w, 1, "Horizontal", "Vertical"), F(w, 2)); return true;
 				case "key":
-					float held = w.Length > 2 ? F(w[2]) : Frame;
-					Input.HoldKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]), held);
+					KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), Word(w, 1, Enum.GetNames(typeof(KeyCode))));
+					float held = w.Length > 2 ? F(w, 2) : Frame;
+					Input.HoldKey(key, held);
 					Wait(held);
 					return true;
-				case "touch": Input.Tap(F(w[1]), F(w[2])); Wait(2 * Frame); return true;
+				case "touch": Input.Tap(F(w, 1), F(w, 2)); Wait(2 * Frame); return true;
 				case "answer":
-					if (!AndroidDialog.Answer(w[1] == "YES")) Console.WriteLine("No dialog is open");
+					if (!AndroidDialog.Answer(Word(w, 1, "YES", "NO") == "YES")) Console.WriteLine("No dialog is open");
 					Step();
 					return true;
 				case "show": Console.Write(Show()); return true;
 				case "opponent":
-					if (w[1] == "join") PhotonNetwork.AddRemotePlayer(w[2]);
+					if (Word(w, 1, "join", "leave") == "join") PhotonNetwork.AddRemotePlayer(Word(w, 2));
 					else PhotonNetwork.RemoveRemotePlayer();
 					Step();
 					return true;
@@ -87,19 +116,36 @@ namespace Example
 			}
 		}
 
-		// A UI button: calls the public method of that name on the first active component that has it
-		// (on the object of that name, when one is given).
+		// A UI button, tapped: calls the public method of that name on the first active component that has it (on the
+		// object of that name, when one is given). The scene's button that calls it, the named object's or else the one
+		// named after the method (ButtonBuy for buttonBuy; DISCONNECT's is ButtonDisconnect), must be shown and
+		// interactable; a scene with no such button takes the tap as it is. An exception in the method is reported as
+		// the engine reports a script's.
 		public static void Click(string method, string objectName = null)
 		{
+			Button button = ButtonNamed(objectName ?? (method == "GameCenterDisconnect" ? "ButtonDisconnect" : method));
+			if (button != null && !(button.gameObject.activeInHierarchy && button.interactable && button.GetComponent<Image>().enabled && Drawn(button.gameObject)))
+			{
+				Console.WriteLine("The button that calls " + method + " is hidden or not interactable");
+				return;
+			}
 			foreach (GameObject go in Engine.ActiveObjects())
 				foreach (MonoBehaviour m in go.GetComponents<MonoBehaviour>())
 				{
 					MethodInfo info = m.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
 					if (info == null || !m.enabled || (objectName != null && go.name != objectName)) continue;
-					info.Invoke(m, null);
+					try { info.Invoke(m, null); }
+					catch (TargetInvocationException e) { Engine.Report(m, method, e.InnerException); }
 					return;
 				}
 			Console.WriteLine("No active button calls " + method);
+		}
+
+		static Button ButtonNamed(string name)
+		{
+			foreach (GameObject go in Engine.Objects())
+				if (string.Equals(go.name, name, StringComparison.OrdinalIgnoreCase) && go.GetComponent<Button>() != null) return go.GetComponent<Button>();
+			return null;
 		}
 
 		// What a player would read: the scene, every enabled text on an active object, and the active panels.

@@ -32,7 +32,7 @@ namespace Example
 			shop.helmetButton = ShopButton("ButtonHelmet", armour, "");
 			shop.torsoButton = ShopButton("ButtonTorso", armour, "");
 			shop.legsButton = ShopButton("ButtonLegs", armour, "");
-			shop.swordButton = ShopButton("ButtonSword", armour, "");
+			shop.swordButton = ShopButton("ButtonSwordShield", armour, "");
 			shop.shieldButton = Make("ImageShield", armour).AddComponent<Image>();
 			foreach (string zone in new[] { "Up", "Med", "Dwn" })
 				Button("ButtonFix" + zone, armour, "FIX");

@@ -14,7 +14,7 @@ namespace Tests
 			Run("wait 2.1");
 			GameManager.Chapter = 4;
 			Application.LoadLevel("PLAYERVSENEMYATKDEF");
-			Run("wait 0.1", "click ShowRateUsNotReally", "click HideRateUsNotReally", "click ButtonSaveExit", "wait 0.1");
+			Run("wait 0.1", "click ShowRateUsNotReally", "click HideRateUsNotReally", "click Options", "click ButtonSaveExit", "wait 0.1");
 			GameManager.Coins = coins;
 			Run("click buttonColosseum", "wait 3");
 			Assert.Equal("COLISEUMSHOP", Application.loadedLevelName);

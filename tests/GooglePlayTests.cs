@@ -59,7 +59,7 @@ namespace Tests
 			Assert.Equal(new[] { "RTR: We just got our freedom, are we going to stop here? Lets start my revenge!" },
 				SA_Singleton<AndroidNotificationManager>.instance.scheduled.Values);
 
-			Run("click ButtonSaveExit", "wait 0.1", "click buttonContinue", "wait 0.1");
+			Run("click Options", "click ButtonSaveExit", "wait 0.1", "click buttonContinue", "wait 0.1");
 			Assert.Equal("PLAYERVSENEMYATKDEF", Application.loadedLevelName);
 			Assert.Single(SA_Singleton<AndroidNotificationManager>.instance.scheduled);
 			Assert.Equal(0, Engine.exceptions);
@@ -89,7 +89,7 @@ namespace Tests
 			Assert.DoesNotContain("dialog", Printed("click buttonNewGame"));
 			Assert.Equal("GOOGLE PLAY GAMES STATE: STATE_CONNECTED", Text("ServiceState"));
 
-			Assert.Contains("message \"Google Play Games Logout\"", Printed("click GameCenterDisconnect"));
+			Assert.Contains("message \"Google Play Games Logout\"", Printed("click Options", "click GameCenterDisconnect"));
 			Assert.Equal("GOOGLE PLAY GAMES STATE: STATE_DISCONNECTED", Text("ServiceState"));
 			Assert.False(GameDataManager.GetGameCenterConnected());
 			Assert.Contains("dialog \"Google Play Games Login\"", Printed("click buttonNewGame"));
@@ -100,7 +100,7 @@ namespace Tests
 		public void SigningInAfterAReturnToTheMenuReachesOnlyTheLiveMenu()
 		{
 			ContinueAtChapter(4);
-			Run("click ButtonSaveExit", "wait 0.1", "click GameCenter");
+			Run("click Options", "click ButtonSaveExit", "wait 0.1", "click GameCenter");
 			Assert.Equal("GOOGLE PLAY GAMES STATE:STATE_CONNECTED", Text("ServiceState"));
 			Assert.Equal(0, Engine.exceptions);
 		}

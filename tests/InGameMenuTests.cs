@@ -176,7 +176,7 @@ namespace Tests
 		{
 			StartColiseum();
 			LoseTheFight();
-			Run("click ButtonSaveExit", "wait 0.1");
+			Run("click Options", "click ButtonSaveExit", "wait 0.1");
 			Assert.Equal("COVERANDMAINMENU", Application.loadedLevelName);
 			Assert.Equal(30, PlayerPrefs.GetInt("PlayerRank"));
 			Assert.False(PlayerPrefs.HasKey("LastSavedDate"));

@@ -94,6 +94,9 @@ namespace Tests
 			Run("click buttonSwordShield");
 			Assert.Equal("Cost 20G", Text("InfoCost"));
 			Assert.False(GameObject.Find("ButtonBuy").GetComponent<UnityEngine.UI.Button>().interactable);
+			Assert.Contains("not interactable", Printed("click buttonBuy"));
+			Assert.Equal(10, GameManager.Coins);
+			Assert.Equal(0, GameManager.currentSwordShieldLevel);
 			Assert.Equal(0, Engine.exceptions);
 		}
 

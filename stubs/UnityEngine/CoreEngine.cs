@@ -81,10 +81,17 @@ namespace UnityEngine
 			finally { buildingAsset--; }
 		}
 
-		public static IEnumerable<GameObject> ActiveObjects()
+		// Every live object of the scene, active or not; ActiveObjects gives the active ones.
+		public static IEnumerable<GameObject> Objects()
 		{
 			foreach (GameObject go in objects.ToArray())
-				if (!go.destroyed && go.activeInHierarchy) yield return go;
+				if (!go.destroyed) yield return go;
+		}
+
+		public static IEnumerable<GameObject> ActiveObjects()
+		{
+			foreach (GameObject go in Objects())
+				if (go.activeInHierarchy) yield return go;
 		}
 
 		internal static void Awaken(GameObject go)
@@ -135,7 +142,7 @@ namespace UnityEngine
 			else obj.MarkDestroyed();
 		}
 
-		internal static void Report(object source, string method, Exception e)
+		public static void Report(object source, string method, Exception e)
 		{
 			exceptions++;
 			Console.Error.WriteLine("Exception in " + source.GetType().Name + "." + method + ": " + e);
