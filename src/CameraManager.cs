@@ -53,7 +53,8 @@ public class CameraManager : MonoBehaviour {
 		else if (Shaking)
 		{
 			Shaking = false;
-			transform.rotation = new Quaternion(0, 0, 0, 0);
+			transform.position = OriginalPos;
+			transform.rotation = OriginalRot;
 		}
 		
 		if (ZoomIn)

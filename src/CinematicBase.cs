@@ -573,9 +573,10 @@ public class CinematicBase : MonoBehaviour
             anim.SetBool("FakeMed", false);
             anim.SetBool("AtkDwn", anim.GetBool("FakeDwn"));
             anim.SetBool("FakeDwn", false);
-            // Rewrites the current pattern slot to "0" so the attack is not rearmed on later laps;
-            // this changes AttackPatternArray for the rest of the fight.
-            AttackPatternArray[currentAtkPatternIdx] = "0";
+            // Rewrites the pattern slot that armed this attack (the index has already moved past
+            // it) to "0" so the attack is not rearmed on later laps; this changes
+            // AttackPatternArray for the rest of the fight.
+            AttackPatternArray[(currentAtkPatternIdx + AttackPatternArray.Length - 1) % AttackPatternArray.Length] = "0";
         }
 
         // Leaves 3 units past the left margin before asking for removal so the figure is fully off

@@ -175,23 +175,23 @@ public class CinematicNPC : CinematicBase
                 }
             }
 
-            // Keys are checked in priority order and only one axis is written per frame; the else
-            // branch zeroes both axes so a released key never leaves the joystick held.
+            // Keys are checked in priority order and the first held one sets both axes, so a
+            // released key never leaves the joystick held; the else branch zeroes both axes.
             if(Input.GetKey(KeyCode.D) && canMove)
             {
-                VirtualJoystickRegion.VJRnormals.x = 1f;
+                VirtualJoystickRegion.VJRnormals = new Vector2(1f, 0);
             }
             else if(Input.GetKey(KeyCode.A) && canMove)
             {
-                VirtualJoystickRegion.VJRnormals.x = -1f;
+                VirtualJoystickRegion.VJRnormals = new Vector2(-1f, 0);
             }
             else if(Input.GetKey(KeyCode.W) && canDefend)
             {
-                VirtualJoystickRegion.VJRnormals.y = 1f;
+                VirtualJoystickRegion.VJRnormals = new Vector2(0, 1f);
             }
             else if(Input.GetKey(KeyCode.S) && canDefend)
             {
-                VirtualJoystickRegion.VJRnormals.y = -1f;
+                VirtualJoystickRegion.VJRnormals = new Vector2(0, -1f);
             }
             else
             {

@@ -809,7 +809,7 @@ public static class Enemies
         if (GameManager.Chapter == 7) appearanceRanges = new Vector2 (11, 14);
         if (GameManager.Chapter > 7 && GameManager.Chapter <= 11) appearanceRanges = new Vector2 (9, 13);
         if (GameManager.Chapter > 11 && GameManager.Chapter <= 13) appearanceRanges = new Vector2(12, 14);
-        if (GameManager.Chapter > 14) appearanceRanges = new Vector2(12, 15);
+        if (GameManager.Chapter > 13) appearanceRanges = new Vector2(12, 15);
 
         for(int i=0; i<GameManager.randomHelmetForEnemy.Length; ++i) {
             GameManager.randomHelmetForEnemy[i] = GameManager.randomNumberGenerator.Next((int)appearanceRanges.x, (int)appearanceRanges.y);
@@ -833,7 +833,7 @@ public static class Enemies
         if (GameManager.Chapter >= 4 && GameManager.Chapter <= 7) appearanceRanges = new Vector2(2, 5);
         if (GameManager.Chapter > 7 && GameManager.Chapter <= 11) appearanceRanges = new Vector2(2, 7);
         if (GameManager.Chapter > 11 && GameManager.Chapter <= 13) appearanceRanges = new Vector2(4, 7);
-        if (GameManager.Chapter > 14) appearanceRanges = new Vector2(4, GameManager.materialDictionary.Length);
+        if (GameManager.Chapter > 13) appearanceRanges = new Vector2(4, GameManager.materialDictionary.Length);
         // Coliseum mode uses the first four materials, whatever the chapter.
         if (GameManager.IsGameModeColiseum) {
             appearanceRanges = new Vector2(0, 4);
@@ -852,7 +852,7 @@ public static class Enemies
         if (GameManager.Chapter == 7) appearanceRanges = new Vector2(11, 14);
         if (GameManager.Chapter > 7 && GameManager.Chapter <= 11) appearanceRanges = new Vector2(9, 13);
         if (GameManager.Chapter > 11 && GameManager.Chapter <= 13) appearanceRanges = new Vector2(12, 14);
-        if (GameManager.Chapter > 14) appearanceRanges = new Vector2(12, 15);
+        if (GameManager.Chapter > 13) appearanceRanges = new Vector2(12, 15);
         // Coliseum mode shields draw from indices 2 to 14.
         if (GameManager.IsGameModeColiseum) {
             appearanceRanges = new Vector2(2, 15);

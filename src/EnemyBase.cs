@@ -597,7 +597,7 @@ public class EnemyBase : WarriorBase
     IEnumerator PlayerDefendedUp()
     {
         if (GameManager.ClosestEnemy != this.gameObject)
-            yield return 0;
+            yield break;
 
         // The bounce is skipped for weapon throwers and for enemies marked weaponNotBounce, which
         // BERSERKER always is.
@@ -627,7 +627,7 @@ public class EnemyBase : WarriorBase
     IEnumerator PlayerDefendedMed()
     {
         if (GameManager.ClosestEnemy != this.gameObject)
-            yield return 0;
+            yield break;
 
         if (GameManager.BounceWeaponWhenBlocked && enemyIA != GameManager.EnemyAI.WEAPON_THROWER && !weaponNotBounce)
         {
@@ -648,7 +648,7 @@ public class EnemyBase : WarriorBase
     IEnumerator PlayerDefendedDwn()
     {
         if (GameManager.ClosestEnemy != this.gameObject)
-            yield return 0;
+            yield break;
 
         if (GameManager.BounceWeaponWhenBlocked && enemyIA != GameManager.EnemyAI.WEAPON_THROWER && !weaponNotBounce)
         {

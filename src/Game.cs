@@ -192,7 +192,7 @@ public class Game : MonoBehaviour {
         // New enemies enter at x 20. GIANT and LIONBEAST are moved to their own heights after
         // InitializeEnemy has run.
         EnemyOBJ.transform.position = new Vector2(20, 2.363755f);
-        EnemyOBJ.name = GameManager.EnemiesArray[GameManager.EnemyCurrentIndex].name + "_" + GameManager.EnemyCurrentIndex + 1;
+        EnemyOBJ.name = GameManager.EnemiesArray[GameManager.EnemyCurrentIndex].name + "_" + (GameManager.EnemyCurrentIndex + 1);
 
 		Enemies.InitializeEnemy (EnemyOBJ,GameManager.Scene,GameManager.Chapter,GameManager.EnemyCurrentIndex);
 

@@ -5,6 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Shield : MonoBehaviour {
     Vector2 OriginalPos;
+    Vector3 shakeOffset;
     bool Shaking;
     float currentShakeTime;
     float maxShakeTime = 0.5f;
@@ -35,16 +36,22 @@ public class Shield : MonoBehaviour {
 
         if (Shaking == true)
         {
-            // Each frame adds a fresh random offset to the current position. The jitter therefore
-            // builds on itself rather than centering on a fixed point.
-            transform.position = new Vector2(transform.position.x + UnityEngine.Random.Range(-0.05f, 0.05f), transform.position.y + UnityEngine.Random.Range(-0.06f, 0.06f));
+            // Each frame takes the last frame's random offset off and puts a fresh one on, so the
+            // shield shakes around its place (where the guard may move it meanwhile) and the
+            // jitter does not build on itself.
+            Vector3 offset = new Vector3(UnityEngine.Random.Range(-0.05f, 0.05f), UnityEngine.Random.Range(-0.06f, 0.06f));
+            transform.position += offset - shakeOffset;
+            shakeOffset = offset;
         }
 
-        // After 0.5 s of shaking the timer resets, so the next hit shakes for the full time again.
+        // After 0.5 s of shaking the timer resets, so the next hit shakes for the full time again,
+        // and the last offset comes off.
         if (currentShakeTime >= maxShakeTime)
         {
             currentShakeTime = 0;
             Shaking = false;
+            transform.position -= shakeOffset;
+            shakeOffset = Vector3.zero;
         }
     }
 

@@ -99,13 +99,15 @@ public class Spear : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Turning physics back on with zero speed lets gravity carry the spinning spear away.
+	/// Turning physics back on with zero speed lets gravity carry the spinning spear away; it is
+	/// destroyed a second later, as one that reached the player is.
 	/// </summary>
 	public void BlockedThrowableWeapon() {
 		blocked = true;
 		speed = 0;
 		rotate = true;
 		gameObject.GetComponent<Rigidbody2D>().isKinematic = false;
+		Destroy(gameObject, 1.0f);
 	}
 	
 	private void PlayerDefendedUp()

@@ -116,7 +116,7 @@ public class VirtualJoystickRegion : MonoBehaviour {
 	/// </summary>
 	private void ResetJoystick()
 	{
-		VJRvector = new Vector2(VJRnormals.y,0);
+		VJRvector = new Vector2(0,0);
 		VJRnormals = VJRvector;
 		// lastID keeps the released finger, and tapTimer opens a 0.15 s window in which a new
 		// touch with that id counts as a double tap. A fingerID of -1 means no finger is held.
@@ -180,6 +180,7 @@ public class VirtualJoystickRegion : MonoBehaviour {
 							
 							// Got position
 							gotPosition = true;
+							break;
 						}
 					}
 				}

@@ -807,9 +807,9 @@ public class WarriorBase : MonoBehaviour
             this.anim.SetBool("FakeMed", false);
             this.anim.SetBool("AtkDwn", this.anim.GetBool("FakeDwn"));
             this.anim.SetBool("FakeDwn", false);
-            // Setting the pattern entry to "0" stops the armed attack from being rearmed on the
-            // next pass.
-            this.AttackPatternArray[this.currentAtkPatternIdx] = "0";
+            // Setting the pattern entry that armed the attack (the index has already moved past
+            // it) to "0" stops the armed attack from being rearmed on the next pass.
+            this.AttackPatternArray[(this.currentAtkPatternIdx + this.AttackPatternArray.Length - 1) % this.AttackPatternArray.Length] = "0";
 		}
         // remove the Enemy from the stack, the Kamikaze already attacked
         if (transform.position.x < GameManager.LeftMargin - 3)
@@ -1130,9 +1130,9 @@ public class WarriorBase : MonoBehaviour
             Destroy(sparks.gameObject, 3f);
             // post a notification back
             if (name.Contains("Player"))
-                GameManager.Notifications.PostNotification(name, "PlayerDefendedUp");
+                GameManager.Notifications.PostNotification(name, "PlayerDefendedMed");
             if (name == "Enemy")
-                GameManager.Notifications.PostNotification(this, "EnemyDefendedUp");
+                GameManager.Notifications.PostNotification(this, "EnemyDefendedMed");
             // game sound - enable or disable sound
             if (!GameManager.SFXOFF)
                 AudioSource.PlayClipAtPoint(Resources.Load<AudioClip>("SFX/SwordHitsShield2"), transform.position);
@@ -1235,9 +1235,9 @@ public class WarriorBase : MonoBehaviour
             Destroy(sparks.gameObject, 3f);
             // post a notification back
             if (name.Contains("Player"))
-                GameManager.Notifications.PostNotification(name, "PlayerDefendedUp");
+                GameManager.Notifications.PostNotification(name, "PlayerDefendedDwn");
             if (name == "Enemy")
-                GameManager.Notifications.PostNotification(this, "EnemyDefendedUp");
+                GameManager.Notifications.PostNotification(this, "EnemyDefendedDwn");
             // game sound - enable or disable sound
             if (!GameManager.SFXOFF)
                 AudioSource.PlayClipAtPoint(Resources.Load<AudioClip>("SFX/SwordHitsShield2"), transform.position);
@@ -2152,7 +2152,8 @@ public class WarriorBase : MonoBehaviour
         {
 
             // Armour is restored only after Scene 4 or in the coliseum, and only if a zone is
-            // empty. Lives are then refilled.
+            // empty: each piece loses the body it was thrown with, so it follows the fighter again.
+            // Lives are then refilled.
             if (lifeUp == 0 || lifeMed == 0 || lifeDwn == 0)
             {
                 hasHelmetArmor = hasTorsoArmor = hasLegsArmor = true;
@@ -2163,12 +2164,15 @@ public class WarriorBase : MonoBehaviour
                 GameManager.Notifications.PostNotification(this, "ChangeHasHelmetArmor");
                 helmet.GetComponent<SpriteRenderer>().enabled = true;
                 helmet.transform.eulerAngles = Vector3.zero;
+                Destroy(helmet.GetComponent<Rigidbody2D>());
                 GameManager.Notifications.PostNotification(this, "ChangeHasTorsoArmor");
                 torso.GetComponent<SpriteRenderer>().enabled = true;
                 torso.transform.eulerAngles = Vector3.zero;
+                Destroy(torso.GetComponent<Rigidbody2D>());
                 GameManager.Notifications.PostNotification(this, "ChangeHasLegsArmor");
                 legs.GetComponent<SpriteRenderer>().enabled = true;
                 legs.transform.eulerAngles = Vector3.zero;
+                Destroy(legs.GetComponent<Rigidbody2D>());
             }
             this.lifeUp = this.lifeMaxUp;
             this.lifeMed = this.lifeMaxMed;

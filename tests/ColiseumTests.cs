@@ -68,6 +68,12 @@ namespace Tests
 			EnemyBase enemy = Object.FindObjectOfType<EnemyBase>();
 			int rankUp = 30 - enemy.enemyRank;
 			Assert.InRange(rankUp, 1, 3);
+			// A spear that reaches the player's head knocks the helmet off, a second before the win puts it back on.
+			PlayerBase player = GameObject.Find("Player").GetComponent<PlayerBase>();
+			player.lifeUp = 1;
+			GameManager.Notifications.PostNotification(new AtkInfo(1, 10, player.transform.position), "HitUpByEnemy");
+			Assert.False(player.hasHelmetArmor);
+			Run("wait 1.1");
 			// The enemy is executed after 15 hits to the head.
 			GameManager.HitUpCounter = 15;
 			enemy.diedFatalityUp = true;
@@ -82,6 +88,8 @@ namespace Tests
 			Assert.Equal(30 - rankUp, PlayerPrefs.GetInt("PlayerRank"));
 			Assert.Equal(205, PlayerPrefs.GetInt("DamagePoints"));
 			Assert.Contains("RANKING_GREATER_THAN_20", Parse.ParseInstallation.CurrentInstallation.Channels);
+			Assert.True(player.hasHelmetArmor);
+			Assert.Null(player.transform.Find("Helmet").GetComponent<Rigidbody2D>());
 
 			Run("touch 100 100", "wait 0.5");
 			Assert.Equal("COLISEUMSHOP", Application.loadedLevelName);

@@ -64,13 +64,18 @@ namespace Tests
 			Continue(3, 2, 0);
 			Assert.Equal("PLAYERVSENEMYATKDEF", Application.loadedLevelName);
 			Assert.Equal("Scene 3-2", Text("ChapterSceneText"));
-			Assert.Equal("MOVE_BACK_FWD_01", Enemy().transform.parent.name);
+			Assert.Equal("MOVE_BACK_FWD_1", Enemy().transform.parent.name);
 			Assert.Equal(0, Engine.exceptions);
 
 			Continue(16, 2, 0);
 			Assert.Equal("Scene 15-4", Text("ChapterSceneText"));
-			Assert.Equal("BOSSATKDEF_01", Enemy().transform.parent.name);
+			Assert.Equal("BOSSATKDEF_1", Enemy().transform.parent.name);
 			Assert.Equal(0, Engine.exceptions);
+
+			// Chapter 14's foes wear the late chapters' gear (shields 12 to 14), not the first of everything.
+			Continue(14, 1, 0);
+			string shield = Enemy().transform.Find("Shield").GetComponent<SpriteRenderer>().sprite.name;
+			Assert.InRange(int.Parse(shield.Substring(shield.IndexOf('_') + 1)), 12, 14);
 		}
 
 		[Fact]
@@ -110,6 +115,45 @@ namespace Tests
 			Assert.Equal(0, Engine.exceptions);
 		}
 
+		// Just after the enemy takes a guard, a blow to that zone is blocked; once its shield has shaken it stands at the
+		// guard's place again.
+		[Fact]
+		public void ABlockedBlowShakesTheShieldBackToItsGuard()
+		{
+			Continue(2, 1, 14);
+			Run("axis Horizontal 1");
+			EnemyBase enemy = Enemy().GetComponent<EnemyBase>();
+			Transform shield = enemy.transform.Find("Shield");
+			int blocks = 0;
+			for (int tries = 0; tries < 20 && blocks < 3; tries++)
+			{
+				WaitUntil(() => enemy.currentTimeForDefend < 0.05f && (enemy.isDefUp || enemy.isDefMed || enemy.isDefDwn), 5);
+				Vector3 guard = shield.localPosition;
+				Run("press " + (enemy.isDefUp ? "AtkUp" : enemy.isDefMed ? "AtkMed" : "AtkDwn"), "wait 0.4");
+				if (Status(GameManager.statusTextFromEnemy) != "Block") continue;
+				blocks++;
+				Run("wait 0.6");
+				Assert.InRange(Vector3.Distance(guard, shield.localPosition), 0, 0.001f);
+			}
+			Assert.Equal(3, blocks);
+			Assert.Equal(0, Engine.exceptions);
+		}
+
+		// A thrown spear struck on its way, before it reaches the shield, stops there, falls and is gone a second later.
+		[Fact]
+		public void ASpearStruckOnItsWayFallsAndIsGone()
+		{
+			Continue(2, 2, 14);
+			Spear spear = null;
+			WaitUntil(() => (spear = Object.FindObjectOfType<Spear>()) != null && spear.transform.position.x < 3.5f, 10);
+			Assert.True(spear.throwup);
+			Run("press AtkUp", "wait 0.5");
+			Assert.True(spear.transform.position.x > Player().transform.Find("Shield").position.x);
+			Run("wait 1");
+			Assert.True(spear == null);
+			Assert.Equal(0, Engine.exceptions);
+		}
+
 		[Fact]
 		public void AHitFromOutOfReachMisses()
 		{
@@ -121,6 +165,7 @@ namespace Tests
 			Assert.Equal(0, Engine.exceptions);
 		}
 
+		// The execution's camera shake ends with the camera back in its pose.
 		[Fact]
 		public void AtExecutionLevel3TheExecutedEnemyIsCutInTwo()
 		{
@@ -140,6 +185,8 @@ namespace Tests
 			Assert.Equal(1f, GameManager.PlayerScore["CounterExecutionsMED"]);
 			WaitUntil(() => GameManager.EnemyCurrentIndex == 1, 10);
 			Assert.Equal(1f, Time.timeScale);
+			Transform cam = GameObject.Find("Main Camera").transform;
+			Assert.Equal(new[] { 0f, 0f, -10f, 0f, 0f, 0f, 1f }, new[] { cam.position.x, cam.position.y, cam.position.z, cam.rotation.x, cam.rotation.y, cam.rotation.z, cam.rotation.w });
 			Assert.Equal(0, Engine.exceptions);
 		}
 

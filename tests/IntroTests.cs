@@ -84,6 +84,9 @@ namespace Tests
 		{
 			StartTheIntro("buttonEasy");
 			Assert.Null(GameObject.Find("ButtonSkipIntro"));
+			// A tap on the joystick, pushed up, leaves it centred when the finger lifts.
+			Run("touch 128 300", "wait 0.1");
+			Assert.Equal(Vector2.zero, VirtualJoystickRegion.VJRnormals);
 
 			// Wife and child come in, the soldiers kill them, the player enters and the HUD shows.
 			Run("wait 33");
