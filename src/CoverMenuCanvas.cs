@@ -29,12 +29,14 @@ public class CoverMenuCanvas : MonoBehaviour
     private bool successAchievemtsLoaded = false;
     private bool successLeadersBoardLoaded = false;
     string lastSavedDate = string.Empty;
+    System.EventHandler<ParsePushNotificationEventArgs> pushReceived;
 
     void Awake()
     {
         // Each push payload goes to a Java-side helper along with the current Android activity, so
-        // the native code shows the notification itself.
-        ParsePush.ParsePushNotificationReceived += (sender, args) =>
+        // the native code shows the notification itself. The handler is kept so that OnDestroy
+        // takes it off again, and a menu loaded again does not show each push twice.
+        ParsePush.ParsePushNotificationReceived += pushReceived = (sender, args) =>
         {
             // Get references to Android core classes
             AndroidJavaClass parsePushClass = new AndroidJavaClass("com.parse.ParsePushUnityHelper");
@@ -127,6 +129,7 @@ public class CoverMenuCanvas : MonoBehaviour
     void OnDestroy()
     {
         GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
+        ParsePush.ParsePushNotificationReceived -= pushReceived;
     }
 
     /// <summary>

@@ -25,10 +25,11 @@ public class EndingScreen : MonoBehaviour {
 		
 		PushNotificationsManager.CancelAllLocalNotifications ();
 
-        // Any exception from saving is discarded so Start still completes.
+        // An exception from saving is logged, not thrown, so Start still completes.
         try {
             GameDataManager.SaveGameData();
-        } catch {
+        } catch (System.Exception e) {
+            Debug.LogError(e);
         }
 	}
 	

@@ -113,8 +113,8 @@ public class InGameMenu : MonoBehaviour {
     }
 
     /// <summary>
-    /// Ignored while options are open so the panel's pause is not undone. Resuming here does not
-    /// clear gameIsPaused; only UnPause does.
+    /// Ignored while options are open so the panel's pause is not undone. gameIsPaused follows
+    /// the toggle both ways.
     /// </summary>
     public void PauseUnpause() {
 
@@ -123,9 +123,7 @@ public class InGameMenu : MonoBehaviour {
         }
 
         Time.timeScale = Time.timeScale == 1 ? 0 : 1;
-        if (Time.timeScale == 0) {
-            GameManager.gameIsPaused = true;
-        }
+        GameManager.gameIsPaused = Time.timeScale == 0;
         AudioListener.pause = Time.timeScale == 0 ? true : false;
         if (Time.timeScale == 0) {
             GameObject.Find("ACTION").GetComponent<GUIText>().text = "PAUSED";

@@ -130,7 +130,7 @@ public class MoveCredits : MonoBehaviour {
 		}
 		
 		// From counter 355 on this runs every frame, so the save repeats each frame. Its errors
-		// are ignored.
+		// are logged.
 		if(counter > maxCounter + 4) {
 			
 			GameObject.Find("Wife").GetComponent<SpriteRenderer>().enabled = true;
@@ -138,7 +138,9 @@ public class MoveCredits : MonoBehaviour {
 			
 			try {
 				GameDataManager.SaveGameData();
-			} catch {}
+			} catch (System.Exception e) {
+				Debug.LogError(e);
+			}
 			
 		}
 

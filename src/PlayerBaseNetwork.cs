@@ -261,6 +261,8 @@ public class PlayerBaseNetwork : Photon.MonoBehaviour
 			anim.SetFloat ("Speed", (float)stream.ReceiveNext());
 			horizontal = (float)stream.ReceiveNext();  
 			vertical = (float)stream.ReceiveNext();  
+
+			initAlreadyReceive = true;
 		}
 	}
 
@@ -287,11 +289,15 @@ public class PlayerBaseNetwork : Photon.MonoBehaviour
 			if(controllerScript.isDefDwn)
 				shield.transform.localPosition = new Vector2(1f, -0.7f);
 
-			GetShield(); // Get recorded Shield
-			GetWeapon(); // Get recorded Weapon
-			GetArmor(); // Receive Armor Sprite Data
-			UpdateArmor(); // Sync Armor SPrite according to movements
-			SyncLife(); // Receive Sync for Life
+			//GEAR, ARMOR AND LIFE WAIT FOR THE OPPONENT'S FIRST DATA
+			if(initAlreadyReceive)
+			{
+				GetShield(); // Get recorded Shield
+				GetWeapon(); // Get recorded Weapon
+				GetArmor(); // Receive Armor Sprite Data
+				UpdateArmor(); // Sync Armor SPrite according to movements
+				SyncLife(); // Receive Sync for Life
+			}
 
 			if(this.transform.localScale.x == 1f)
 			{

@@ -61,6 +61,7 @@ public static class PushNotificationsManager
 
         var installation = ParseInstallation.CurrentInstallation;
         var channels = installation.Channels;
+        if (channels == null) return;
 
         ParsePush.UnsubscribeAsync(channels);
     }
@@ -199,6 +200,7 @@ public static class PushNotificationsManager
         }
 
         CancelAllLocalNotifications();
-        ScheduleLocalPush(message, 1);
+        if (message != string.Empty)
+            ScheduleLocalPush(message, 1);
     }
 }

@@ -545,7 +545,9 @@ public class SceneCompletedUI : MonoBehaviour {
 					GameObject.Find("Difficulty").GetComponent<Text>().text = "<color=#FF0000FF>Level UP to " + (GameManager.currentClass + 1).ToString() + "</color>";
 					AudioSource.PlayClipAtPoint((AudioClip)Resources.Load("SFX/PowerUp", typeof(AudioClip)), transform.position);
 				}
-				KillPoints.text = "Kills " + GameManager.KillsPoints.ToString();
+				// Awake finds no kill label in the MULTIPLAYER scene.
+				if (KillPoints != null)
+					KillPoints.text = "Kills " + GameManager.KillsPoints.ToString();
 				//Rank Up
 				if(GameManager.RankDifference > 0)
 				{

@@ -162,7 +162,7 @@ public class WorkerInGame : Photon.MonoBehaviour
 
         // A win is counted only when the opponent left without surrendering; an empty message
         // means no result has been shown yet, so it is counted once.
-        if ( player.name != PhotonNetwork.player.name && GameManager.LeavingRoomFromSurrender == false )
+        if ( player.ID != PhotonNetwork.player.ID && GameManager.LeavingRoomFromSurrender == false )
         {
             if (string.IsNullOrEmpty(disconnectTextMessage.text))
             {
@@ -181,7 +181,7 @@ public class WorkerInGame : Photon.MonoBehaviour
 
         // Any opponent departure ends the session, and the surrender flag is reset for the next
         // match.
-        if (player.name != PhotonNetwork.player.name)
+        if (player.ID != PhotonNetwork.player.ID)
         {
             GameManager.LeavingRoomFromSurrender = false;
             PhotonNetwork.LeaveRoom();

@@ -63,6 +63,10 @@ namespace Tests
 			Assert.Equal("PLAYERVSENEMYATKDEF", Application.loadedLevelName);
 			Assert.Single(SA_Singleton<AndroidNotificationManager>.instance.scheduled);
 			Assert.Equal(0, Engine.exceptions);
+
+			// A stage with no line of its own schedules none.
+			ContinueAtChapter(13);
+			Assert.Empty(SA_Singleton<AndroidNotificationManager>.instance.scheduled);
 		}
 
 		[Fact]

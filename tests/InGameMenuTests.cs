@@ -45,6 +45,14 @@ namespace Tests
 			Assert.Equal(1, Time.timeScale);
 			Assert.False(GameManager.gameIsPaused);
 			Assert.Equal("", Action);
+
+			// The pause toggle: the paused flag follows it both ways.
+			Run("click PauseUnpause");
+			Assert.Equal(0, Time.timeScale);
+			Assert.True(GameManager.gameIsPaused);
+			Run("click PauseUnpause");
+			Assert.Equal(1, Time.timeScale);
+			Assert.False(GameManager.gameIsPaused);
 			Assert.Equal(0, Engine.exceptions);
 		}
 

@@ -43,13 +43,14 @@ namespace Tests
 			Assert.Equal(0, Engine.exceptions);
 		}
 
+		// The opponent has the player's own name: its leaving still counts.
 		[Fact]
 		public void OpponentLeavingIsASavedWin()
 		{
 			Start();
 			EnterArena();
-			Run("opponent join Maximus", "wait 0.5");
-			Assert.Equal("Maximus", Text("P2Name"));
+			Run("opponent join " + PhotonNetwork.playerName, "wait 0.5");
+			Assert.Equal(PhotonNetwork.playerName, Text("P2Name"));
 			Assert.Equal("", Text("TextWinOrLose"));
 
 			Run("opponent leave");
@@ -112,6 +113,27 @@ namespace Tests
 			Application.LoadLevel("MULTIPLAYER");
 			Run("wait 0.04");
 			Assert.Equal("MULTIPLAYERLOBBY", Application.loadedLevelName);
+			Assert.Equal(0, Engine.exceptions);
+		}
+
+		// The opponent's gear and life come from the first data its client sends (here class 3 and weapon 2), not from
+		// the defaults its avatar has before that.
+		[Fact]
+		public void TheOpponentWearsTheGearItsDataNames()
+		{
+			Start();
+			EnterArena();
+			Run("opponent join Maximus", "wait 0.5");
+			GameObject opponent = GameObject.Find("Player2");
+			PhotonStream stream = new PhotonStream(false);
+			foreach (object value in new object[] { 0, 0, 0, 2, 3, opponent.transform.position, Quaternion.identity,
+				false, false, false, false, true, false, false, false, false, 125, 125, 125, 0f, 0f, 0f })
+				stream.SendNext(value);
+			typeof(PlayerBaseNetwork).GetMethod("OnPhotonSerializeView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.Invoke(opponent.GetComponent<PlayerBaseNetwork>(), new object[] { stream, new PhotonMessageInfo(PhotonNetwork.playerList[1]) });
+			Run("wait 0.1");
+			Assert.Equal("125/125", opponent.transform.Find("LifeTexts/LifeUpText").GetComponent<UnityEngine.UI.Text>().text);
+			Assert.Equal("enemyShields_2", opponent.transform.Find("Shield").GetComponent<SpriteRenderer>().sprite.name);
 			Assert.Equal(0, Engine.exceptions);
 		}
 
