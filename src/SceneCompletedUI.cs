@@ -60,7 +60,7 @@ public class SceneCompletedUI : MonoBehaviour {
 	/// <summary>
 	/// Running displayed totals for the six rows, in the same order as the rows.
 	/// </summary>
-	int counter1, counter2, counter3, counter4, counter5, counter6;
+	int shownDamageUp, shownExecUp, shownDamageMed, shownExecMed, shownDamageDwn, shownExecDwn;
 
 	// Use this for initialization
 	void Start () {
@@ -118,23 +118,19 @@ public class SceneCompletedUI : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		// Comparing with true leaves each flag unchanged, so each group of widgets is visible
-		// exactly while its row flag is set.
-		bool dummy = true;
-
 		// UPPER LABEL
-		UpperLabel.enabled = UpperDamage.enabled = UpperDamageFill.enabled = UpperDamageBG.enabled = (showingDamageUp == dummy);
+		UpperLabel.enabled = UpperDamage.enabled = UpperDamageFill.enabled = UpperDamageBG.enabled = showingDamageUp;
 		// MIDDLE LABEL
-		MiddleLabel.enabled = MiddleDamage.enabled = MiddleDamageFill.enabled = MiddleDamageBG.enabled = (showingDamageMed == dummy);
+		MiddleLabel.enabled = MiddleDamage.enabled = MiddleDamageFill.enabled = MiddleDamageBG.enabled = showingDamageMed;
 		// LOWER LABEL
-		LowerLabel.enabled = LowerDamage.enabled = LowerDamageFill.enabled = LowerDamageBG.enabled = (showingDamageDwn == dummy);
+		LowerLabel.enabled = LowerDamage.enabled = LowerDamageFill.enabled = LowerDamageBG.enabled = showingDamageDwn;
 
 		// UPPER EXEC
-		UpperExec.enabled = UpperExecFill.enabled = UpperExecBG.enabled = (showingExecUp == dummy);
+		UpperExec.enabled = UpperExecFill.enabled = UpperExecBG.enabled = showingExecUp;
 		// MIDDLE EXEC
-		MiddleExec.enabled = MiddleExecFill.enabled = MiddleExecBG.enabled = (showingExecMed == dummy);
+		MiddleExec.enabled = MiddleExecFill.enabled = MiddleExecBG.enabled = showingExecMed;
 		// LOWER EXEC
-		LowerExec.enabled = LowerExecFill.enabled = LowerExecBG.enabled = (showingExecDwn == dummy);
+		LowerExec.enabled = LowerExecFill.enabled = LowerExecBG.enabled = showingExecDwn;
 
 		// Continue Counting
 		if (!readyForNextLevel) 
@@ -149,17 +145,17 @@ public class SceneCompletedUI : MonoBehaviour {
 					// The step is 1% of the total, rounded up, so a row takes about 100 frames
 					// whatever its size. For example, a total of 250 gives steps of 3, about 84
 					// frames.
-					counter1 += Mathf.CeilToInt(GameManager.PlayerScore["CounterDamageUP"] * 0.01f);
+					shownDamageUp += Mathf.CeilToInt(GameManager.PlayerScore["CounterDamageUP"] * 0.01f);
 					// The row ends once the counter passes the total, or at once on a zero total.
 					// Finished rows stay flagged, so this check runs again every frame.
-					if(counter1 > GameManager.PlayerScore["CounterDamageUP"] || 
+					if(shownDamageUp > GameManager.PlayerScore["CounterDamageUP"] || 
 					   GameManager.PlayerScore["CounterDamageUP"] == 0) 
 					{
 						showingExecUp = true;
 					}
 					else 
 					{
-						UpperDamage.text = counter1.ToString();
+						UpperDamage.text = shownDamageUp.ToString();
 						if(!GameManager.SFXOFF)
 						{
 							AudioSource.PlayClipAtPoint((AudioClip)Resources.Load("SFX/ScoreUp", typeof(AudioClip)), transform.position);
@@ -183,7 +179,7 @@ public class SceneCompletedUI : MonoBehaviour {
 							{
 								GameManager.PlayerScore["CounterDamageUP"] -= (GameManager.PlayerScore["LevelDamageUP"]*100)+75;
 								UpperDamageFill.fillAmount = 0;
-								counter1 = 0;
+								shownDamageUp = 0;
 								GameManager.PlayerScore["LevelDamageUP"] ++;
 							}
 						}
@@ -204,15 +200,15 @@ public class SceneCompletedUI : MonoBehaviour {
 					}
 					else
 					{
-						counter2 += Mathf.CeilToInt(GameManager.PlayerScore["CounterExecutionsUP"] * 0.01f);
-						if(counter2 > GameManager.PlayerScore["CounterExecutionsUP"] || 
+						shownExecUp += Mathf.CeilToInt(GameManager.PlayerScore["CounterExecutionsUP"] * 0.01f);
+						if(shownExecUp > GameManager.PlayerScore["CounterExecutionsUP"] || 
 						   GameManager.PlayerScore["CounterExecutionsUP"] == 0) 
 						{
 							showingDamageMed = true;
 						}
 						else 
 						{
-							UpperExec.text = counter2.ToString();
+							UpperExec.text = shownExecUp.ToString();
 							if(!GameManager.SFXOFF)
 							{
 								AudioSource.PlayClipAtPoint((AudioClip)Resources.Load("SFX/ScoreUp", typeof(AudioClip)), transform.position);
@@ -231,7 +227,7 @@ public class SceneCompletedUI : MonoBehaviour {
 								{
 									GameManager.PlayerScore["CounterExecutionsUP"] -= GameManager.ExcecutionsNeededForLevelUp;
 									UpperExecFill.fillAmount = 0;
-									counter2 = 0;
+									shownExecUp = 0;
 									GameManager.PlayerScore["LevelExecutionsUP"] ++;
 								}
 							}
@@ -242,15 +238,15 @@ public class SceneCompletedUI : MonoBehaviour {
 				// MIDDLE DAMAGE
 				if(showingDamageMed)
 				{
-					counter3 += Mathf.CeilToInt(GameManager.PlayerScore["CounterDamageMED"] * 0.01f);
-					if(counter3 > GameManager.PlayerScore["CounterDamageMED"] || 
+					shownDamageMed += Mathf.CeilToInt(GameManager.PlayerScore["CounterDamageMED"] * 0.01f);
+					if(shownDamageMed > GameManager.PlayerScore["CounterDamageMED"] || 
 					   GameManager.PlayerScore["CounterDamageMED"] == 0) 
 					{
 						showingExecMed = true;
 					}
 					else 
 					{
-						MiddleDamage.text = counter3.ToString();
+						MiddleDamage.text = shownDamageMed.ToString();
 						if(!GameManager.SFXOFF)
 						{
 							AudioSource.PlayClipAtPoint((AudioClip)Resources.Load("SFX/ScoreUp", typeof(AudioClip)), transform.position);
@@ -267,7 +263,7 @@ public class SceneCompletedUI : MonoBehaviour {
 							{
 								GameManager.PlayerScore["CounterDamageMED"] -= (GameManager.PlayerScore["LevelDamageMED"]*100)+75;
 								MiddleDamageFill.fillAmount = 0;
-								counter3 = 0;
+								shownDamageMed = 0;
 								GameManager.PlayerScore["LevelDamageMED"] ++;
 							}
 						}
@@ -286,15 +282,15 @@ public class SceneCompletedUI : MonoBehaviour {
 					}
 					else
 					{
-						counter4 += Mathf.CeilToInt(GameManager.PlayerScore["CounterExecutionsMED"] * 0.01f);
-						if(counter4 > GameManager.PlayerScore["CounterExecutionsMED"] || 
+						shownExecMed += Mathf.CeilToInt(GameManager.PlayerScore["CounterExecutionsMED"] * 0.01f);
+						if(shownExecMed > GameManager.PlayerScore["CounterExecutionsMED"] || 
 						   GameManager.PlayerScore["CounterExecutionsMED"] == 0) 
 						{
 							showingDamageDwn = true;
 						}
 						else 
 						{
-							MiddleExec.text = counter4.ToString();
+							MiddleExec.text = shownExecMed.ToString();
 							if(!GameManager.SFXOFF)
 							{
 								AudioSource.PlayClipAtPoint((AudioClip)Resources.Load("SFX/ScoreUp", typeof(AudioClip)), transform.position);
@@ -311,7 +307,7 @@ public class SceneCompletedUI : MonoBehaviour {
 								{
 									GameManager.PlayerScore["CounterExecutionsMED"] -= GameManager.ExcecutionsNeededForLevelUp;
 									MiddleExecFill.fillAmount = 0;
-									counter4 = 0;
+									shownExecMed = 0;
 									GameManager.PlayerScore["LevelExecutionsMED"] ++;
 								}
 							}
@@ -322,15 +318,15 @@ public class SceneCompletedUI : MonoBehaviour {
 				// LOWER DAMAGE
 				if(showingDamageDwn)
 				{
-					counter5 += Mathf.CeilToInt(GameManager.PlayerScore["CounterDamageDWN"] * 0.01f);
-					if(counter5 > GameManager.PlayerScore["CounterDamageDWN"] || 
+					shownDamageDwn += Mathf.CeilToInt(GameManager.PlayerScore["CounterDamageDWN"] * 0.01f);
+					if(shownDamageDwn > GameManager.PlayerScore["CounterDamageDWN"] || 
 					   GameManager.PlayerScore["CounterDamageDWN"] == 0) 
 					{
 						showingExecDwn = true;
 					}
 					else 
 					{
-						LowerDamage.text = counter5.ToString();
+						LowerDamage.text = shownDamageDwn.ToString();
 						if(!GameManager.SFXOFF)
 						{
 							AudioSource.PlayClipAtPoint((AudioClip)Resources.Load("SFX/ScoreUp", typeof(AudioClip)), transform.position);
@@ -347,7 +343,7 @@ public class SceneCompletedUI : MonoBehaviour {
 							{
 								GameManager.PlayerScore["CounterDamageDWN"] -= (GameManager.PlayerScore["LevelDamageDWN"]*100)+75;
 								LowerDamageFill.fillAmount = 0;
-								counter5 = 0;
+								shownDamageDwn = 0;
 								GameManager.PlayerScore["LevelDamageDWN"] ++;
 							}
 						}
@@ -369,8 +365,8 @@ public class SceneCompletedUI : MonoBehaviour {
 					}
 					else
 					{
-						counter6 += Mathf.CeilToInt(GameManager.PlayerScore["CounterExecutionsDWN"] * 0.01f);
-						if(counter6 > GameManager.PlayerScore["CounterExecutionsDWN"] || 
+						shownExecDwn += Mathf.CeilToInt(GameManager.PlayerScore["CounterExecutionsDWN"] * 0.01f);
+						if(shownExecDwn > GameManager.PlayerScore["CounterExecutionsDWN"] || 
 						   GameManager.PlayerScore["CounterExecutionsDWN"] == 0) 
 						{
 							TapToContinue.enabled = readyForNextLevel = true;
@@ -378,7 +374,7 @@ public class SceneCompletedUI : MonoBehaviour {
 						}
 						else 
 						{
-							LowerExec.text = counter6.ToString();
+							LowerExec.text = shownExecDwn.ToString();
 							if(!GameManager.SFXOFF)
 							{
 								AudioSource.PlayClipAtPoint((AudioClip)Resources.Load("SFX/ScoreUp", typeof(AudioClip)), transform.position);
@@ -395,7 +391,7 @@ public class SceneCompletedUI : MonoBehaviour {
 								{
 									GameManager.PlayerScore["CounterExecutionsDWN"] -= GameManager.ExcecutionsNeededForLevelUp;
 									LowerExecFill.fillAmount = 0;
-									counter6 = 0;
+									shownExecDwn = 0;
 									GameManager.PlayerScore["LevelExecutionsDWN"] ++;
 								}
 							}
@@ -410,15 +406,15 @@ public class SceneCompletedUI : MonoBehaviour {
 				{
 					// In the arena, the counter steps the same way through the arena hit and kill
 					// totals.
-					counter1 += Mathf.CeilToInt(GameManager.ColiseumHitCounterUP * 0.01f);
-					if(counter1 > GameManager.ColiseumHitCounterUP || 
+					shownDamageUp += Mathf.CeilToInt(GameManager.ColiseumHitCounterUP * 0.01f);
+					if(shownDamageUp > GameManager.ColiseumHitCounterUP || 
 					   GameManager.ColiseumHitCounterUP == 0) 
 					{
 						showingExecUp = true;
 					}
 					else 
 					{
-						UpperDamage.text = counter1.ToString();
+						UpperDamage.text = shownDamageUp.ToString();
 					}
 					// Unlike the other branch, this sound plays every frame while the row is
 					// flagged, including after the row has finished, until the screen is ready.
@@ -431,15 +427,15 @@ public class SceneCompletedUI : MonoBehaviour {
 				// UPPER EXEC
 				if(showingExecUp)
 				{
-					counter2 += Mathf.CeilToInt(GameManager.ColiseumKillsUP * 0.01f);
-					if(counter2 > GameManager.ColiseumKillsUP || 
+					shownExecUp += Mathf.CeilToInt(GameManager.ColiseumKillsUP * 0.01f);
+					if(shownExecUp > GameManager.ColiseumKillsUP || 
 					   GameManager.ColiseumKillsUP == 0) 
 					{
 						showingDamageMed = true;
 					}
 					else 
 					{
-						UpperExec.text = counter2.ToString();
+						UpperExec.text = shownExecUp.ToString();
 					}
 					if(!GameManager.SFXOFF)
 					{
@@ -450,15 +446,15 @@ public class SceneCompletedUI : MonoBehaviour {
 				// MIDDLE DAMAGE
 				if(showingDamageMed)
 				{
-					counter3 += Mathf.CeilToInt(GameManager.ColiseumHitCounterMED * 0.01f);
-					if(counter3 > GameManager.ColiseumHitCounterMED || 
+					shownDamageMed += Mathf.CeilToInt(GameManager.ColiseumHitCounterMED * 0.01f);
+					if(shownDamageMed > GameManager.ColiseumHitCounterMED || 
 					   GameManager.ColiseumHitCounterMED == 0) 
 					{
 						showingExecMed = true;
 					}
 					else 
 					{
-						MiddleDamage.text = counter3.ToString();
+						MiddleDamage.text = shownDamageMed.ToString();
 					}
 					if(!GameManager.SFXOFF)
 					{
@@ -469,15 +465,15 @@ public class SceneCompletedUI : MonoBehaviour {
 				// MIDDLE EXEC
 				if(showingExecMed)
 				{
-					counter4 += Mathf.CeilToInt(GameManager.ColiseumKillsMED * 0.01f);
-					if(counter4 > GameManager.ColiseumKillsMED || 
+					shownExecMed += Mathf.CeilToInt(GameManager.ColiseumKillsMED * 0.01f);
+					if(shownExecMed > GameManager.ColiseumKillsMED || 
 					   GameManager.ColiseumKillsMED == 0) 
 					{
 						showingDamageDwn = true;
 					}
 					else 
 					{
-						MiddleExec.text = counter4.ToString();
+						MiddleExec.text = shownExecMed.ToString();
 					}
 					if(!GameManager.SFXOFF)
 					{
@@ -488,15 +484,15 @@ public class SceneCompletedUI : MonoBehaviour {
 				// LOWER DAMAGE
 				if(showingDamageDwn)
 				{
-					counter5 += Mathf.CeilToInt(GameManager.ColiseumHitCounterDWN * 0.01f);
-					if(counter5 > GameManager.ColiseumHitCounterDWN || 
+					shownDamageDwn += Mathf.CeilToInt(GameManager.ColiseumHitCounterDWN * 0.01f);
+					if(shownDamageDwn > GameManager.ColiseumHitCounterDWN || 
 					   GameManager.ColiseumHitCounterDWN == 0) 
 					{
 						showingExecDwn = true;
 					}
 					else 
 					{
-						LowerDamage.text = counter5.ToString();
+						LowerDamage.text = shownDamageDwn.ToString();
 					}
 					if(!GameManager.SFXOFF)
 					{
@@ -507,8 +503,8 @@ public class SceneCompletedUI : MonoBehaviour {
 				// LOWER EXEC
 				if(showingExecDwn)
 				{
-					counter6 += Mathf.CeilToInt(GameManager.ColiseumKillsDWN * 0.01f);
-					if(counter6 > GameManager.ColiseumKillsDWN || 
+					shownExecDwn += Mathf.CeilToInt(GameManager.ColiseumKillsDWN * 0.01f);
+					if(shownExecDwn > GameManager.ColiseumKillsDWN || 
 					   GameManager.ColiseumKillsDWN == 0) 
 					{
 						TapToContinue.enabled = readyForNextLevel = true;
@@ -516,7 +512,7 @@ public class SceneCompletedUI : MonoBehaviour {
 					}
 					else 
 					{
-						LowerExec.text = counter6.ToString();
+						LowerExec.text = shownExecDwn.ToString();
 					}
 					if(!GameManager.SFXOFF)
 					{
@@ -545,7 +541,7 @@ public class SceneCompletedUI : MonoBehaviour {
 					GameObject.Find("Difficulty").GetComponent<Text>().text = "<color=#FF0000FF>Level UP to " + (GameManager.currentClass + 1).ToString() + "</color>";
 					AudioSource.PlayClipAtPoint((AudioClip)Resources.Load("SFX/PowerUp", typeof(AudioClip)), transform.position);
 				}
-				// Awake finds no kill label in the MULTIPLAYER scene.
+				// Start finds no kill label in the MULTIPLAYER scene.
 				if (KillPoints != null)
 					KillPoints.text = "Kills " + GameManager.KillsPoints.ToString();
 				//Rank Up
