@@ -26,7 +26,7 @@ public static class Backgrounds
     /// </summary>
     public static void SetBackdrop()
     {
-        // Modes other than STRATEGY and COLISEUM get no backdrop change.
+        // Modes other than STORY and COLISEUM get no backdrop change.
         if (GameManager.gamemode == GameManager.GameModeEnum.STORY)
         {
             switch (GameManager.Chapter)
@@ -313,8 +313,7 @@ public static class Backgrounds
 
         _bg2.GetComponent<SpriteRenderer>().sprite = bgSprite;
 
-        SpriteRenderer _SP = _bg.GetComponent<SpriteRenderer>();
-        _SP.sprite = bgSprite;
+        _bg.GetComponent<SpriteRenderer>().sprite = bgSprite;
     }
 
     /// <summary>
@@ -332,23 +331,19 @@ public static class Backgrounds
 
         _bg2.GetComponent<SpriteRenderer>().color = nightTint;
 
-        SpriteRenderer _SP = _bg.GetComponent<SpriteRenderer>();
-        _SP.color = nightTint;
+        _bg.GetComponent<SpriteRenderer>().color = nightTint;
     }
 
     public static void MakeItRain()
     {
-        // Looking up the ParticleSystem and going back to its gameObject gives the same object
-        // Find returned; the lookup throws when the object or the component is missing.
-        GameObject rainSystem = GameObject.Find("ParticleSystemRain").GetComponent<ParticleSystem>().gameObject;
-        rainSystem.GetComponent<ParticleSystem>().Play();
+        // The lookup throws when the object or the component is missing.
+        GameObject.Find("ParticleSystemRain").GetComponent<ParticleSystem>().Play();
     }
     /// <summary>
     /// Same as MakeItRain, but plays the system named ParticleSystemFalls.
     /// </summary>
     public static void MakeItFalls()
     {
-        GameObject rainSystem = GameObject.Find("ParticleSystemFalls").GetComponent<ParticleSystem>().gameObject;
-        rainSystem.GetComponent<ParticleSystem>().Play();
+        GameObject.Find("ParticleSystemFalls").GetComponent<ParticleSystem>().Play();
     }
 }

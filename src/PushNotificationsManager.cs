@@ -69,12 +69,12 @@ public static class PushNotificationsManager
     // Local Push
     public static void ScheduleLocalPush(string title, string message, int days)
     {
-        int schedulePushNotificationID = SA_Singleton<AndroidNotificationManager>.instance.ScheduleLocalNotification(title, message, (secondsPerDay * days));
+        SA_Singleton<AndroidNotificationManager>.instance.ScheduleLocalNotification(title, message, (secondsPerDay * days));
     }
 
     public static void ScheduleLocalPush(string message, int days)
     {
-        int schedulePushNotificationID = SA_Singleton<AndroidNotificationManager>.instance.ScheduleLocalNotification("RTR", message, (secondsPerDay * days));
+        SA_Singleton<AndroidNotificationManager>.instance.ScheduleLocalNotification("RTR", message, (secondsPerDay * days));
     }
 
     public static void CancelAllLocalNotifications()
