@@ -269,7 +269,7 @@ public class CinematicBase : MonoBehaviour
 
         // Draws a fresh value every frame whether or not an attack starts. Range max is exclusive,
         // so 1..6 includes fakes (4-6) and 1..3 gives only real attacks.
-        randomAction = includeFakeInRandom ? randomAction = Random.Range(1, 7) : randomAction = Random.Range(1, 4);
+        randomAction = includeFakeInRandom ? Random.Range(1, 7) : Random.Range(1, 4);
 
         // Clears a pending fake once the wait has passed so the pattern can advance; skipped while
         // GameManager.BounceIsRunning so a bounce is not cut short.
@@ -457,7 +457,7 @@ public class CinematicBase : MonoBehaviour
         if (!canMove)
             return;
 
-        anim.SetFloat("Speed", 0.35f / 1.0f);
+        anim.SetFloat("Speed", 0.35f);
 
         if (backAndFoward)
             transform.position += transform.right * 1.5f * Time.deltaTime;

@@ -188,7 +188,7 @@ public class Game : MonoBehaviour {
 
         if (GameManager.isShuttingDown) return;
 
-        EnemyOBJ = Instantiate(GameManager.EnemiesArray[GameManager.EnemyCurrentIndex]) as GameObject;
+        EnemyOBJ = Instantiate(GameManager.EnemiesArray[GameManager.EnemyCurrentIndex]);
         // New enemies enter at x 20. GIANT and LIONBEAST are moved to their own heights after
         // InitializeEnemy has run.
         EnemyOBJ.transform.position = new Vector2(20, 2.363755f);
@@ -244,8 +244,8 @@ public class Game : MonoBehaviour {
 	void InitialiazeInstances()
 	{
 		// One shared instance per side is stored on GameManager for other scripts to reuse.
-		GameManager.sparksFromPlayer = Instantiate (Resources.Load<GameObject> ("Sparks/Sparks")) as GameObject;
-		GameManager.sparksFromEnemy = Instantiate (Resources.Load<GameObject> ("Sparks/Sparks")) as GameObject;
+		GameManager.sparksFromPlayer = Instantiate (Resources.Load<GameObject> ("Sparks/Sparks"));
+		GameManager.sparksFromEnemy = Instantiate (Resources.Load<GameObject> ("Sparks/Sparks"));
 		GameManager.sparksFromPlayer.name = "sparksFromPlayer";
 		GameManager.sparksFromEnemy.name = "sparksFromEnemy";
 

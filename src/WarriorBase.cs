@@ -453,7 +453,7 @@ public class WarriorBase : MonoBehaviour
         currentTimeForAttack += Time.deltaTime;
 
 		// if it doesn't have any activity on the defined time, do a random action
-		this.randomAction = includeFakeInRandom ? this.randomAction = Random.Range(1,7) : this.randomAction = Random.Range(1,4);
+		this.randomAction = includeFakeInRandom ? Random.Range(1,7) : Random.Range(1,4);
 		// iterate on a array of actions if the time reaches the defined time
         if(enemyIA != GameManager.EnemyAI.RUN_AND_ATTACK && enemyIA != GameManager.EnemyAI.LANCERUNNER
 		   // end the attack-semi-circular
@@ -1028,7 +1028,7 @@ public class WarriorBase : MonoBehaviour
 
         if (hitUp)
         {
-            sparks = (GameObject)Instantiate(Resources.Load<GameObject>("Sparks/Sparks"));
+            sparks = Instantiate(Resources.Load<GameObject>("Sparks/Sparks"));
             sparks.transform.parent = this.transform;
             sparks.transform.localPosition = new Vector2(2, 1);
             Destroy(sparks.gameObject, 3f);
@@ -1124,7 +1124,7 @@ public class WarriorBase : MonoBehaviour
 
         if (hitMed)
         {
-            sparks = (GameObject)Instantiate(Resources.Load<GameObject>("Sparks/Sparks"));
+            sparks = Instantiate(Resources.Load<GameObject>("Sparks/Sparks"));
             sparks.transform.parent = this.transform;
             sparks.transform.localPosition = new Vector2(2, 0);
             Destroy(sparks.gameObject, 3f);
@@ -1229,7 +1229,7 @@ public class WarriorBase : MonoBehaviour
 
         if (hitDwn)
         {
-            sparks = (GameObject)Instantiate(Resources.Load<GameObject>("Sparks/Sparks"));
+            sparks = Instantiate(Resources.Load<GameObject>("Sparks/Sparks"));
             sparks.transform.parent = this.transform;
             sparks.transform.localPosition = new Vector2(2, -0.7f);
             Destroy(sparks.gameObject, 3f);
@@ -1358,7 +1358,7 @@ public class WarriorBase : MonoBehaviour
     public void ThrowWeapon(bool throwup, bool throwmed, bool throwdwn, float speed)
 	{
 		// The copy is tagged "Enemy" so that it damages the player.
-		GameObject oWeapon = (GameObject) Instantiate(weapon);
+		GameObject oWeapon = Instantiate(weapon);
 		oWeapon.name = "throwable";
 		oWeapon.transform.parent = transform;
 
@@ -1396,7 +1396,7 @@ public class WarriorBase : MonoBehaviour
 		/// changes to the weapon gameobject
 		weapon.transform.eulerAngles = new Vector3(0, 0, -90);
 		/// INSTANTIATE THE ATTACK
-		GameObject oWeapon = (GameObject) Instantiate(weapon);
+		GameObject oWeapon = Instantiate(weapon);
 		oWeapon.transform.parent = transform;
 		// name the new gameobject
 		oWeapon.name = "throwable";
@@ -1699,7 +1699,7 @@ public class WarriorBase : MonoBehaviour
             dividend = coinsToDrop / 1000;// [ <- DIVIDEND ]
             for (int i = 0; i < dividend; i++)
             {
-                oCoin = (GameObject)Instantiate(Resources.Load<GameObject>("Coins/CoinGold"));
+                oCoin = Instantiate(Resources.Load<GameObject>("Coins/CoinGold"));
                 oCoin.name = "GoldCoin";
             }
             // subtract the divident * 1000... to avoid adding another coin in the next number (200 subtract 100)
@@ -1710,7 +1710,7 @@ public class WarriorBase : MonoBehaviour
             dividend = coinsToDrop / 400;
             for (int i = 0; i < dividend; i++)
             {
-                oCoin = (GameObject)Instantiate(Resources.Load<GameObject>("Coins/CoinSilver"));
+                oCoin = Instantiate(Resources.Load<GameObject>("Coins/CoinSilver"));
                 oCoin.name = "SilverCoin";
             }
             coinsToDrop -= 400 * dividend;
@@ -1720,7 +1720,7 @@ public class WarriorBase : MonoBehaviour
             dividend = coinsToDrop / 20;
             for (int i = 0; i < dividend; i++)
             {
-                oCoin = (GameObject)Instantiate(Resources.Load<GameObject>("Coins/CoinBronze"));
+                oCoin = Instantiate(Resources.Load<GameObject>("Coins/CoinBronze"));
                 oCoin.name = "BronzeCoin";
             }
             coinsToDrop -= 20 * dividend;
@@ -1732,7 +1732,7 @@ public class WarriorBase : MonoBehaviour
             dividend = coinsToDrop / 1;
             for (int i = 0; i < dividend; i++)
             {
-                oCoin = (GameObject)Instantiate(Resources.Load<GameObject>("Coins/CoinCopper"));
+                oCoin = Instantiate(Resources.Load<GameObject>("Coins/CoinCopper"));
                 oCoin.name = "CopperCoin";
             }
             coinsToDrop -= 1 * dividend;
@@ -1961,7 +1961,7 @@ public class WarriorBase : MonoBehaviour
                     this.anim.SetBool("AtkDwn", GameManager.FatalityDwnReady);
                     // disable the attacks to a period
                     this.canAttack = false;
-                    // reinitialize the explanation before recieving attacks
+                    // reinitialize the immunity before recieving attacks
                     this.immunity = false;
                 }
                 break;
