@@ -628,15 +628,15 @@ public class WarriorBase : MonoBehaviour
 		this.defenseHelper.GetComponent<SpriteRenderer>().enabled = true;
 		// The action codes 1/4, 2/5 and 3/6 mark the same zone for an attack and its feint, so the
 		// helper also points at feints.
-		if(GameManager.EnemyCurrentAction == 1 || GameManager.EnemyCurrentAction == 4)
+		if(GameManager.EnemyCurrentAction == (int)Action.Up || GameManager.EnemyCurrentAction == 4)
 		{
             this.defenseHelper.transform.localPosition = new Vector2(0, 1);// Up
 		}
-		else if(GameManager.EnemyCurrentAction == 2 || GameManager.EnemyCurrentAction == 5)
+		else if(GameManager.EnemyCurrentAction == (int)Action.Middle || GameManager.EnemyCurrentAction == 5)
 		{
 			this.defenseHelper.transform.localPosition = new Vector2(0, 0);// Med
 		}
-		else if(GameManager.EnemyCurrentAction == 3 || GameManager.EnemyCurrentAction == 6)
+		else if(GameManager.EnemyCurrentAction == (int)Action.Down || GameManager.EnemyCurrentAction == 6)
 		{
 			this.defenseHelper.transform.localPosition = new Vector2(0, -1);// Dwn
 		}

@@ -166,11 +166,11 @@ public class WeaponPosition: MonoBehaviour {
                 // Any object not named exactly "Player" is counted as the enemy.
                 if (this.name != "Player")
                 {
-                    GameManager.EnemyCurrentAction = 1;
+                    GameManager.EnemyCurrentAction = (int)Action.Up;
                 }
                 else
                 {
-                    GameManager.PlayerCurrentAction = 1;
+                    GameManager.PlayerCurrentAction = (int)Action.Up;
                 }
 
             }
@@ -178,11 +178,11 @@ public class WeaponPosition: MonoBehaviour {
             {
                 if (this.name != "Player")
                 {
-                    GameManager.EnemyCurrentAction = 2;
+                    GameManager.EnemyCurrentAction = (int)Action.Middle;
                 }
                 else
                 {
-                    GameManager.PlayerCurrentAction = 2;
+                    GameManager.PlayerCurrentAction = (int)Action.Middle;
                 }
 
             }
@@ -190,22 +190,22 @@ public class WeaponPosition: MonoBehaviour {
             {
                 if (this.name != "Player")
                 {
-                    GameManager.EnemyCurrentAction = 3;
+                    GameManager.EnemyCurrentAction = (int)Action.Down;
                 }
                 else
                 {
-                    GameManager.PlayerCurrentAction = 3;
+                    GameManager.PlayerCurrentAction = (int)Action.Down;
                 }
             }
             else
             {
                 if (this.name != "Player")
                 {
-                    GameManager.EnemyCurrentAction = 0;
+                    GameManager.EnemyCurrentAction = (int)Action.None;
                 }
                 else
                 {
-                    GameManager.PlayerCurrentAction = 0;
+                    GameManager.PlayerCurrentAction = (int)Action.None;
                     // For the player, a visible weapon on a frame with no listed attack is
                     // reported as 7 rather than 0.
                     if (weapon.GetComponent<SpriteRenderer>().enabled)
