@@ -1688,7 +1688,7 @@ public class WarriorBase : MonoBehaviour
             return;
 
         GameObject oCoin;
-        int dividend = 0;
+        int coinCount = 0;
         // COINS
         if (coinsToDrop >= 1000)
         {
@@ -1696,46 +1696,46 @@ public class WarriorBase : MonoBehaviour
             // what it paid so the next stage only sees the remainder. Example: 1450 gives 1 gold
             // (1000), 1 silver (400), 2 bronze (40) and 10 copper, leaving coinsToDrop at 0. A
             // second call therefore drops nothing unless coinsToDrop is set again.
-            dividend = coinsToDrop / 1000;// [ <- DIVIDEND ]
-            for (int i = 0; i < dividend; i++)
+            coinCount = coinsToDrop / 1000;
+            for (int i = 0; i < coinCount; i++)
             {
                 oCoin = Instantiate(Resources.Load<GameObject>("Coins/CoinGold"));
                 oCoin.name = "GoldCoin";
             }
-            // subtract the divident * 1000... to avoid adding another coin in the next number (200 subtract 100)
-            coinsToDrop -= 1000 * dividend;
+            // subtract the coinCount * 1000... to avoid adding another coin in the next number (200 subtract 100)
+            coinsToDrop -= 1000 * coinCount;
         }
         if (coinsToDrop >= 400)
         {
-            dividend = coinsToDrop / 400;
-            for (int i = 0; i < dividend; i++)
+            coinCount = coinsToDrop / 400;
+            for (int i = 0; i < coinCount; i++)
             {
                 oCoin = Instantiate(Resources.Load<GameObject>("Coins/CoinSilver"));
                 oCoin.name = "SilverCoin";
             }
-            coinsToDrop -= 400 * dividend;
+            coinsToDrop -= 400 * coinCount;
         }
         if (coinsToDrop >= 20)
         {
-            dividend = coinsToDrop / 20;
-            for (int i = 0; i < dividend; i++)
+            coinCount = coinsToDrop / 20;
+            for (int i = 0; i < coinCount; i++)
             {
                 oCoin = Instantiate(Resources.Load<GameObject>("Coins/CoinBronze"));
                 oCoin.name = "BronzeCoin";
             }
-            coinsToDrop -= 20 * dividend;
+            coinsToDrop -= 20 * coinCount;
         }
         if (coinsToDrop >= 1)
         {
             // Dividing by 1 pays out every remaining unit as a copper coin, so after this stage
             // coinsToDrop is always 0 for any non-negative start value.
-            dividend = coinsToDrop / 1;
-            for (int i = 0; i < dividend; i++)
+            coinCount = coinsToDrop / 1;
+            for (int i = 0; i < coinCount; i++)
             {
                 oCoin = Instantiate(Resources.Load<GameObject>("Coins/CoinCopper"));
                 oCoin.name = "CopperCoin";
             }
-            coinsToDrop -= 1 * dividend;
+            coinsToDrop -= 1 * coinCount;
         }
     }
     // Show the status of the position or damage in differents color
