@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Places the leg armor under the body for each body animation frame. The constants are body frame
@@ -52,8 +51,6 @@ public class LegsPosition : MonoBehaviour {
 	Sprite[] legsSprite;
 
 	string currentSpriteNumber;
-
-	static Dictionary<string, int> bw;
 
 	private bool hasLegsArmor = true;
 	

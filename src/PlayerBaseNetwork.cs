@@ -100,7 +100,6 @@ public class PlayerBaseNetwork : Photon.MonoBehaviour
 	private string torsoSpriteSheet;
 	private Sprite[] torsoSprite;
 	private string currentSpriteNumber;
-	private static Dictionary <string,int> bs;
 
 	void Start()
 	{		
