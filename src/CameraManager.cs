@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public class CameraManager : MonoBehaviour {
 	
-	private float Zoom1 = 5f;
-	private float Zoom2 = 2.7f;
+	private float zoomOutSize = 5f;
+	private float zoomInSize = 2.7f;
 	
 	private float elapsed = 0.0f;
 	private float duration = 0.5f;
@@ -62,7 +62,7 @@ public class CameraManager : MonoBehaviour {
 			// Zoom in and zoom out share elapsed. It goes from 0 to 1 over 0.5 s, about 0.033 per
 			// frame at 60 fps, easing size between 5 and 2.7.
 			elapsed = elapsed + Time.deltaTime / duration;
-			Camera.main.orthographicSize = Mathf.SmoothStep(Zoom1, Zoom2, elapsed);
+			Camera.main.orthographicSize = Mathf.SmoothStep(zoomOutSize, zoomInSize, elapsed);
 			if(elapsed > 1.0f) {
 				ZoomIn = false;
 				elapsed = 0.0f;
@@ -72,7 +72,7 @@ public class CameraManager : MonoBehaviour {
 		if (ZoomOut)
 		{
 			elapsed = elapsed + Time.deltaTime / duration;
-			Camera.main.orthographicSize = Mathf.SmoothStep(Zoom2, Zoom1, elapsed);
+			Camera.main.orthographicSize = Mathf.SmoothStep(zoomInSize, zoomOutSize, elapsed);
 			if(elapsed > 1.0f) {
 				ZoomOut = false;
 				elapsed = 0.0f;
