@@ -215,8 +215,8 @@ public class InGameMenu : MonoBehaviour {
                     // Bonus is 25-50% of the player's coins, rounded up: with 100 coins and 0.37
                     // that is 37. The same amount goes to this player's loss and to the others'
                     // win call.
-                    float bonusCoinsRandom = Random.Range((float) (0.25), (float) (0.5));
-                    int bonusCoins = Mathf.CeilToInt((float)(bonusCoinsRandom * GameManager.Coins));
+                    float bonusCoinsRandom = Random.Range(0.25f, 0.5f);
+                    int bonusCoins = Mathf.CeilToInt(bonusCoinsRandom * GameManager.Coins);
                             
                     pl.GetComponent<PlayerBaseNetwork>().CombatLose(bonusCoins);
                     pl.GetComponent<PhotonView>().RPC("CombatWin", PhotonTargets.Others, bonusCoins, "Opponent Surrendered");

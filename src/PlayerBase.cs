@@ -404,7 +404,7 @@ public class PlayerBase : WarriorBase
 			yield return new WaitForSeconds(GameManager.BounceWaitTime);
 			anim.SetBool("FakeDwn", false);
 			canAttack = true;
-			currentAttackEnded = true;;
+			currentAttackEnded = true;
 		}
 		yield return 0;
 	}
@@ -412,8 +412,7 @@ public class PlayerBase : WarriorBase
 	void ChangeEnableCaptureInput(object enable)
 	{
 		// The sender must pass a boxed bool, or the cast throws.
-		bool val = (bool)enable;
-		GameManager.captureInputIsEnabled = val;
+		GameManager.captureInputIsEnabled = (bool)enable;
 	}
 	
 	void ChangePlayerImmunity(object enable)

@@ -699,7 +699,7 @@ public class Shop : MonoBehaviour
         // Flipping the x scale mirrors the display, and the 0.5 shift keeps it in place after the
         // flip.
         lifeupgo.transform.localScale = new Vector3(-lifeupgo.transform.localScale.x, lifeupgo.transform.localScale.y); // for LifeUp
-        (lifeupgo.transform).transform.position = new Vector2(lifeupgo.transform.position.x - 0.5f, lifeupgo.transform.position.y); // for LifeUp
+        lifeupgo.transform.position = new Vector2(lifeupgo.transform.position.x - 0.5f, lifeupgo.transform.position.y); // for LifeUp
         lifemedgo.transform.localScale = new Vector3(-lifemedgo.transform.localScale.x, lifemedgo.transform.localScale.y); // for LifeMed
         lifemedgo.transform.position = new Vector2(lifemedgo.transform.position.x - 0.5f, lifemedgo.transform.position.y); // for LifeMed
         lifedwngo.transform.localScale = new Vector3(-lifedwngo.transform.localScale.x, lifedwngo.transform.localScale.y); // for LifeDwn
