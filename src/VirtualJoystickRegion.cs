@@ -128,13 +128,13 @@ public class VirtualJoystickRegion : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Gets the rad.
+	/// Clamps endPoint to the circle of radius maxDistance around midPoint.
 	/// </summary>
-	/// <returns>The rad.</returns>
+	/// <returns>The clamped point.</returns>
 	/// <param name="midPoint">Mid point.</param>
 	/// <param name="endPoint">End point.</param>
 	/// <param name="maxDistance">Max distance.</param>
-	Vector2 GetRadius(Vector2 midPoint, Vector2 endPoint, float maxDistance)
+	Vector2 ClampToRadius(Vector2 midPoint, Vector2 endPoint, float maxDistance)
 	{
 		Vector2 tempReturn = endPoint;
 		
@@ -280,7 +280,7 @@ public class VirtualJoystickRegion : MonoBehaviour {
 					{
 						if(touch.fingerId == fingerID) {
 							position = touch.position;
-							position = GetRadius(origin, position, length);
+							position = ClampToRadius(origin, position, length);
 							VJRvector = GetControls(position, origin);
 							VJRnormals = new Vector2(VJRvector.x/length, VJRvector.y/length);
 						}
