@@ -9,14 +9,14 @@ public class fishingNet : MonoBehaviour {
     public bool fishingNetIsThrowed = false;
     private float currenTime = 0;
     private bool playerIsInNet = false;
-    private Color currentColor;
+    private Color originalColor;
     private bool startToFadeOutNet = false;
     public bool netIsInTheAir = false;
     private int waitTimeInNet = 5;
     // Use this for initialization
     void Start () {
         GameManager.Notifications.AddListener(this, "ThrowingFishingNet");
-        currentColor = this.GetComponent<SpriteRenderer>().color;
+        originalColor = this.GetComponent<SpriteRenderer>().color;
     }
 	
 	// Update is called once per frame
@@ -62,7 +62,7 @@ public class fishingNet : MonoBehaviour {
             currenTime += Time.deltaTime;
             this.transform.parent.GetComponent<EnemyBase>().scriptedact = GameManager.ScriptedActEnum.MOVEENEMYAWAYPLAYER;
             // currenTime is the lerp factor, so alpha reaches zero after one second.
-            this.GetComponent<SpriteRenderer>().color = Color.Lerp(currentColor, new Color(currentColor.r, currentColor.g, currentColor.b , 0), currenTime);
+            this.GetComponent<SpriteRenderer>().color = Color.Lerp(originalColor, new Color(originalColor.r, originalColor.g, originalColor.b , 0), currenTime);
             // The reset scale, position and sorting order must match those in waitForFishingNet so
             // both paths leave the net in the same resting pose.
             if (currenTime > 1)
@@ -74,7 +74,7 @@ public class fishingNet : MonoBehaviour {
                 currenTime = 0;
                 startToFadeOutNet = false;
                 playerIsInNet = false;
-                this.GetComponent<SpriteRenderer>().color = currentColor;
+                this.GetComponent<SpriteRenderer>().color = originalColor;
                 netIsInTheAir = false;
             }
         }
