@@ -483,29 +483,29 @@ public static class Enemies
         }
 
         // Get a random rank that fits the player rank
-        var random = GameManager.randomNumberGenerator.Next(GameManager.PlayerRank - 3, GameManager.PlayerRank + 2);
+        var rank = GameManager.randomNumberGenerator.Next(GameManager.PlayerRank - 3, GameManager.PlayerRank + 2);
         // Clamp the roll to the valid rank range of 1 to 30. Near either edge the clamp piles
         // extra weight onto rank 1 or rank 30.
-        if (random > 30) {
-            random = 30; 
+        if (rank > 30) {
+            rank = 30; 
         }
-        if (random < 1) {
-            random = 1;
+        if (rank < 1) {
+            rank = 1;
         }
         // at the edge ranks, move away from the player rank so it's not the same rank
-        if (random == GameManager.PlayerRank && GameManager.PlayerRank == 30) {
-            random--;
+        if (rank == GameManager.PlayerRank && GameManager.PlayerRank == 30) {
+            rank--;
         }
         // At rank 1 the roll can only reach 1 to 2 after clamping. A tie becomes 2, so the foe
         // there is always ranked 2.
-        if (random == GameManager.PlayerRank && GameManager.PlayerRank == 1) {
-            random++;
+        if (rank == GameManager.PlayerRank && GameManager.PlayerRank == 1) {
+            rank++;
         }
-        enemy.transform.Find("Enemy").GetComponent<EnemyBase>().enemyRank = random;
+        enemy.transform.Find("Enemy").GetComponent<EnemyBase>().enemyRank = rank;
         // This difference is positive when the foe has a lower, stronger rank number than the
         // player. SetCoins multiplies the reward by it, so it has to be written before SetCoins
         // runs.
-        GameManager.RankDifference = GameManager.PlayerRank - random;
+        GameManager.RankDifference = GameManager.PlayerRank - rank;
     }
     
     /// <summary>
