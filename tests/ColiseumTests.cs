@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Issue 9: the coliseum's unlock, its shop, a ranked fight and the class and rank it changes.
+	// The coliseum's unlock, its shop, a ranked fight and the class and rank it changes.
 	public class ColiseumTests : GameTest
 	{
 		// Reaching chapter 4 unlocks the coliseum; back in the menu its shop opens, with these coins.

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Issue 10: Google Play Games sign-in, achievements and leaderboards; push notifications.
+	// Google Play Games sign-in, achievements and leaderboards; push notifications.
 	public class GooglePlayTests : GameTest
 	{
 		static readonly string Novicius = AchievementManager.ACHIEVEMENT_YOU_HAVE_ATTAINED_THE_NOVICIUS_TITLE;

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Issue 3: the main menu's jobs that stay on the menu.
+	// The main menu's jobs that stay on the menu.
 	public class MenuTests : GameTest
 	{
 		static float SliderValue(string name) { return GameObject.Find(name).GetComponent<Slider>().value; }

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Issue 11: in-app purchases: the main menu's donations and remove ads, and the shop's store-bought gear.
+	// In-app purchases: the main menu's donations and remove ads, and the shop's store-bought gear.
 	public class PurchaseTests : GameTest
 	{
 		[Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Issue 6: the scene-completed screen, the arms and armour shop, and the progress they save.
+	// The scene-completed screen, the arms and armour shop, and the progress they save.
 	public class ShopTests : GameTest
 	{
 		// A story game at chapter/scene with these coins, whose player left the last stage with these lives.
