@@ -16,9 +16,9 @@ public class MoveCredits : MonoBehaviour {
 	
 	public int maxCounter = 350;
 
-	private bool parseRemoveBeastingInEasy;
+	private bool parseRemoveBeatingInEasy;
 	private bool parseAddBeatingInNormal;
-	private bool parseRemoveBeastingInNormal;
+	private bool parseRemoveBeatingInNormal;
 	private bool parseAddBeatingInHard;
 	private bool parseHasBeenSet;
 	
@@ -26,7 +26,7 @@ public class MoveCredits : MonoBehaviour {
 		
 		// Every finish drops the Easy channel. Normal adds the Normal channel, and Hard swaps
 		// Normal for Hard.
-		parseRemoveBeastingInEasy = true;
+		parseRemoveBeatingInEasy = true;
 		
 		if(GameManager.GameDemand == GameManager.Difficulty.NORMAL) {
 			
@@ -54,7 +54,7 @@ public class MoveCredits : MonoBehaviour {
 				
 			}
 			
-			parseRemoveBeastingInNormal = true;
+			parseRemoveBeatingInNormal = true;
 			parseAddBeatingInHard = true;
 			
 		}
@@ -77,7 +77,7 @@ public class MoveCredits : MonoBehaviour {
 		
 		// Channel changes run on the first frame only, because parseHasBeenSet is raised right
 		// after.
-		if(parseRemoveBeastingInEasy && !parseHasBeenSet) {
+		if(parseRemoveBeatingInEasy && !parseHasBeenSet) {
 			
 			PushNotificationsManager.RemoveParseChannel("BEATING_THE_GAME_IN_EASY_MODE");
 			
@@ -89,7 +89,7 @@ public class MoveCredits : MonoBehaviour {
 			
 		}
 		
-		if(parseRemoveBeastingInNormal && !parseHasBeenSet) {
+		if(parseRemoveBeatingInNormal && !parseHasBeenSet) {
 			
 			PushNotificationsManager.RemoveParseChannel("BEATING_THE_GAME_IN_NORMAL_MODE");
 			
